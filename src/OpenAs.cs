@@ -1,0 +1,25 @@
+namespace GARRETRA.EG.SEGuide
+{
+	/// <summary>
+	/// The explicit values let these be stored or passed as integers.
+	/// </summary>
+	public enum OpenAs
+	{
+		Auto = 0,
+		Code = 1,
+		Data = 2,
+		Note = 3,
+		Project = 4,
+		Query = 5,
+		Text = 6,
+		Html = 7,
+		Pdf = 8,
+		RichText = 9,
+		Word = 10,
+		PowerPoint = 11,
+		Excel = 12,
+		Listing = 13,
+		Log = 14,
+		Vbs = 15,
+	}
+}
