@@ -13,13 +13,14 @@ using System.Diagnostics;
 using System.Text;
 
 using GARRETRA.EG.SDS;
-using GARRETRA.EG.SDS.Utilities;
 using GARRETRA.EG.Utilities;
 using GARRETRA.EG.DataAccess.DmBridgeToCom;
 using GARRETRA.EG.ProjectElements;
 
 using GARRETRA.EG.AddIns;
 using GARRETRA.EG.AddIns.Management;
+using Registry = Microsoft.Win32.Registry;
+using Process = System.Diagnostics.Process;
 
 namespace GARRETRA.EG.SEGuide
 {
@@ -1094,7 +1095,7 @@ namespace GARRETRA.EG.SEGuide
 				if ( (fileName != null) && (fileName.Length > 0) )
 				{
 					OpenName on = new OpenName(fileName);
-					if ( on.Namespace == OpenName.eNamespace.DM)
+					if ( on.Namespace == OpenName.eNamespace.MetaServer)
 					{
 						GARRETRA.EG.SDS.Model.OpenName sdson = new GARRETRA.EG.SDS.Model.OpenName(fileName);
 						if (sdson.Type == typeof(GARRETRA.EG.SDS.Model.Shortcut))
@@ -1321,7 +1322,7 @@ namespace GARRETRA.EG.SEGuide
 					case OpenName.eNamespace.Oracle:
 						isvalid = true;
 						break;
-					case OpenName.eNamespace.DM:
+					case OpenName.eNamespace.MetaServer:
 						GARRETRA.EG.SDS.Model.OpenName sdson = new GARRETRA.EG.SDS.Model.OpenName(fileName);
 						if (sdson.Type == typeof(GARRETRA.EG.SDS.Model.Dataset))
 						{
@@ -1340,7 +1341,7 @@ namespace GARRETRA.EG.SEGuide
 							isvalid = DmBridge.IsADataFile(fileName);
 						}
 						break;
-					case OpenName.eNamespace.FileSystem:
+					case OpenName.eNamespace.Local:
 						isvalid = DmBridge.IsADataFile(fileName);
 						break;
 				}

@@ -188,7 +188,7 @@ namespace GARRETRA.EG.SEGuide
 				case ElementType.Data:
 					return saveAsDataFilters.ToString();
 
-				case ElementType.Result:
+				case ElementType.ODSResult:
 					// The ODS output type picks the filter. Types not listed break out to the All
 					// filter.
 					ODSResult result = el as ODSResult;

@@ -7,11 +7,12 @@ using System.Resources;
 using System.Runtime.Serialization.Formatters.Soap;
 using System.Windows.Forms;
 using GARRETRA.EG.ProjectElements;
-using GARRETRA.EG.ProjectElements.Util;
 using GARRETRA.EG.ProjectElementViews;
 using GARRETRA.EG.AddIns;
 using GARRETRA.EG.SDS.Model;
 using GARRETRA.EG.Utilities;
+using OpenName = GARRETRA.EG.Utilities.OpenName;
+using StoredProcess = GARRETRA.EG.ProjectElements.StoredProcess;
 using GARRETRA.EG.SEGuide.Forms;
 using GARRETRA.EG.Controls;
 using Syncfusion.Windows.Forms.Tools.XPMenus;
@@ -649,7 +650,7 @@ namespace GARRETRA.EG.SEGuide
 				// After the prompt, only an explicit Yes, or a call that skips the prompt, clears
 				// the old results in place. Any other answer keeps them and runs a clone instead,
 				// so earlier output is preserved.
-				if (e.UserWantsToReplaceResults == SubmitableElement.eReplaceResults.Yes
+				if (e.UserWantsToReplaceResults == SubmitableElement.eReplaceResults.ReplaceAll
 					|| !promptToReplace)
 				{
 					project.DeleteSubmitableElementChildren(e);
@@ -791,7 +792,7 @@ namespace GARRETRA.EG.SEGuide
 			{
 				// If ReplaceResults is Yes, old results are always deleted without asking.
 				// Otherwise the user is asked only when promptToReplace is set.
-				if (options.ReplaceResults != ReplaceMode.Yes)
+				if (options.ReplaceResults != ReplaceMode.ReplaceAll)
 				{
 					if (promptToReplace)
 					{

@@ -12,6 +12,7 @@ namespace GARRETRA.EG.SEGuide
     using GARRETRA.EG.DataAccess.CredentialsViews;
     using GARRETRA.EG.DataAccess.DmBridgeToCom;
     using GARRETRA.EG.DataAccess.OpenDialogs;
+    using GARRETRA.EG.DataAccess.PublishByEmail;
     using GARRETRA.EG.JobManagement;
     using GARRETRA.EG.ProjectElements;
     using GARRETRA.EG.ProjectElementViews;
@@ -479,7 +480,7 @@ namespace GARRETRA.EG.SEGuide
                     {
                         // Only the already-in-project case is handled here; any other element
                         // error is rethrown to the caller.
-                        if (ee.Type != ElementExceptionType.ExistsInProject)
+                        if (ee.Type != ElementExceptionType.AlreadyMember)
                         {
                             throw ee;
                         }
@@ -579,9 +580,9 @@ namespace GARRETRA.EG.SEGuide
                             // The VBScript cheats on "Table", so we'll exactly mimic its behavior.
 						    bool cancelInteraction = false;
 						    GARRETRA.EG.SDS.Model.OpenName dbName = new GARRETRA.EG.SDS.Model.OpenName(resolvedObject.OpenName);
-						    OpenOrImportDataDialog.WayOfOpening openMode = OpenOrImportDataDialog.WayOfOpening.Open;
+						    OpenOrImportDataDialog.WayOfOpening openMode = OpenOrImportDataDialog.WayOfOpening.Link;
 
-						    if(options.ImportDataPrompt == ImportDataPromptType.Prompt)
+						    if(options.ImportDataPrompt == ImportDataPromptType.Ask)
 						    {
 							    using (OpenOrImportDataDialog importDialog = new OpenOrImportDataDialog(dbName.FileName))
 							    {
@@ -591,7 +592,7 @@ namespace GARRETRA.EG.SEGuide
 									    // The property is named PromptAgain, yet a true value
 									    // turns prompting off. The same inversion appears in the
 									    // File case.
-									    if (importDialog.PromptAgain) options.ImportDataPrompt = ImportDataPromptType.DoNotPrompt;
+									    if (importDialog.PromptAgain) options.ImportDataPrompt = ImportDataPromptType.Never;
 								    }
 								    else
 								    {
@@ -603,13 +604,13 @@ namespace GARRETRA.EG.SEGuide
                             {
                                 // Cancelling the import dialog adds nothing. When no prompt is
                                 // shown, the item is always opened rather than imported.
-                                if (openMode == OpenOrImportDataDialog.WayOfOpening.Open)
+                                if (openMode == OpenOrImportDataDialog.WayOfOpening.Link)
                                 {
                                     App.Util.AddExistingItem(new OpenName(resolvedObject.OpenName), OpenAs.Auto);
                                 }
                                 else
                                 {
-                                    ImportFromFile(dbName);
+                                    ImportFromFile(new OpenName(resolvedObject.OpenName));
                                 }
                             }
                         }
@@ -628,16 +629,16 @@ namespace GARRETRA.EG.SEGuide
 								// that is neither Open nor Import adds nothing.
 								if(selector.ShowDialog() == DialogResult.OK)
 								{
-                                    OpenOrImportDataDialog.WayOfOpening openMode = OpenOrImportDataDialog.WayOfOpening.Open;
+                                    OpenOrImportDataDialog.WayOfOpening openMode = OpenOrImportDataDialog.WayOfOpening.Link;
 									bool cancelInteraction = false;
 
-									if(options.ImportDataPrompt == ImportDataPromptType.Prompt)
+									if(options.ImportDataPrompt == ImportDataPromptType.Ask)
 									{
 										using(OpenOrImportDataDialog importDialog = new OpenOrImportDataDialog(resolvedObject.Name))
 										{
 											if(importDialog.ShowDialog() == DialogResult.OK)
 											{
-												if(importDialog.PromptAgain) options.ImportDataPrompt = ImportDataPromptType.DoNotPrompt;
+												if(importDialog.PromptAgain) options.ImportDataPrompt = ImportDataPromptType.Never;
 												openMode = importDialog.Mode;
 											}
 											else
@@ -650,7 +651,7 @@ namespace GARRETRA.EG.SEGuide
 									{
 										foreach(OpenName dbName in selector.OpenNames)
 										{
-											if(openMode == OpenOrImportDataDialog.WayOfOpening.Open)
+											if(openMode == OpenOrImportDataDialog.WayOfOpening.Link)
 											{
                                                 App.Util.AddExistingItem(dbName, OpenAs.Auto);
 											}
@@ -845,6 +846,31 @@ namespace GARRETRA.EG.SEGuide
             Collection b = broker.Root.Binders;
             b.OnAsyncComplete += new AsyncCompleteDelegate(OnSDSAsyncComplete);
             b.AsyncRefresh();
+        }
+
+        /// <summary>
+        /// A list refresh has finished, on any thread. The view refills itself from its collection,
+        /// so its panel only drops the "Loading..." text, on the UI thread.
+        /// </summary>
+        private void OnSDSAsyncComplete(Base sdsObject)
+        {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new DisplayDelegate(OnSDSAsyncComplete), new object[] { sdsObject });
+                return;
+            }
+            if (sdsObject == broker.Root.Servers)
+            {
+                serverPanel.Message = string.Empty;
+            }
+            else if (sdsObject == broker.Root.Binders)
+            {
+                binderPanel.Message = string.Empty;
+            }
+            else if (sdsObject == broker.Root.StoredProcesses.Folders)
+            {
+                storedProcessPanel.Message = string.Empty;
+            }
         }
         #endregion
 

@@ -5,21 +5,17 @@ using System.ComponentModel;
 using System.Xml.XPath;
 using System.Diagnostics;
 using System.Text;
-using GARRETRA.EG.AddIns.Consumers.Forms;
-using GARRETRA.EG.DataAccess;
 using GARRETRA.EG.SEGuide.Forms;
 using GARRETRA.EG.ProjectElements;
 using GARRETRA.EG.SDS.Metadata;
 using GARRETRA.EG.SDS.Model;
 using GARRETRA.EG.SDS.Views;
-using GARRETRA.EG.SDS.Util;
 using Syncfusion.Windows.Forms.Tools;
 using Syncfusion.Windows.Forms.Tools.XPMenus;
 
 using Bars=Syncfusion.Windows.Forms.Tools.XPMenus;
 using GARRETRA.EG.ProjectElements.Forms;
 using GARRETRA.EG.ProjectElementViews;
-using EGActions=GARRETRA.EG.AddIns.Consumers.Actions;
 using GARRETRA.EG.AddIns.Management;
 
 

@@ -12,24 +12,20 @@ namespace GARRETRA.EG.SEGuide
     using GARRETRA.EG.ProjectElements;
     using GARRETRA.EG.ProjectElements.Forms;
     using GARRETRA.EG.ProjectElementViews;
-    using GARRETRA.EG.DataAccess;
     using GARRETRA.EG.DataAccess.OpenDialogs;
     using GARRETRA.EG.DataAccess.Credentials;
     using GARRETRA.EG.Controls.EGProjectTreeView;
-    using GARRETRA.EG.Controls.TaskStatusView;
     using GARRETRA.EG.Controls.StyleEditor;
     using GARRETRA.EG.AddIns;
     using GARRETRA.EG.AddIns.Management;
     using GARRETRA.EG.AddIns.Consumers;
     using GARRETRA.EG.SDS;
-    using GARRETRA.EG.SDS.Util;
     using GARRETRA.EG.SDS.Views;
     using GARRETRA.EG.SDS.Model;
     using GARRETRA.EG.JobManagement;
     using GARRETRA.EG.DataAccess.DmBridgeToCom;
+    using OpenName = GARRETRA.EG.Utilities.OpenName;
 
-	using GARRETRA.EG.SDS.Metadata.MetadataManager;	
-	using GARRETRA.EG.Controls.Publisher;
 
 	using System.Data;
 	using System.Collections.Generic;
@@ -156,11 +152,11 @@ namespace GARRETRA.EG.SEGuide
 				switch(browsetype)
 				{
 					case QueryBuilder.AddDataHow.OpenExisting:
-						bindings = GetFileNamesFromLocal(filters.AllFilters, true, OpenOrImportDataDialog.WayOfOpening.OpenExisting);
+						bindings = GetFileNamesFromLocal(filters.AllFilters, true, OpenOrImportDataDialog.WayOfOpening.Link);
 						break;
 					case QueryBuilder.AddDataHow.Fod:
 						int nGroup = -1;
-						bindings = GetDataNamesFromFOD(OpenOrImportDataDialog.WayOfOpening.OpenExisting, ref nGroup);
+						bindings = GetDataNamesFromFOD(OpenOrImportDataDialog.WayOfOpening.Link, ref nGroup);
 						break;
 						
 					case QueryBuilder.AddDataHow.Exchange:
@@ -248,7 +244,7 @@ namespace GARRETRA.EG.SEGuide
 													// A name conflict means a matching element already
 													// exists; that element is reused and is not
 													// recorded, so cleanup will not delete it.
-													if(ex.Type == ElementExceptionType.ElementNameConflict)
+													if(ex.Type == ElementExceptionType.AlreadyMember)
 													{
 														ican = ex.EGElement as ICanBeInputData;
 													}
@@ -280,7 +276,7 @@ namespace GARRETRA.EG.SEGuide
                                                     }
                                                     catch (ElementException ex)
                                                     {
-                                                        if (ex.Type == ElementExceptionType.ElementNameConflict)
+                                                        if (ex.Type == ElementExceptionType.AlreadyMember)
                                                         {
                                                             ican = ex.EGElement as ICanBeInputData;
                                                         }
@@ -334,7 +330,7 @@ namespace GARRETRA.EG.SEGuide
 								{
 									// A conflict reuses the existing shortcut. Other element
 									// errors are swallowed here, leaving el unchanged.
-									if(ex.Type == ElementExceptionType.ElementNameConflict)
+									if(ex.Type == ElementExceptionType.AlreadyMember)
 									{
 										scData = ex.EGElement as ShortCutToData;
 									}

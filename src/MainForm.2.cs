@@ -17,8 +17,6 @@ using GARRETRA.EG.JobManagement;
 using GARRETRA.EG.ProjectElements;
 using GARRETRA.EG.ProjectElements.Forms;
 using GARRETRA.EG.ProjectElementViews;
-using GARRETRA.EG.SDS.Metadata.MetadataManager;
-using GARRETRA.EG.SDS.Util;
 using GARRETRA.EG.SDS.Views;
 using GARRETRA.EG.SEGuide.Forms;
 using GARRETRA.EG.StoredProcesses.UI;

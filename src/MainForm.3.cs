@@ -17,7 +17,6 @@ using SDSMetadata = GARRETRA.EG.SDS.Metadata;
 using SDSMetadataOpenDialogsDialog = GARRETRA.EG.DataAccess.OpenDialogs.SDSDialog;
 using SDSViews = GARRETRA.EG.SDS.Views;
 using Syncfusion.Windows.Forms.Tools.XPMenus;
-using Syncfusion.Windows.Forms;
 using Syncfusion.Windows.Forms.Tools;
 using Utilities = GARRETRA.EG.Utilities;
 
@@ -274,7 +273,7 @@ namespace GARRETRA.EG.SEGuide
 			}
 
 			string filePath = openName.FileName;
-			if(openName.Namespace == Utilities.OpenName.eNamespace.LocalFileNS)
+			if(openName.Namespace == Utilities.OpenName.eNamespace.Local)
 			{
 				// Local files use the full open name as the path; other namespaces keep the bare
 				// file name.
@@ -294,7 +293,7 @@ namespace GARRETRA.EG.SEGuide
 					string filename = filePath;
 					string migAutoSaveFolder = System.Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
 
-					if(openName.Namespace == Utilities.OpenName.eNamespace.LocalFileNS)
+					if(openName.Namespace == Utilities.OpenName.eNamespace.Local)
 					{
 						// A local .seg is copied into a cache first and migrated from the cached
 						// copy. The new file goes to My Documents under the same base name,
@@ -633,9 +632,9 @@ namespace GARRETRA.EG.SEGuide
 				Application.DoEvents();
 				if (dr == DialogResult.OK)
 				{	
-					if (Utilities.FODType.SDS == frm.FOD)
+					if (Utilities.FODType.GARRETRAServer == frm.FOD)
 					{
-						using (SDSMetadataOpenDialogsDialog dlg = new SDSMetadataOpenDialogsDialog(SDSMetadataOpenDialogsDialog.DialogType.SAVE))
+						using (SDSMetadataOpenDialogsDialog dlg = new SDSMetadataOpenDialogsDialog(SDSMetadataOpenDialogsDialog.DialogType.Save))
 						{
 							dlg.FileOk += new CancelEventHandler(HandleIsFileOK);
 							if (filter != null && filter.Length > 0)
@@ -672,7 +671,7 @@ namespace GARRETRA.EG.SEGuide
 							dlg.FileOk -= new CancelEventHandler(HandleIsFileOK);
 						}
 					}
-					else if (Utilities.FODType.LOCAL == frm.FOD)
+					else if (Utilities.FODType.LocalComputer == frm.FOD)
 					{
 						using (SaveFileDialog dlg = new SaveFileDialog())
 						{

@@ -10,17 +10,12 @@ using GARRETRA.EG.AddIns.Management;
 using GARRETRA.EG.AddIns.Consumers;
 using GARRETRA.EG.Controls;
 using GARRETRA.EG.Controls.EGProjectTreeView;
-using GARRETRA.EG.Controls.TaskStatusView;
 using GARRETRA.EG.ProjectElements;
 using GARRETRA.EG.ProjectElementViews;
-using GARRETRA.EG.ProjectElements.Events;
 using GARRETRA.EG.ProjectElements.Forms;
 using GARRETRA.EG.SDS.Model;
 using GARRETRA.EG.Utilities;
 using GARRETRA.EG.JobManagement;
-using GARRETRA.EG.Controls.Publisher;
-using GARRETRA.EG.SDS.Metadata.MetadataManager;
-using GARRETRA.EG.DataAccess;
 using GARRETRA.EG.DataAccess.Credentials;
 using GARRETRA.EG.DataAccess.OpenDialogs;
 using GARRETRA.EG.SEGuide.Forms;
@@ -739,7 +734,7 @@ namespace GARRETRA.EG.SEGuide
 				_addinLibrarian.Dispose();
 			}
 
-			_addinLibrarian = new Librarian(taskReg, barManager, Task_Click, Task_Select, resStrings);
+			_addinLibrarian = new Librarian(taskReg, barManager, Task_Click, OnMenuItemSelected, resStrings);
 
 
 			if (mnuAddIn.Items.Count > 1)
@@ -766,7 +761,7 @@ namespace GARRETRA.EG.SEGuide
 			{
 				_taskLibrarian.Dispose();
 			}
-			_taskLibrarian = new Librarian(taskReg,barManager,Task_Click,Task_Select,resStrings);
+			_taskLibrarian = new Librarian(taskReg,barManager,Task_Click,OnMenuItemSelected,resStrings);
 
 			if (_taskLibrarian.InitializeTaskMenus())
 			{

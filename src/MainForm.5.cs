@@ -11,36 +11,21 @@ namespace GARRETRA.EG.SEGuide
 	using System.Security.Permissions;
 	using System.Resources;
 
-	using Syncfusion.Windows.Forms;
-	using Syncfusion.Windows.Forms.Docking;
-	using Syncfusion.Windows.Forms.Control.TabControl;
 	using Syncfusion.Windows.Forms.Tools.XPMenus;
 	using Syncfusion.Windows.Forms.Tools;
 
 	using A=GARRETRA.EG.AddIns;
 	using Model = GARRETRA.EG.SDS.Model;
 	using GARRETRA.EG.AddIns.Management;
-	using GARRETRA.EG.AddIns.ResultsArtifacts;
-	using GARRETRA.EG.Controls.Publisher;
-	using GARRETRA.EG.Controls.TaskStatusView;
 	using GARRETRA.EG.DataAccess.CredentialsViews;
-	using GARRETRA.EG.DataAccess.GenericDataStore;
 	using GARRETRA.EG.DataAccess.OpenDialogs;
-	using GARRETRA.EG.JobManagement.JobSummaryView;
-	using GARRETRA.EG.Metadata;
-	using GARRETRA.EG.Metadata.MetadataManager;
 	using GARRETRA.EG.ProjectElements;
 	using GARRETRA.EG.ProjectElements.Forms;
 	using GARRETRA.EG.ProjectElementViews;
-	using GARRETRA.EG.Reporting.Viewer;
 	using GARRETRA.EG.SEGuide;
 	using GARRETRA.EG.SEGuide.Forms;
-	using GARRETRA.EG.SEGuide.Notebook;
-	using GARRETRA.EG.SEGuide.Toolbox;
 	using GARRETRA.EG.Utilities;
 	using GARRETRA.EG.StoredProcesses.UI;
-	using GARRETRA.EG.StoredProcesses.UI.Find;
-    using GARRETRA.EG.StoredProcesses.UI.OpenManager;
 
 	/// <summary>
 	/// Summary description for MainForm.
@@ -195,7 +180,7 @@ namespace GARRETRA.EG.SEGuide
 			}		
 			
 			// find the output data associated with this task
-			ArrayList outputList = project.GetAllElementsOfType(ElementType.Statisticsoutputdata);					
+			ArrayList outputList = project.GetAllElementsOfType(ElementType.OutputData);					
 
 			foreach (OutputData outputData in outputList)
 			{
@@ -227,9 +212,9 @@ namespace GARRETRA.EG.SEGuide
 					if (sheetDialog.ShowDialog() == DialogResult.OK)
 					{			
 						bool wasCancelled = false;						
-						OpenOrImportDataDialog.WayOfOpening openAs = OpenOrImportDataDialog.WayOfOpening.OPEN_FILE;
+						OpenOrImportDataDialog.WayOfOpening openAs = OpenOrImportDataDialog.WayOfOpening.Link;
 
-						if (options.ImportDataPrompt == ImportDataPromptType.SHOW)
+						if (options.ImportDataPrompt == ImportDataPromptType.Ask)
 						{
 							using (OpenOrImportDataDialog promptDialog = new OpenOrImportDataDialog(fi.Name))
 							{
@@ -240,7 +225,7 @@ namespace GARRETRA.EG.SEGuide
 									// so the option is turned off for later imports.
 									if (promptDialog.PromptAgain)
 									{
-										options.ImportDataPrompt = ImportDataPromptType.DONT_SHOW;										
+										options.ImportDataPrompt = ImportDataPromptType.Never;										
 									}
 								}
 								else
@@ -257,7 +242,7 @@ namespace GARRETRA.EG.SEGuide
 							// above.
 							foreach (OpenName curOn in sheetDialog.OpenNames)
 							{
-								if (openAs == OpenOrImportDataDialog.WayOfOpening.OPEN_FILE)
+								if (openAs == OpenOrImportDataDialog.WayOfOpening.Link)
 								{					
 									App.Util.AddExistingItem( curOn, OpenAs.Auto );
 								}
@@ -633,7 +618,7 @@ namespace GARRETRA.EG.SEGuide
             
 			using (FODSelectorForm selectorForm = new FODSelectorForm())
 			{
-				selectorForm.Mode = ModeType.SELECTOR;				
+				selectorForm.Mode = ModeType.Open;				
 				selectorForm.ShowOLAPCube = false;
 				
 				selectorForm.ShowExchange = false;
@@ -658,11 +643,11 @@ namespace GARRETRA.EG.SEGuide
 					return null;
 				}
 				
-				if (selectorForm.FOD == FODType.SERVER) 
+				if (selectorForm.FOD == FODType.GARRETRAServer) 
 				{
 					Cursor.Current = Cursors.WaitCursor;	
 
-					using (SDSDialog dialog = new SDSDialog(SDSDialog.DialogType.FileOpen)) 
+					using (SDSDialog dialog = new SDSDialog(SDSDialog.DialogType.Open)) 
 					{
 						dialog.StartPosition = FormStartPosition.CenterParent;
 
@@ -695,7 +680,7 @@ namespace GARRETRA.EG.SEGuide
                         }
 					}
 				}
-				else if (selectorForm.FOD == FODType.LOCAL)
+				else if (selectorForm.FOD == FODType.LocalComputer)
 				{
 					using(OpenFileDialog openFileDialog = new OpenFileDialog()) 
 					{	
@@ -757,7 +742,7 @@ namespace GARRETRA.EG.SEGuide
             
 			using (FODSelectorForm selectorForm = new FODSelectorForm())
 			{
-				selectorForm.Mode = ModeType.SELECTOR;				
+				selectorForm.Mode = ModeType.Open;				
 				selectorForm.ShowOLAPCube = false;
 				
 				DialogResult settingResult = selectorForm.ShowDialog();
@@ -768,11 +753,11 @@ namespace GARRETRA.EG.SEGuide
 					return null;
 				}
 
-				if (selectorForm.FOD == FODType.SERVER) 
+				if (selectorForm.FOD == FODType.GARRETRAServer) 
 				{
 					Cursor.Current = Cursors.WaitCursor;
 
-					using (SDSDialog dialog = new SDSDialog(SDSDialog.DialogType.FileOpen)) 
+					using (SDSDialog dialog = new SDSDialog(SDSDialog.DialogType.Open)) 
 					{ 
 						dialog.StartPosition = FormStartPosition.CenterParent;
 						dialog.OpenAsStrings	= filters.OpenAsDataFilter;
@@ -803,7 +788,7 @@ namespace GARRETRA.EG.SEGuide
                         }
 					}
 				}
-				else if (selectorForm.FOD == FODType.LOCAL)
+				else if (selectorForm.FOD == FODType.LocalComputer)
 				{
 					using(OpenFileDialog openFileDialog = new OpenFileDialog()) 
 					{	
@@ -855,7 +840,7 @@ namespace GARRETRA.EG.SEGuide
 						}
 					}				
 				}
-				else if (selectorForm.FOD == FODType.EXCHANGE) 
+				else if (selectorForm.FOD == FODType.Exchange) 
 				{
 					using (ExchangeDialog dialog = new ExchangeDialog()) 
 					{
@@ -868,7 +853,7 @@ namespace GARRETRA.EG.SEGuide
 						}
 					}
 				}
-				else if (selectorForm.FOD == FODType.OBDC)
+				else if (selectorForm.FOD == FODType.ODBC)
 				{					
 					OpenName [] tResult;
                     tResult = ODBCDialog.ShowDialog( this, false);

@@ -4,41 +4,24 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GARRETRA.EG.SDS.Model;
-using GARRETRA.EG.SDS.Model.Metadata;
 using GARRETRA.EG.ProjectElements;
 using GARRETRA.EG.ProjectElements.Forms;
-using GARRETRA.EG.ProjectElements.Exceptions;
 using GARRETRA.EG.ProjectElementViews;
-using GARRETRA.EG.ProjectElementViews.Cube;
-using GARRETRA.EG.ProjectElementViews.Data;
-using GARRETRA.EG.ProjectElementViews.Exceptions;
-using GARRETRA.EG.ProjectElementViews.MetadataTable;
-using GARRETRA.EG.ProjectElementViews.Note;
-using GARRETRA.EG.ProjectElementViews.PFD;
-using GARRETRA.EG.ProjectElementViews.Report;
-using GARRETRA.EG.ProjectElementViews.WebContent;
 using GARRETRA.EG.Controls.EGProjectTreeView;
 using GARRETRA.EG.Controls;
-using GARRETRA.EG.Controls.TaskStatusView;
 using GARRETRA.EG.JobManagement;
 using GARRETRA.EG.Utilities;
 using System.Resources;
 using GARRETRA.EG.SDS.Metadata;
 using System.Runtime.Serialization.Formatters;
 using System.Runtime.Serialization.Formatters.Soap;
-using GARRETRA.EG.Controls.Publisher;
 using System.Diagnostics;
-using GARRETRA.EG.SDS.Model.DataAccess;
 
 using GARRETRA.EG.AddIns;
 using GARRETRA.EG.Controls.StyleEditor;
-using GARRETRA.EG.ProjectElements.ChartData.Style;
-using GARRETRA.EG.SDS.Util;
 using GARRETRA.EG.SEGuide.Forms;
-using GARRETRA.EG.Shared.Utilities;
 using GARRETRA.EG.DataAccess.OpenDialogs;
 using System.Collections.Specialized;
-using GARRETRA.EG.SEGuide.Navigator.Forms;
 using System.Text;
 using StoredProcess = GARRETRA.EG.ProjectElements.StoredProcess;
 namespace GARRETRA.EG.SEGuide
@@ -155,7 +138,7 @@ namespace GARRETRA.EG.SEGuide
                                 {
                                     // If the project reports the data already exists, the existing
                                     // shortcut from the exception is used instead of failing.
-                                    if (eex.Type == GARRETRA.EG.ProjectElements.ElementExceptionType.ElementExists)
+                                    if (eex.Type == GARRETRA.EG.ProjectElements.ElementExceptionType.AlreadyMember)
                                     {
                                         foundShortCut = eex.EGElement as ShortCutToData;
                                     }
@@ -231,7 +214,7 @@ namespace GARRETRA.EG.SEGuide
 
                     promptToBeDeleted = true;
                 }
-                else if (result == ShowResult.Publish)
+                else if (result == ShowResult.Run)
                     this.RunElement(task, true);
             }
             catch (ElementException exp)
@@ -299,7 +282,7 @@ namespace GARRETRA.EG.SEGuide
                 {
                     string server = project.DefaultServer;
                     Data data = new Data(server, project, project.GetDefaultDataName());
-                    using (SDSDialog sd = new SDSDialog(SDSDialog.DialogType.SaveDialog))
+                    using (SDSDialog sd = new SDSDialog(SDSDialog.DialogType.Save))
                     {
                         sd.Filter = this.filters.GetSaveAsFilters(data);
                         sd.FilterIndex = 0;
@@ -330,7 +313,7 @@ namespace GARRETRA.EG.SEGuide
                             {
                                 // If the data already exists, its open view is closed and reopened
                                 // so it shows the newly created data.
-                                if (ElementExceptionType.ElementExists == ee.Type)
+                                if (ElementExceptionType.AlreadyMember == ee.Type)
                                 {
                                     // close the element view
                                     ElementView ev = FindElementViewEx(newData);
@@ -962,7 +945,7 @@ namespace GARRETRA.EG.SEGuide
 
                 // Saving into the project is chosen by the dialog's type, even when no path is
                 // returned, and leaves the return value false.
-                if (outType == FODType.InProject)
+                if (outType == FODType.Project)
                 {
                     savableElement.SaveInProject();
                 }

@@ -106,7 +106,7 @@ namespace GARRETRA.EG.SEGuide
                             // here FilePathHelper is used to resolve
                             // any macro variables
             
-                            if( GARRETRA.EG.Utilities.OpenName.GetNamespace( name ) == GARRETRA.EG.Utilities.OpenName.eNamespace.OSFile )
+                            if( GARRETRA.EG.Utilities.OpenName.GetNamespace( name ) == GARRETRA.EG.Utilities.OpenName.eNamespace.MetaServer )
                             {
                                 GARRETRA.EG.SDS.Model.OpenName openedName = new GARRETRA.EG.SDS.Model.OpenName( name ) ;
                 
@@ -133,7 +133,7 @@ namespace GARRETRA.EG.SEGuide
                                     // Data files in the Foundation namespace need a local
                                     // installation, so that case is rejected before the general
                                     // path validation runs.
-                                    if( GARRETRA.EG.Utilities.OpenName.eNamespace.Foundation == GARRETRA.EG.Utilities.OpenName.GetNamespace(name) &&
+                                    if( GARRETRA.EG.Utilities.OpenName.eNamespace.Local == GARRETRA.EG.Utilities.OpenName.GetNamespace(name) &&
                                         !GARRETRAInstallation.LocalGarretraAvailable )
                                     {
                                         EGMessageBox.Show( this,

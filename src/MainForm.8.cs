@@ -15,9 +15,6 @@ using GARRETRA.EG.JobManagement;
 using GARRETRA.EG.Utilities;
 using GARRETRA.EG.Controls;
 using GARRETRA.EG.Controls.EGProjectTreeView;
-using GARRETRA.EG.Controls.Publisher;
-using GARRETRA.EG.Controls.TaskStatusView;
-using GARRETRA.EG.Controls.ProcessFlowView;
 using GARRETRA.EG.AddIns.Management;
 using GARRETRA.EG.ProjectElements.Forms;
 using GARRETRA.EG.SDS.Views;
@@ -30,6 +27,7 @@ using Syncfusion.Windows.Forms.Tools;
 using Syncfusion.Windows.Forms.Tools.XPMenus;
 
 using OpenName = GARRETRA.EG.Utilities.OpenName;
+using StoredProcess = GARRETRA.EG.ProjectElements.StoredProcess;
 
 namespace GARRETRA.EG.SEGuide
 {
@@ -508,7 +506,7 @@ namespace GARRETRA.EG.SEGuide
 				{
 					switch( dlg.FOD )
 					{
-						case FODType.GARRETRAServerBinder:
+						case FODType.GARRETRAServer:
 						{
 							int			OpenAsIndex = -1;
 							// Projects use the same server dialog with project filters.

@@ -8,24 +8,17 @@ using System.Runtime.Serialization.Formatters.Soap;
 using System.Text;
 using System.Resources;
 
-using GARRETRA.EG;
 using GARRETRA.EG.Controls;
 using GARRETRA.EG.Controls.EGProjectTreeView;
-using GARRETRA.EG.Controls.Logging;
 using GARRETRA.EG.Utilities;
 using GARRETRA.EG.Utilities.TaskScheduler;
-using GARRETRA.EG.SDS.Util;
 using GARRETRA.EG.SDS.Model;
 using GARRETRA.EG.SDS.Views;
 using GARRETRA.EG.ProjectElements;
 using GARRETRA.EG.AddIns.Management;
 using GARRETRA.EG.JobManagement;
 
-using Syncfusion.Drawing;
-using Syncfusion.Windows.Forms;
-using Syncfusion.Windows.Forms.Grid;
 using Syncfusion.Windows.Forms.Tools;
-using Syncfusion.Windows.Forms.Diagram;
 using Syncfusion.Windows.Forms.Tools.XPMenus;
 
 

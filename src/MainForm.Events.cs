@@ -12,7 +12,6 @@ using GARRETRA.EG.ProjectElements;
 using GARRETRA.EG.ProjectElements.Forms;
 using GARRETRA.EG.SEGuide.Forms;
 using GARRETRA.EG.Utilities;
-using GARRETRA.EG.SDS.Model.Folder;
 using GARRETRA.EG.DataAccess.OpenDialogs;
 using GARRETRA.EG.AddIns;
 
@@ -98,7 +97,7 @@ namespace GARRETRA.EG.SEGuide
                     // Items in the OTHER namespace are added as local files by name; anything else
                     // is resolved to a server object and added as one.
                     GARRETRA.EG.SDS.Model.OpenName n = new GARRETRA.EG.SDS.Model.OpenName(args.Info);
-                    if (n.Namespace == OpenName.eNamespace.OTHER)
+                    if (n.Namespace == OpenName.eNamespace.Local)
                     {
                         AddExistingLocalItem(new OpenName(args.Info));
                     }
@@ -137,7 +136,7 @@ namespace GARRETRA.EG.SEGuide
                         {
                             // A user cancellation ends the run quietly; any other EGException is
                             // rethrown to the caller after the finally block ends the task.
-                            if (EGex.ExceptionType != EGExceptionType.OperationCanceled)
+                            if (EGex.ExceptionType != EGExceptionType.TaskCancelled)
                             {
                                 throw EGex;
                             }
@@ -524,7 +523,7 @@ namespace GARRETRA.EG.SEGuide
                         }
                         catch (EGException EGex)
                         {
-                            if (EGex.ExceptionType != EGExceptionType.OperationCanceled)
+                            if (EGex.ExceptionType != EGExceptionType.TaskCancelled)
                             {
                                 throw EGex;
                             }
@@ -823,6 +822,32 @@ namespace GARRETRA.EG.SEGuide
         }
 
         /// <summary>
+        /// Hover help for the task list: the task's name, and for a registry task its category
+        /// and procedures. OnTaskListViewLostFocus clears it again.
+        /// </summary>
+        public void OnTaskListViewSelect(object sender, TaskViewEventArgs args)
+        {
+            string help = null;
+            foreach (ArrayList list in new ArrayList[] { m_stdCreateTasks, m_stdOpenTasks, m_stdDataTasks })
+            {
+                foreach (TaskListView.StandardTaskEntry entry in list)
+                {
+                    if (entry.guid == args.TaskGuid)
+                    {
+                        help = entry.name;
+                    }
+                }
+            }
+            GARRETRA.EG.AddIns.Management.ISASAddInElementInfo info = (help == null && taskReg != null) ? taskReg.ElementInfo(args.TaskGuid.ToString()) : null;
+            if (info != null)
+            {
+                GARRETRA.EG.AddIns.Management.ISASAddInCultureInfo names = info.CultureInfo(System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
+                help = names.FriendlyName + Environment.NewLine + names.TaskCategory + Environment.NewLine + info.ProcsUsed;
+            }
+            helpView.Message = help;
+        }
+
+        /// <summary>
         /// Launch the specified UI Task
         /// </summary>
         /// <param name="taskGuid">
@@ -940,7 +965,7 @@ namespace GARRETRA.EG.SEGuide
 
                 // Server items in the OTHER namespace are added by name, as local files are; the
                 // rest are resolved to server objects.
-                if (serverItemInfo.Namespace == OpenName.eNamespace.OTHER)
+                if (serverItemInfo.Namespace == OpenName.eNamespace.Local)
                 {
                     App.Util.AddExistingItem(new OpenName(serverObjectInfo), OpenAs.Auto);
                 }
@@ -1080,7 +1105,7 @@ namespace GARRETRA.EG.SEGuide
                 Element e;
                 // A shortcut has no view of its own, so the view is looked up through the element
                 // it refers to. The caption still takes the shortcut's label.
-                if (arg.element.Type == ElementType.ShortCut)
+                if (arg.element.Type == ElementType.ShortCutToElement)
                 {
                     ShortCutToElement sc = arg.element as ShortCutToElement;
                     e = sc.ReferenceElement;

@@ -11,13 +11,11 @@ using System.Data;
 using System.Diagnostics;
 
 using GARRETRA.EG.Controls;
-using GARRETRA.EG.Controls.Publisher;
 using GARRETRA.EG.Controls.PubSub;
 using GARRETRA.EG.JobManagement;
 using GARRETRA.EG.ProjectElements;
 using GARRETRA.EG.ProjectElementViews;
 using GARRETRA.EG.SDS;
-using GARRETRA.EG.SDS.Util;
 using GARRETRA.EG.SEGuide.Forms;
 using GARRETRA.EG.Utilities;
 using GARRETRA.EG.StoredProcesses.UI;
@@ -162,7 +160,7 @@ namespace GARRETRA.EG.SEGuide
 				{
 					// create the view
 						// OLAP cube
-					case ElementType.Mddb : 
+					case ElementType.Cube : 
 						try
 						{
 							view = new MDDBView( dataContent, options );
@@ -297,16 +295,16 @@ namespace GARRETRA.EG.SEGuide
 						}
 						switch (odsResult.ResultType)
 						{
-							case ODSResult.ODSResultTypes.RTF:
+							case ODSResult.ODSResultTypes.Rtf:
 								view = CreateRtfElementView(dataContent);
 								break;
-							case ODSResult.ODSResultTypes.LISTING:
+							case ODSResult.ODSResultTypes.Text:
 								view = new EnhancedEditorView( dataContent );
 								break;
-							case ODSResult.ODSResultTypes.HTML:
+							case ODSResult.ODSResultTypes.Html:
 								view = CreateHtmlElementView(dataContent);
 								break;
-							case ODSResult.ODSResultTypes.PDF:
+							case ODSResult.ODSResultTypes.Pdf:
 								view = CreatePdfElementView( dataContent );
 								break;
 							default:
@@ -391,13 +389,13 @@ namespace GARRETRA.EG.SEGuide
 											ShowResult result = taskToShow.Show(this);
 											// Only a cancelled dialog leaves the error flag as it
 											// was. Any save clears it.
-											if (result != ShowResult.Canceled)
+											if (result != ShowResult.Cancel)
 											{
 												taskToShow.HasError = false;
 											}
 											switch (result)
 											{
-												case ShowResult.SaveAndRun:
+												case ShowResult.Run:
 													RunElement(taskToShow, true);
 													break;							
 												case ShowResult.SaveAndExit:
@@ -481,21 +479,22 @@ namespace GARRETRA.EG.SEGuide
 							switch (extFile.ExternalFileType)
 							{
 								case ExternalFileType.GARRETRA:
-								case ExternalFileType.TXT:
+								case ExternalFileType.TextFile:
+								case ExternalFileType.VbsFile:
 									view = new EnhancedEditorView( dataContent );
 									break;
-								case ExternalFileType.HTML:
+								case ExternalFileType.HtmlFile:
 									view = CreateHtmlElementView( dataContent );
 									break;
-								case ExternalFileType.PDF:
+								case ExternalFileType.PDFFile:
 									view = CreatePdfElementView( dataContent );
 									break;
-								case ExternalFileType.Word:
-								case ExternalFileType.RTF:
+								case ExternalFileType.WordFile:
+								case ExternalFileType.RichTextFile:
 									view = CreateRtfElementView( dataContent );
 									break;
-								case ExternalFileType.Excel:
-								case ExternalFileType.Powerpoint:
+								case ExternalFileType.ExcelFile:
+								case ExternalFileType.PowerPointFile:
 									view = new OfficeDocView(dataContent);
 									break;
 							}
@@ -696,7 +695,7 @@ namespace GARRETRA.EG.SEGuide
 
 				try
 				{
-					Process.Start(program, arg);
+					System.Diagnostics.Process.Start(program, arg);
 				}
 				catch(System.ComponentModel.Win32Exception e)
 				{

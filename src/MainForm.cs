@@ -13,47 +13,27 @@ using System.Resources;
 using GARRETRA.EG.AddIns.Consumers;
 using GARRETRA.EG.Controls;
 using GARRETRA.EG.Controls.StyleEditor;
-using GARRETRA.EG.Controls.StyleEditor.Syntax;
-using GARRETRA.EG.Controls.TaskStatusView;
 using GARRETRA.EG.DataAccess.Credentials;
 using GARRETRA.EG.DataAccess.CredentialsViews;
 using GARRETRA.EG.DataAccess.DmBridgeToCom;
 using GARRETRA.EG.DataAccess.OpenDialogs;
-using GARRETRA.EG.Grid;
 using GARRETRA.EG.JobManagement;
-using GARRETRA.EG.PreferencesGeneral;
 using GARRETRA.EG.ProjectElements;
 using GARRETRA.EG.ProjectElementViews;
-using GARRETRA.EG.ProcessFlowDgm.Graph;
 using GARRETRA.EG.ProjectElements.Forms;
-using GARRETRA.EG.SDS.Metadata.MetadataManager;
 using GARRETRA.EG.SDS.Model;
-using GARRETRA.EG.SDS.Util;
 using GARRETRA.EG.SDS.Views;
 using GARRETRA.EG.SEGuide.Forms;
 using GARRETRA.EG.Utilities;
 using GARRETRA.EG.AddIns;
 using GARRETRA.EG.AddIns.Management;
-using GARRETRA.EG.StoredProcesses.Server;
 using GARRETRA.EG.StoredProcesses.UI;
-using GARRETRA.EG.ProcessFlowDgm.UI;
 using Syncfusion.Windows.Forms.Tools.XPMenus;
-using GARRETRA.EG.ProjectElements.ToolbarItems;
-using GARRETRA.EG.ProjectElements.CodeEditorTools;
-using Syncfusion.Windows.Forms;
-using Syncfusion.Windows.Forms.Docking;
 using Syncfusion.Windows.Forms.Tools;
 
-using GARRETRA.EG.OLAP.ViewMgr;
 using GARRETRA.EG.OLAP;
-using GARRETRA.EG.OLAP.AdvSetup;
-using GARRETRA.EG.OLAP.AdvSetup.Help;
-using GARRETRA.EG.SEGuide.Forms.Service;
 using System.Xml.XPath;
-using GARRETRA.EG.DataAccess.PublishByWizard;
 using GARRETRA.EG.DataAccess.PublishByEmail;
-using GARRETRA.EG.Controls.Publisher;
-using StyleItem=GARRETRA.EG.Controls.StyleEditor.StyleItem;
 
 
 namespace GARRETRA.EG.SEGuide
@@ -382,6 +362,110 @@ namespace GARRETRA.EG.SEGuide
 
 		protected const string MAINFORM_TAG = "MainForm";
 
+		public MainForm(EGOptions egOptions)
+		{
+			resStrings = new ResourceManager("GARRETRA.EG.SEGuide.Strings", Assembly.GetExecutingAssembly());
+			appName = resStrings.GetString("AppName");
+			broker = new Broker();
+			LoadOptions(egOptions);
+
+			prjTreeView = new GARRETRA.EG.Controls.EGProjectTreeView.ProjectTreeView();
+			pcsFlowView = new GARRETRA.EG.Controls.ProcessFlowView();
+			serverView = new GARRETRA.EG.SDS.Views.TreeView(broker.Root.Servers);
+			binderView = new GARRETRA.EG.SDS.Views.TreeView(broker.Root.Binders);
+			storedProcessView = new GARRETRA.EG.SDS.Views.TreeView(broker.Root.StoredProcesses.Folders);
+			taskListView = new TaskListView();
+			helpView = new HelpView();
+			stylePickerListBox = new GARRETRA.EG.Controls.StyleEditor.StylePickerListBox();
+			storedProcessPanel = new DockingPanel();
+			serverPanel = new DockingPanel();
+			binderPanel = new DockingPanel();
+			prjTreeDummyPanel = new DockingPanel();
+			taskListDummyPanel = new DockingPanel();
+			taskStatusDummyPanel = new DockingPanel();
+			pcsFlowDummyPanel = new DockingPanel();
+			helpDummyPanel = new DockingPanel();
+			maximizeContentWindowList = new ArrayList();
+			_credentialDialogLock = new object();
+			printerSettings = new PrinterSettings();
+			tabbedMDIManager = new TabbedMDIManagerFix();
+
+			m_stdCreateTasks = new ArrayList();
+			m_stdCreateTasks.Add(StdTask(createCodeGuid, "StdTask.NewCode", EGCommonImages.IMAGEID.ITEM_NEW_CODE));
+			m_stdCreateTasks.Add(StdTask(createDataGuid, "StdTask.NewData", EGCommonImages.IMAGEID.ITEM_NEW_DATA));
+			m_stdCreateTasks.Add(StdTask(createNoteGuid, "StdTask.NewNote", EGCommonImages.IMAGEID.ITEM_NEW_NOTE));
+			m_stdCreateTasks.Add(StdTask(createProcessFlowGuid, "StdTask.NewProcessFlow", EGCommonImages.IMAGEID.ITEM_NEW_PROCESS_FLOW));
+			m_stdOpenTasks = new ArrayList();
+			m_stdOpenTasks.Add(StdTask(openFromMyComputerGuid, "StdTask.OpenFromMyComputer", EGCommonImages.IMAGEID.OPEN_FROM_LOCAL_FILE));
+			m_stdOpenTasks.Add(StdTask(openFromGARRETRAServerGuid, "StdTask.OpenFromServer", EGCommonImages.IMAGEID.OPEN_FROM_SERVER));
+			m_stdOpenTasks.Add(StdTask(openOLAPCubeGuid, "StdTask.OpenOLAPCube", EGCommonImages.IMAGEID.GENERIC_OPEN));
+			m_stdOpenTasks.Add(StdTask(openExchangeGuid, "StdTask.OpenExchange", EGCommonImages.IMAGEID.OPEN_FROM_EXCHANGE));
+			m_stdOpenTasks.Add(StdTask(openOLEDBGuid, "StdTask.OpenOLEDB", EGCommonImages.IMAGEID.OPEN_FROM_OLEDB));
+			m_stdOpenTasks.Add(StdTask(openODBCGuid, "StdTask.OpenODBC", EGCommonImages.IMAGEID.OPEN_FROM_ODBC));
+			m_stdDataTasks = new ArrayList();
+			m_stdDataTasks.Add(StdTask(createQueryGuid, "StdTask.Query", EGCommonImages.IMAGEID.INSERT_QUERY));
+			m_stdDataTasks.Add(StdTask(createImportGuid, "StdTask.Import", EGCommonImages.IMAGEID.FILE_IMPORT_SINGLE_TASK));
+			m_stdDataTasks.Add(StdTask(dataAppendTableGuid, "StdTask.AppendTable", EGCommonImages.IMAGEID.APPEND_TABLE));
+
+			InitializeComponent();
+			mnuDataActiveData.Tag = new ArrayList();
+			mnuViewClientStyle.ListBox = stylePickerListBox;
+
+			InitializeStatusBar();
+			InitializeTaskStatusView();
+			InitializeMenuBitmaps();
+			InitializeDockingWindowBitmaps();
+			InitializeJobSpyView();
+			InitializeHelpView();
+			InitializeProjectTreeView();
+			InitializeProcessFlowView();
+			InitializeTaskListView();
+			InitializeServerView();
+			InitializeStoredProcessView();
+			InitializeBinderView();
+			if (EGEnvironment.LearningEditionMode)
+			{
+				InitializeLearningEdition();
+			}
+			LoadSettings();
+
+			Application.Idle += new EventHandler(OnApplicationIdle);
+			Application.ApplicationExit += new EventHandler(OnApplicationExit);
+			dockingManager.NewDockStateEndLoad += new EventHandler(OnNewDockStateEndLoad);
+			HelpRequested += new HelpEventHandler(OnHelpRequested);
+			taskListView.LostFocus += new EventHandler(OnTaskListViewLostFocus);
+			serverView.HandleCreated += new EventHandler(HandleSdsViewHandleCreated);
+			binderView.HandleCreated += new EventHandler(HandleSdsViewHandleCreated);
+			storedProcessView.HandleCreated += new EventHandler(HandleSdsViewHandleCreated);
+			sdsCredentialRouter = new SdsCredentialRouter();
+			sdsCredentialRouter.PromptForCredentials += new PromptEventHandler(PromptForCredentials);
+			sdsCredentialRouter.PromptForDatasetCredentials += new DatasetPromptEventHandler(PromptForDatasetCredentials);
+			Shown += new EventHandler(CloseSplash);
+
+			App.mainform = this;
+			workerThread = new Thread(new ThreadStart(StartupStuff));
+			workerThread.Start();
+		}
+
+		private TaskListView.StandardTaskEntry StdTask(Guid guid, string nameKey, EGCommonImages.IMAGEID image)
+		{
+			TaskListView.StandardTaskEntry entry = new TaskListView.StandardTaskEntry();
+			entry.guid = guid;
+			entry.name = resStrings.GetString(nameKey);
+			entry.icon = EGCommonImages.GetIcon(image, 16, 16);
+			entry.procsUsed = string.Empty;
+			return entry;
+		}
+
+		private void CloseSplash(object sender, EventArgs e)
+		{
+			if (App.splash != null)
+			{
+				App.splash.Close();
+				App.splash = null;
+			}
+		}
+
 		/// <summary>
 		/// Called when the app is starting up.
 		/// Contains everything that takes too long to run during the
@@ -533,6 +617,20 @@ namespace GARRETRA.EG.SEGuide
 		private void OnDisplayInformationText(string text)
 		{
 			EGMessageBox.Show(this, text, appName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
+
+		private void MarshaledPromptForDatasetCredentials(Object state)
+		{
+			GARRETRA.EG.DataAccess.Credentials.DatasetPromptEventArgs e = state as GARRETRA.EG.DataAccess.Credentials.DatasetPromptEventArgs;
+			// Set before ShowDialog, whose modal loop keeps handling messages, so code running
+			// meanwhile sees the prompt is open and avoids blocking calls into the broker.
+			_weArePromptingSoStayDontMakeABlockingCallIntoBrokerExclamation = true;
+			using (GARRETRA.EG.DataAccess.CredentialsViews.CredentialsDialog dlg = new GARRETRA.EG.DataAccess.CredentialsViews.CredentialsDialog(e))
+			{
+				dlg.ShowDialog(this);
+			}
+			// Cleared only after the dialog has closed and been disposed.
+			_weArePromptingSoStayDontMakeABlockingCallIntoBrokerExclamation = false;
 		}
 
 	} // End class MainForm

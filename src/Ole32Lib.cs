@@ -6,6 +6,7 @@ namespace GARRETRA.EG.SEGuide
 	/// <summary>
 	/// CoInitializeSecurity authentication service definition structre
 	/// </summary>
+	// Structure containing security information for DCOM calls
 	[StructLayout(LayoutKind.Sequential)] 
 	public struct SOLE_AUTHENTICATION_SERVICE
 	{
@@ -25,9 +26,11 @@ namespace GARRETRA.EG.SEGuide
 	}
 
 	/// <summary> 
-	/// Authentication levels for use with COM as passed to CoInitializeSecurity
+	/// Authentication levels for use with COM as passed to CoInitializeSecurity.
+	/// Values must match the native RPC authentication level constants, since they are passed
+	/// through unchanged.
 	/// </summary>
-	public enum RPC_C_AUTHN_LEVEL 
+	public enum RPC_C_AUTHN_LEVEL : uint
 	{ 
 		RPC_C_AUTHN_LEVEL_DEFAULT       = 0, 
 		RPC_C_AUTHN_LEVEL_NONE          = 1, 
@@ -41,7 +44,7 @@ namespace GARRETRA.EG.SEGuide
 	/// <summary>
 	///	RPC impersonation levels for use with COM as passed to CoInitializeSecurity
 	/// </summary>
-	public enum RPC_C_IMP_LEVEL 
+	public enum RPC_C_IMP_LEVEL : uint
 	{
 		RPC_C_IMP_LEVEL_DEFAULT      = 0, 
 		RPC_C_IMP_LEVEL_ANONYMOUS    = 1, 
@@ -53,18 +56,18 @@ namespace GARRETRA.EG.SEGuide
 	/// <summary>
 	/// Authentication capabilties for use with COM as passed to CoInitializeSecurity
 	/// </summary>
-	public enum EOLE_AUTHENTICATION_CAPABILITIES 
+	public enum EOLE_AUTHENTICATION_CAPABILITIES : uint
 	{
 		/// <summary>
 		/// These are bit flags and may be combined with OR.
 		/// </summary>
-		EOAC_NONE                       = 0x00, 
-		EOAC_MUTUAL_AUTH                = 0x01, 
+		EOAC_NONE                       = 0x00, // Neither client nor server authentication is required
+		EOAC_MUTUAL_AUTH                = 0x01, // Indicates that mutual authentication is required.
 		EOAC_STATIC_CLOAKING            = 0x20, 
 		EOAC_DYNAMIC_CLOAKING           = 0x40, 
 		EOAC_ANY_AUTHORITY              = 0x80, 
-		EOAC_MAKE_FULLSIC               = 0x100, 
-		EOAC_DEFAULT                    = 0x800, 
+		EOAC_MAKE_FULLSIC               = 0x100, // Forces the creation of a full Security Identification Capability token
+		EOAC_DEFAULT                    = 0x800, // Use the default behavior of DCOM
 		EOAC_SECURE_REFS                = 0x02,
 		EOAC_ACCESS_CONTROL             = 0x04, 
 		EOAC_APPID                      = 0x08, 

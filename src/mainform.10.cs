@@ -10,18 +10,13 @@ using System.Text;
 using System.Runtime.Serialization.Formatters.Soap;
 using GARRETRA.EG.SDS.Metadata;
 using Syncfusion.Windows.Forms.Tools;
-using GARRETRA.EG;
 using GARRETRA.EG.Controls;
-using GARRETRA.EG.Controls.ProcessFlowView;
-using GARRETRA.EG.Controls.ProjectTree;
-using GARRETRA.EG.DataAccess;
 using GARRETRA.EG.JobManagement;
 using GARRETRA.EG.SDS;
 using GARRETRA.EG.ProjectElementViews;
 using GARRETRA.EG.ProjectElements;
 using GARRETRA.EG.SEGuide.Forms;
 using GARRETRA.EG.Utilities;
-using GARRETRA.EG.Workspace;
 
 
 using GARRETRA.EG.AddIns.Consumers;
@@ -95,7 +90,7 @@ namespace GARRETRA.EG.SEGuide {
                     }
                     catch (ElementException e) {
                         // if the table is already in the project, we're ok, and can reuse it.
-                        if (e.Type == ElementExceptionType.TableExists)
+                        if (e.Type == ElementExceptionType.AlreadyMember)
                             newShortCut = e.EGElement as ShortCutToData;
                         else
                             throw e;
@@ -206,7 +201,7 @@ namespace GARRETRA.EG.SEGuide {
                         }
                         catch (ElementException e) {
                             // if the table is already in the project, we're ok, and can reuse it.
-                            if (e.Type == ElementExceptionType.TableExists)
+                            if (e.Type == ElementExceptionType.AlreadyMember)
                                 newShortCut = e.EGElement as ShortCutToData;
                             else
                                 throw e;
@@ -871,8 +866,8 @@ namespace GARRETRA.EG.SEGuide {
         public void OnNewDockStateEndLoad(object sender, System.EventArgs args) {
             if (EGEnvironment.LearningEditionMode) // Very Little Learning (VLL) edition
             {
-                dockingManager.SetDockVisibility(storedProcessPanel, false);
-                dockingManager.SetDockVisibility(binderPanel, false);
+                dockingManager.SetDockVisibility(storedProcessViewPanel, false);
+                dockingManager.SetDockVisibility(binderViewPanel, false);
             }
         }
 

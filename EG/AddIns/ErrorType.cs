@@ -1,0 +1,10 @@
+namespace GARRETRA.EG.AddIns
+{
+	public enum ErrorType
+	{
+		Unknown,
+		NotRegistered,
+		LoadFailed,
+		NetConnect
+	}
+}

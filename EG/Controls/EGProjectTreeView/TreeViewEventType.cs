@@ -1,0 +1,35 @@
+namespace GARRETRA.EG.Controls.EGProjectTreeView
+{
+	public enum TreeViewEventType
+	{
+		OpenProject,
+		InvokeTask,
+		AddLocalData,
+		RefreshElement,
+		ViewOutput,
+		CreateQueryFromActiveData,
+		PublishElement,
+		RunActiveCode,
+		SaveAsActiveNode,
+		SaveActiveNode,
+		ExportActiveNode,
+		NodeEditProperties,
+		ScheduleElement,
+		CreateProcessFlow,
+		ActiveElementChanged,
+		SendMail,
+		SendToWord,
+		SendToExcel,
+		CreateStoredProcess,
+		CreateIntrnet,
+		PreviewElement,
+		CreateCodeTemplate,
+		MenuUpdate_QueryDataset,
+		CloseProject,
+		RunProject,
+		SynchronizeCodeWithStoredProcess,
+		WriteCodeToStoredProcess,
+		OpenWithSystemViewer,
+		CreateTransformFromDataset
+	}
+}

@@ -1,0 +1,4 @@
+namespace GARRETRA.EG.DataAccess.Credentials
+{
+	public delegate void DatasetPromptEventHandler(object reserved, DatasetPromptEventArgs e);
+}

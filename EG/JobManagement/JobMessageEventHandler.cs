@@ -1,0 +1,4 @@
+namespace GARRETRA.EG.JobManagement
+{
+	public delegate void JobMessageEventHandler(object sender, JobMessageEventArgs e);
+}

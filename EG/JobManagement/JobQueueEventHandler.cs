@@ -1,0 +1,4 @@
+namespace GARRETRA.EG.JobManagement
+{
+	public delegate void JobQueueEventHandler(object sender, JobQueueEventArgs e);
+}

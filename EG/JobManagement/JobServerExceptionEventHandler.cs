@@ -1,0 +1,4 @@
+namespace GARRETRA.EG.JobManagement
+{
+	public delegate void JobServerExceptionEventHandler(object sender, JobServerExceptionEventArgs e);
+}

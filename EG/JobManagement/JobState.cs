@@ -1,0 +1,11 @@
+namespace GARRETRA.EG.JobManagement
+{
+	public enum JobState
+	{
+		Queued,
+		Running,
+		Completed,
+		Failed,
+		Cancelled
+	}
+}

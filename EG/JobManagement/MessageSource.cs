@@ -1,0 +1,8 @@
+namespace GARRETRA.EG.JobManagement
+{
+	public enum MessageSource
+	{
+		Server,
+		Compute
+	}
+}

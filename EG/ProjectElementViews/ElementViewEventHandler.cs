@@ -1,0 +1,4 @@
+namespace GARRETRA.EG.ProjectElementViews
+{
+	public delegate void ElementViewEventHandler(object sender, ElementViewEventArgs e);
+}

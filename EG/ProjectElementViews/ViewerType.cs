@@ -1,0 +1,9 @@
+namespace GARRETRA.EG.ProjectElementViews
+{
+	public enum ViewerType
+	{
+		InternalViewer,
+		PreferredViewer,
+		DefaultViewer
+	}
+}

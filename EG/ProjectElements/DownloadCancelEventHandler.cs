@@ -1,0 +1,4 @@
+namespace GARRETRA.EG.ProjectElements
+{
+	public delegate void DownloadCancelEventHandler(object sender, DownloadCancelEventArgs e);
+}

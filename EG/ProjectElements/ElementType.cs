@@ -1,0 +1,36 @@
+namespace GARRETRA.EG.ProjectElements
+{
+	public enum ElementType
+	{
+		None,
+		NullElement,
+		DataItem,
+		Type_Project,
+		ProcessFlow,
+		SubmitableElement,
+		Code,
+		Program,
+		SchedulableCode,
+		Log,
+		Note,
+		Data,
+		Catalog,
+		DBMSData,
+		LocalData,
+		DataPlan,
+		OutputData,
+		ShortCutToElement,
+		ODSResult,
+		HtmlResult,
+		TextResult,
+		Report,
+		Browser,
+		ExternalFile,
+		StoredProcess,
+		IntrNet,
+		DocBuilderElement,
+		Schedule,
+		Cube,
+		Query
+	}
+}

@@ -1,0 +1,9 @@
+using GARRETRA.EG.DataAccess.DmBridgeToCom;
+
+namespace GARRETRA.EG.ProjectElements
+{
+	public interface IDataModelFactory
+	{
+		DmBridge CreateDataModel();
+	}
+}

@@ -1,0 +1,7 @@
+namespace GARRETRA.EG.ProjectElements
+{
+	public interface IFileElement
+	{
+		string LocalFilePath { get; }
+	}
+}

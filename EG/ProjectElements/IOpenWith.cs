@@ -1,0 +1,7 @@
+namespace GARRETRA.EG.ProjectElements
+{
+	public interface IOpenWith
+	{
+		void OpenWithSystemViewer();
+	}
+}

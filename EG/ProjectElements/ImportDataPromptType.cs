@@ -1,0 +1,8 @@
+namespace GARRETRA.EG.ProjectElements
+{
+	public enum ImportDataPromptType
+	{
+		Ask,
+		Never
+	}
+}

@@ -1,0 +1,4 @@
+namespace GARRETRA.EG.ProjectElements
+{
+	public delegate void LocationChangedEventHandler(object sender, LocationChangedEventArgs e);
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace GARRETRA.EG.ProjectElements
+{
+	public class MigrationException : Exception
+	{
+		public MigrationException(string message, Exception inner) : base(message, inner)
+		{
+		}
+	}
+}

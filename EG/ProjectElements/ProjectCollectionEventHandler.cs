@@ -1,0 +1,4 @@
+namespace GARRETRA.EG.ProjectElements
+{
+	public delegate void ProjectCollectionEventHandler(object sender, ProjectCollectionEventArgs e);
+}

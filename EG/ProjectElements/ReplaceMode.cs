@@ -1,0 +1,9 @@
+namespace GARRETRA.EG.ProjectElements
+{
+	public enum ReplaceMode
+	{
+		Prompt,
+		ReplaceAll,
+		ReplaceNone
+	}
+}

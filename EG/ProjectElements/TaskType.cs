@@ -1,0 +1,13 @@
+namespace GARRETRA.EG.ProjectElements
+{
+	public enum TaskType
+	{
+		Code,
+		Garretra,
+		Program,
+		Analysis,
+		Query,
+		Append,
+		Publish
+	}
+}

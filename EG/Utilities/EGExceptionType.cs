@@ -1,0 +1,8 @@
+namespace GARRETRA.EG.Utilities
+{
+	public enum EGExceptionType
+	{
+		General,
+		TaskCancelled
+	}
+}

@@ -1,0 +1,7 @@
+namespace GARRETRA.EG.Utilities
+{
+	public enum ExceptionTypes
+	{
+		DEFAULT = 0
+	}
+}

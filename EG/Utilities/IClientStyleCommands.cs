@@ -1,0 +1,8 @@
+namespace GARRETRA.EG.Utilities
+{
+	public interface IClientStyleCommands
+	{
+		bool SupportsClientStyle { get; }
+		string StyleReference { get; set; }
+	}
+}

@@ -1,0 +1,10 @@
+namespace GARRETRA.EG.Utilities
+{
+	public enum OptionEventType
+	{
+		TabbedMDITabs,
+		ActiveRepository,
+		DefaultServer,
+		CredentialsPersist
+	}
+}

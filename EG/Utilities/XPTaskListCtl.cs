@@ -1,0 +1,121 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace GARRETRA.EG.Utilities
+{
+	/// <summary>
+	/// A scrolling list of headers, each followed by links with an image. Clicking a link raises
+	/// LinkClicked; moving onto one raises LinkHover. Added items show after RefreshList.
+	/// </summary>
+	public class XPTaskListCtl : UserControl
+	{
+		public delegate void XPTaskListEventHandler(object sender, XPTaskListEventArgs e);
+
+		public event XPTaskListEventHandler LinkClicked;
+		public event XPTaskListEventHandler LinkHover;
+
+		private ArrayList headers = new ArrayList();
+		private bool mirrored;
+
+		public XPTaskListCtl()
+		{
+			AutoScroll = true;
+			BackColor = SystemColors.Window;
+		}
+
+		public bool Mirrored
+		{
+			get
+			{
+				return mirrored;
+			}
+			set
+			{
+				mirrored = value;
+				RightToLeft = value ? RightToLeft.Yes : RightToLeft.No;
+				RefreshList();
+			}
+		}
+
+		public XPTaskHeader AddHeader(string text)
+		{
+			XPTaskHeader header = new XPTaskHeader(text);
+			headers.Add(header);
+			return header;
+		}
+
+		public XPTaskLink AddLink(XPTaskHeader header, string text, Image image, object linkData)
+		{
+			XPTaskLink link = new XPTaskLink(header, text, image, linkData);
+			header.Links.Add(link);
+			return link;
+		}
+
+		public void ClearList()
+		{
+			headers.Clear();
+			RefreshList();
+		}
+
+		public void RefreshList()
+		{
+			SuspendLayout();
+			while (Controls.Count > 0)
+			{
+				Controls[0].Dispose();
+			}
+			int width = Math.Max(ClientSize.Width - 8, 50);
+			int y = 4;
+			foreach (XPTaskHeader header in headers)
+			{
+				Label label = new Label();
+				label.Text = header.Text;
+				label.Font = new Font(Font, FontStyle.Bold);
+				label.BackColor = SystemColors.ActiveCaption;
+				label.ForeColor = SystemColors.ActiveCaptionText;
+				label.TextAlign = mirrored ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft;
+				label.SetBounds(4, y, width, 20);
+				label.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+				Controls.Add(label);
+				y += 24;
+				foreach (XPTaskLink link in header.Links)
+				{
+					LinkLabel linkLabel = new LinkLabel();
+					linkLabel.Text = link.Text;
+					linkLabel.Image = link.Image;
+					linkLabel.ImageAlign = mirrored ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft;
+					linkLabel.TextAlign = mirrored ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft;
+					linkLabel.Padding = mirrored ? new Padding(0, 0, 20, 0) : new Padding(20, 0, 0, 0);
+					linkLabel.LinkBehavior = LinkBehavior.HoverUnderline;
+					linkLabel.SetBounds(8, y, width - 4, 20);
+					linkLabel.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+					linkLabel.Tag = link;
+					linkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(OnLinkClicked);
+					linkLabel.MouseEnter += new EventHandler(OnLinkEnter);
+					Controls.Add(linkLabel);
+					y += 22;
+				}
+				y += 8;
+			}
+			ResumeLayout();
+		}
+
+		private void OnLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+		{
+			if (LinkClicked != null)
+			{
+				LinkClicked(this, new XPTaskListEventArgs((XPTaskLink)((Control)sender).Tag));
+			}
+		}
+
+		private void OnLinkEnter(object sender, EventArgs e)
+		{
+			if (LinkHover != null)
+			{
+				LinkHover(this, new XPTaskListEventArgs((XPTaskLink)((Control)sender).Tag));
+			}
+		}
+	}
+}

@@ -1,0 +1,45 @@
+// Stands in for Excel's Workbooks collection (Microsoft.Office.Interop.Excel.Workbooks): Open records the file it is handed.
+using System;
+using System.Collections;
+using System.IO;
+
+namespace Microsoft.Office.Interop.Excel
+{
+	public class Workbooks
+	{
+		private ArrayList list = new ArrayList();
+
+		public int Count
+		{
+			get
+			{
+				return list.Count;
+			}
+		}
+
+		/// <summary>
+		/// title is the name the caller gives the file (the item's label); it is kept with the copy.
+		/// </summary>
+		public Workbook Open(string fileName, string title)
+		{
+			if (!File.Exists(fileName))
+			{
+				throw new FileNotFoundException("Excel cannot find the file.", fileName);
+			}
+			Directory.CreateDirectory(Application.RecordFolder);
+			string copy = Path.Combine(Application.RecordFolder, DateTime.Now.ToString("yyyyMMddHHmmssfff") + "_" + Path.GetFileName(fileName));
+			File.Copy(fileName, copy, true);
+			File.AppendAllText(Path.Combine(Application.RecordFolder, "opened.txt"),
+				DateTime.Now.ToString("s") + "\t" + Path.GetFullPath(fileName) + "\t" + copy + "\t" + title + Environment.NewLine);
+
+			Workbook book = new Workbook(title, Path.GetFullPath(fileName));
+			list.Add(book);
+			return book;
+		}
+
+		internal void Close()
+		{
+			list.Clear();
+		}
+	}
+}

@@ -1,0 +1,10 @@
+// Stands in for the state of the Windows Task Scheduler service.
+namespace TaskScheduler
+{
+	public enum ServiceState
+	{
+		Stopped,
+		Running,
+		Paused
+	}
+}
