@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using GARRETRA.EG.Controls;
+using GARRETRA.EG.Controls.EGProjectTreeView;
+using GARRETRA.EG.Utilities;
+using Xunit;
+
+namespace GARRETRA.EG.SEGuide.Tests
+{
+	public class MainWindowTests
+	{
+		internal static T Find<T>(Control parent) where T : Control
+		{
+			foreach (Control c in parent.Controls)
+			{
+				if (c is T)
+					return (T)c;
+				T found = Find<T>(c);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		static string[] MenuCaptions(Form form)
+		{
+			List<string> captions = new List<string>();
+			foreach (ToolStripItem item in form.MainMenuStrip.Items)
+				if (item.Available)
+					captions.Add(item.Text.Replace("&", ""));
+			return captions.ToArray();
+		}
+
+		// The main window as App.Startup opens it behind the expiry check.
+		internal static MainForm OpenMainWindow()
+		{
+			MainForm form = new MainForm(new EGOptions());
+			form.Show();
+			ListView tasksByName = Find<ListView>(Find<TaskListView>(form));
+			Assert.True(Ui.WaitFor(delegate { return tasksByName.Items.Count > 0; }, 20000), "the task list stays empty");
+			return form;
+		}
+
+		[Fact]
+		public void MainWindowOpensWithItsMenusPanesAndTasksAndCloses()
+		{
+			Ui.Run(delegate
+			{
+				MainForm form = OpenMainWindow();
+				Assert.Equal(new string[] { "File", "Edit", "View", "Code", "Data", "Summarize", "Graph", "Analyze", "OLAP", "Add-In", "Tools", "Window", "Help" },
+					MenuCaptions(form));
+				Assert.NotNull(Find<ProjectTreeView>(form));
+				Assert.NotNull(Find<ProcessFlowView>(form));
+				Assert.NotNull(Find<TaskStatusView>(form));
+				Assert.NotNull(Find<EGStatusBar>(form));
+
+				List<string> tasks = new List<string>();
+				foreach (ListViewItem item in Find<ListView>(Find<TaskListView>(form)).Items)
+					tasks.Add(item.Text);
+				Assert.Contains("Summary Statistics", tasks);
+
+				form.Close();
+				Assert.True(Ui.WaitFor(delegate { return form.IsDisposed; }, 10000));
+			});
+		}
+	}
+}

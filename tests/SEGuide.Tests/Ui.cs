@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace GARRETRA.EG.SEGuide.Tests
+{
+	// Runs test code on one STA thread with a message loop, as the program's own UI thread would.
+	internal static class Ui
+	{
+		static Thread thread;
+		static Control marshal;
+
+		public static void Run(Action action)
+		{
+			Start();
+			Exception error = null;
+			marshal.Invoke(new MethodInvoker(delegate
+			{
+				try { action(); }
+				catch (Exception ex) { error = ex; }
+			}));
+			if (error != null)
+				throw new Exception("on the UI thread: " + error.Message, error);
+		}
+
+		// Pumps messages until the condition holds or the time runs out.
+		public static bool WaitFor(Func<bool> condition, int milliseconds)
+		{
+			DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+			while (!condition())
+			{
+				if (DateTime.Now > end)
+					return false;
+				Application.DoEvents();
+				Thread.Sleep(20);
+			}
+			return true;
+		}
+
+		static void Start()
+		{
+			if (thread != null)
+				return;
+			// The program reads SEGMenu.config beside the running exe; under the test host that is
+			// the host's folder.
+			string menuConfig = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "SEGMenu.config");
+			if (!File.Exists(menuConfig))
+				File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SEGMenu.config"), menuConfig);
+			ManualResetEvent ready = new ManualResetEvent(false);
+			thread = new Thread(delegate ()
+			{
+				marshal = new Control();
+				marshal.CreateControl();
+				IntPtr handle = marshal.Handle;
+				ready.Set();
+				Application.Run();
+			});
+			thread.SetApartmentState(ApartmentState.STA);
+			thread.IsBackground = true;
+			thread.Start();
+			ready.WaitOne();
+		}
+	}
+}
