@@ -677,7 +677,7 @@ namespace GARRETRA.EG.SEGuide
 			// order.
 			foreach(SubmitableElement cont in prjTreeView.GetSEOrder())
 			{
-				if( cont.Type == ElementType.Code )
+				if( cont.TypeOfTask == TaskType.Code )
 				{
 					allText.Add(cont);
 				}

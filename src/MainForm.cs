@@ -404,7 +404,6 @@ namespace GARRETRA.EG.SEGuide
 			m_stdOpenTasks.Add(StdTask(openODBCGuid, "StdTask.OpenODBC", EGCommonImages.IMAGEID.OPEN_FROM_ODBC));
 			m_stdDataTasks = new ArrayList();
 			m_stdDataTasks.Add(StdTask(createQueryGuid, "StdTask.Query", EGCommonImages.IMAGEID.INSERT_QUERY));
-			m_stdDataTasks.Add(StdTask(createImportGuid, "StdTask.Import", EGCommonImages.IMAGEID.FILE_IMPORT_SINGLE_TASK));
 			m_stdDataTasks.Add(StdTask(dataAppendTableGuid, "StdTask.AppendTable", EGCommonImages.IMAGEID.APPEND_TABLE));
 
 			InitializeComponent();
