@@ -41,6 +41,34 @@ namespace GARRETRA.EG.SEGuide.Tests
 			return true;
 		}
 
+		// Acts on the next window that opens and matches (a modal dialog or message box): the timer
+		// ticks on the UI thread inside the dialog's own message loop, as a user's answer would.
+		public static void OnNextDialog(Predicate<Form> match, Action<Form> answer)
+		{
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+			timer.Interval = 100;
+			timer.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms)
+				{
+					if (f.Visible && match(f))
+					{
+						timer.Stop();
+						timer.Dispose();
+						answer(f);
+						return;
+					}
+				}
+			};
+			timer.Start();
+		}
+
+		// Answers the next message box with this caption.
+		public static void AnswerMessageBox(string caption, DialogResult result)
+		{
+			OnNextDialog(delegate (Form f) { return f.Text == caption; }, delegate (Form f) { f.DialogResult = result; });
+		}
+
 		static void Start()
 		{
 			if (thread != null)
