@@ -1342,6 +1342,7 @@ namespace GARRETRA.EG.SEGuide
 						}
 						break;
 					case OpenName.eNamespace.Local:
+					case OpenName.eNamespace.Garretra7bdat:
 						isvalid = DmBridge.IsADataFile(fileName);
 						break;
 				}

@@ -134,7 +134,8 @@ namespace GARRETRA.EG.SEGuide
 											   rm.GetString("OpenAs.Text"), rm.GetString("OpenAs.Html"),
 											   rm.GetString("OpenAs.Pdf"), rm.GetString("OpenAs.RichText"),
 											   rm.GetString("OpenAs.Word"), rm.GetString("OpenAs.PowerPoint"),
-											   rm.GetString("OpenAs.Excel"), rm.GetString("OpenAs.Vbs")
+											   rm.GetString("OpenAs.Excel"), rm.GetString("OpenAs.Listing"),
+											   rm.GetString("OpenAs.Log"), rm.GetString("OpenAs.Vbs")
 										   };
 
 			//Filter "All"

@@ -198,13 +198,13 @@ namespace GARRETRA.EG.SEGuide
 									}
 									break;
 							}
+						}
 
-							if(menuText != string.Empty)
-							{
-								item.Text = menuText;
+						if(menuText != string.Empty)
+						{
+							item.Text = menuText;
 
-								menuItems.Add(item);
-							}
+							menuItems.Add(item);
 						}
 					}
 				}

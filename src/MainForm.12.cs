@@ -856,7 +856,14 @@ namespace GARRETRA.EG.SEGuide
         {
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new DisplayDelegate(OnSDSAsyncComplete), new object[] { sdsObject });
+                try
+                {
+                    this.BeginInvoke(new DisplayDelegate(OnSDSAsyncComplete), new object[] { sdsObject });
+                }
+                catch (InvalidOperationException)
+                {
+                    // the window has closed before the refresh ended
+                }
                 return;
             }
             if (sdsObject == broker.Root.Servers)

@@ -548,9 +548,9 @@ namespace GARRETRA.EG.SEGuide
 					}
 					else
 					{						
-						// Keeps the text after the last backslash; with no backslash, index is -1
+						// Keeps the text after the last directory separator; with none, index is -1
 						// and the whole name is kept.
-						int index = on.FileName.LastIndexOf(@"\");
+						int index = on.FileName.LastIndexOf(Path.DirectorySeparatorChar);
 						string filename = on.FileName.Remove(0, index+1);
 
 						// Extract the short name (no extension) so that create library doesn't choke on an invalid file name syntax err.

@@ -677,7 +677,7 @@ namespace GARRETRA.EG.SEGuide
 			// order.
 			foreach(SubmitableElement cont in prjTreeView.GetSEOrder())
 			{
-				if( cont.TypeOfTask == TaskType.Code )
+				if( cont.TypeOfTask == TaskType.Garretra )
 				{
 					allText.Add(cont);
 				}

@@ -128,7 +128,7 @@ namespace GARRETRA.EG.SEGuide
 				// An import task with no input data reads from its parent external file. If that
 				// file is open in an editor, its pending edits are flushed first, and the user may
 				// cancel the flush, which aborts the open.
-				if (dataContent.Type==ElementType.SubmitableElement) 
+				if (dataContent.Type==ElementType.Program) 
 				{
 					ImportTask importTask = dataContent as ImportTask;
 					if (importTask!=null) 
@@ -223,6 +223,7 @@ namespace GARRETRA.EG.SEGuide
 						view = new RtfView( dataContent );
 						break;
 					// Text
+					case ElementType.Note :
 					case ElementType.Log :
 					{
 						view = new EnhancedEditorView( dataContent );
@@ -313,7 +314,7 @@ namespace GARRETRA.EG.SEGuide
 						}
 						break;
 					}
-					case ElementType.SubmitableElement:
+					case ElementType.Program:
 					{
 						#region Open SubmitableElement
 						SubmitableElement taskToRun = dataContent as SubmitableElement;
@@ -331,7 +332,7 @@ namespace GARRETRA.EG.SEGuide
 									OpenExistingQuery( taskToRun as Query );
 									break;
 								}
-								case TaskType.Code:
+								case TaskType.Garretra:
 								{
 									view = new EnhancedEditorView( dataContent );
 									break;
@@ -509,6 +510,13 @@ namespace GARRETRA.EG.SEGuide
 						break;
 					}
 
+					// A process flow is shown in its pane, as if picked there.
+					case ElementType.ProcessFlow :
+						OnShowProcessFlowView(this, EventArgs.Empty);
+						pcsFlowView.ActiveElement = dataContent;
+						pcsFlowView.ProcessView.RaiseFlowEvent(ProcessFlowEventType.ActiveElementChanged, dataContent, null);
+						break;
+
 					// StoredProcess
 					case ElementType.StoredProcess :
 						EditStoredProcess( dataContent as StoredProcess );
@@ -668,7 +676,7 @@ namespace GARRETRA.EG.SEGuide
 			}
 			else
 			{
-				CreateExternalViewer( this.options.RtfViewer, this.options.RtfPreferredViewerPath, element );
+				CreateExternalViewer( this.options.PdfViewer, this.options.PdfPreferredViewerPath, element );
 				return null;
 			}
 		}
@@ -702,7 +710,7 @@ namespace GARRETRA.EG.SEGuide
 					Trace.WriteLine("Error opening external viewer");
 					for(Exception x = e; x != null; x = x.InnerException)
 					{
-						Trace.WriteLine(e.ToString());
+						Trace.WriteLine(x.ToString());
 					}
 					started = false;
 				}

@@ -95,7 +95,7 @@ namespace GARRETRA.EG.SEGuide
 		private TabbedMDIManagerFix tabbedMDIManager;
 		private ArrayList lstOfNewDataAddedToQuery = new ArrayList();
 
-		private bool promptToBeDeleted = false;
+		private bool promptToBeDeleted = true;
 
 		// Which is the active Element?
 		private Element activeData=null;

@@ -437,6 +437,11 @@ namespace GARRETRA.EG.Controls
 				return;
 			}
 			Refill();
+			// Data added with its open flag (ProjectCollection.AddData) is opened, as a double click would.
+			if (e.Boolean && e.element is ShortCutToData)
+			{
+				processView.RaiseFlowEvent(ProcessFlowEventType.ViewOutput, e.element, null);
+			}
 		}
 
 		private void Refill()

@@ -15,12 +15,12 @@ namespace GARRETRA.EG.Controls
 		{
 		}
 
-		// A package is published for a server the broker knows; with none there is nowhere to publish.
+		// The publishing channels are listed by the metadata server the broker reads.
 		public static bool CheckForChannels(Broker broker)
 		{
 			try
 			{
-				return broker != null && broker.Root.Servers.Count > 0;
+				return broker != null && Broker.Metadata().Channels.Length > 0;
 			}
 			catch (Exception)
 			{

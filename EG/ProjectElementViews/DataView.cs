@@ -35,7 +35,12 @@ namespace GARRETRA.EG.ProjectElementViews
 			}
 			catch (Exception e)
 			{
-				throw new ViewException("The data \"" + element.Label + "\" can't be read: " + e.Message, e);
+				// Data made with File > New > Data has no rows yet: it starts as an empty table.
+				if (!(element is Data && ((Data)element).IsNewData))
+				{
+					throw new ViewException("The data \"" + element.Label + "\" can't be read: " + e.Message, e);
+				}
+				table = new DataTable(element.Label);
 			}
 
 			grid = new DataGridView();

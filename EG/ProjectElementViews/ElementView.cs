@@ -136,12 +136,57 @@ namespace GARRETRA.EG.ProjectElementViews
 			}
 		}
 
+		// The pages are drawn here as pictures: a PrintDocument (and so PrintPreviewDialog) needs
+		// an installed printer.
 		public virtual void PrintPreview()
 		{
-			using (PrintPreviewDialog dlg = new PrintPreviewDialog())
+			Rectangle page = new Rectangle(0, 0, 850, 1100);
+			Margins margins = new Margins(100, 100, 100, 100);
+			if (pageSettings.PrinterSettings.IsValid)
 			{
-				dlg.Document = CreatePrintDocument();
+				page = new Rectangle(Point.Empty, pageSettings.Bounds.Size);
+				margins = pageSettings.Margins;
+			}
+			Rectangle marginBounds = Rectangle.FromLTRB(margins.Left, margins.Top, page.Width - margins.Right, page.Height - margins.Bottom);
+			using (Form dlg = new Form())
+			{
+				dlg.Text = "Print Preview - " + Text;
+				dlg.ShowInTaskbar = false;
+				dlg.StartPosition = FormStartPosition.CenterParent;
+				dlg.ClientSize = new Size(page.Width + 40, 700);
+				FlowLayoutPanel pages = new FlowLayoutPanel();
+				pages.Dock = DockStyle.Fill;
+				pages.AutoScroll = true;
+				pages.BackColor = SystemColors.AppWorkspace;
+				dlg.Controls.Add(pages);
+				OnBeginPrint(this, new PrintEventArgs());
+				try
+				{
+					PrintPageEventArgs e;
+					do
+					{
+						PictureBox picture = new PictureBox();
+						picture.Image = new Bitmap(page.Width, page.Height);
+						picture.Size = page.Size;
+						pages.Controls.Add(picture);
+						using (Graphics g = Graphics.FromImage(picture.Image))
+						{
+							g.Clear(Color.White);
+							e = new PrintPageEventArgs(g, marginBounds, page, pageSettings);
+							OnPrintPage(this, e);
+						}
+					}
+					while (e.HasMorePages);
+				}
+				finally
+				{
+					OnEndPrint(this, new PrintEventArgs());
+				}
 				dlg.ShowDialog(this);
+				foreach (PictureBox picture in pages.Controls)
+				{
+					picture.Image.Dispose();
+				}
 			}
 		}
 
@@ -158,7 +203,14 @@ namespace GARRETRA.EG.ProjectElementViews
 				dlg.UseEXDialog = true;
 				if (dlg.ShowDialog(this) == DialogResult.OK)
 				{
-					doc.Print();
+					try
+					{
+						doc.Print();
+					}
+					catch (InvalidPrinterException e)
+					{
+						MessageBox.Show(this, e.Message, doc.DocumentName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					}
 				}
 			}
 		}

@@ -16,16 +16,16 @@ namespace GARRETRA.EG.ProjectElements
 		private bool textChanged;
 		private bool isViewDirty;
 
-		internal CodeTask() : base(TaskType.Code, null, null)
+		internal CodeTask() : base(TaskType.Garretra, null, null)
 		{
 		}
 
-		public CodeTask(string label, string container) : base(TaskType.Code, label, container)
+		public CodeTask(string label, string container) : base(TaskType.Garretra, label, container)
 		{
 		}
 
 		public CodeTask(string path, bool embed, string container)
-			: base(TaskType.Code, Path.GetFileNameWithoutExtension(path), container)
+			: base(TaskType.Garretra, Path.GetFileNameWithoutExtension(path), container)
 		{
 			if (!File.Exists(path))
 			{
@@ -42,7 +42,7 @@ namespace GARRETRA.EG.ProjectElements
 		}
 
 		/// <summary>A program made from the code a task generates.</summary>
-		public CodeTask(SubmitableElement source, string container) : base(TaskType.Code, "Code for " + source.Label, container)
+		public CodeTask(SubmitableElement source, string container) : base(TaskType.Garretra, "Code for " + source.Label, container)
 		{
 			string code = source.SubmitString;
 			if (code == null || code.Trim().Length == 0)
@@ -52,7 +52,7 @@ namespace GARRETRA.EG.ProjectElements
 			text = code;
 		}
 
-		public CodeTask(Code code, string container) : base(TaskType.Code, code.Label, container)
+		public CodeTask(Code code, string container) : base(TaskType.Garretra, code.Label, container)
 		{
 			text = code.Text;
 		}
@@ -121,7 +121,7 @@ namespace GARRETRA.EG.ProjectElements
 
 		public void OpenWithSystemViewer()
 		{
-			System.Diagnostics.Process.Start(LocalFilePath);
+			GARRETRA.EG.Utilities.UtilityFunctions.OpenWithSystemViewer(LocalFilePath);
 		}
 
 		#region ISaveable, IExportable

@@ -43,7 +43,8 @@ namespace GARRETRA.EG.ProjectElements
 		public CubeSlice CreateSlice(bool addToProject)
 		{
 			DataTable facts = GARRETRA.EG.OLAP.OlapCube.Open(server, cubeName).Facts;
-			string path = Path.Combine(Path.GetTempPath(), MakeFileName(server + "_" + cubeName) + ".gds");
+			Directory.CreateDirectory(EGEnvironment.ApplicationTempFolder);
+			string path = Path.Combine(EGEnvironment.ApplicationTempFolder, MakeFileName(server + "_" + cubeName) + ".gds");
 			DmBridge dm = ProjectCollection.DataModelFactory != null ? ProjectCollection.DataModelFactory.CreateDataModel() : new DmBridge();
 			dm.ActiveDataSource = path;
 			dm.WriteTable(facts);

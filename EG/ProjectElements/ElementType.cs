@@ -7,7 +7,6 @@ namespace GARRETRA.EG.ProjectElements
 		DataItem,
 		Type_Project,
 		ProcessFlow,
-		SubmitableElement,
 		Code,
 		Program,
 		SchedulableCode,

@@ -37,11 +37,12 @@ namespace GARRETRA.EG.ProjectElements
 		{
 			get
 			{
-				if (!File.Exists(fileName))
+				string path = GARRETRA.EG.SDS.Model.OpenName.IsServerName(fileName) ? new GARRETRA.EG.SDS.Model.OpenName(fileName).FileName : fileName;
+				if (path == null || !File.Exists(path))
 				{
 					throw new FileNotFoundException("The file was not found: " + fileName, fileName);
 				}
-				return fileName;
+				return path;
 			}
 		}
 
@@ -70,7 +71,7 @@ namespace GARRETRA.EG.ProjectElements
 
 		public void OpenWithSystemViewer()
 		{
-			System.Diagnostics.Process.Start(LocalFilePath);
+			GARRETRA.EG.Utilities.UtilityFunctions.OpenWithSystemViewer(LocalFilePath);
 		}
 
 		public bool CanSave

@@ -27,6 +27,40 @@ namespace GARRETRA.EG.ProjectElements
 			}
 		}
 
+		/// <summary>
+		/// PROC IMPORT of the file into a WORK data set named after it; data that is already a
+		/// data set in a library is copied with a DATA step.
+		/// </summary>
+		public override string SubmitString
+		{
+			get
+			{
+				string[] inputs = GetInputNames();
+				if (inputs.Length == 0)
+				{
+					return string.Empty;
+				}
+				object input = InputData.Count > 0 ? InputData[0] : null;
+				Data data = input is ShortCutToData ? ((ShortCutToData)input).ReferenceElement as Data
+					: input is OutputData ? ((OutputData)input).DataSet : input as Data;
+				bool dataSet = data != null && data.Library != null && data.Member != null;
+				if (ExpectedOutputData.Count == 0)
+				{
+					int bar = inputs[0].LastIndexOf('|');
+					string name = dataSet ? data.Member : bar >= 0 ? inputs[0].Substring(bar + 1) : System.IO.Path.GetFileNameWithoutExtension(inputs[0]);
+					ExpectedOutputData.Add(new DataInfo("WORK", Query.MakeMemberName(name)));
+				}
+				DataInfo output = (DataInfo)ExpectedOutputData[0];
+				if (dataSet)
+				{
+					return "DATA " + output.OpenName + ";\n\tSET " + inputs[0] + ";\nRUN;\n";
+				}
+				return "PROC IMPORT DATAFILE=\"" + inputs[0] + "\" OUT=" + output.OpenName + " REPLACE;\nRUN;\n";
+			}
+			// The code is always made from the input.
+			set { }
+		}
+
 		protected override string[] GetInputNames()
 		{
 			ExternalFile file = InputData.Count == 0 && ProjectCollection != null ? ProjectCollection.GetElement(Parent) as ExternalFile : null;

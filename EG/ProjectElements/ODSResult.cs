@@ -65,7 +65,7 @@ namespace GARRETRA.EG.ProjectElements
 
 		public void OpenWithSystemViewer()
 		{
-			System.Diagnostics.Process.Start(LocalFilePath);
+			GARRETRA.EG.Utilities.UtilityFunctions.OpenWithSystemViewer(LocalFilePath);
 		}
 
 		public bool CanSave

@@ -296,14 +296,16 @@ namespace GARRETRA.EG.ProjectElements
 			return null;
 		}
 
+		/// <summary>The temporary data items, and the temporary data the project's runs wrote.</summary>
 		public ArrayList GetTemporaryDataList()
 		{
 			ArrayList list = new ArrayList();
-			foreach (Element e in GetAllElementsOfType(ElementType.Data))
+			foreach (Element e in GetElementList())
 			{
-				if (((Data)e).IsTemporary)
+				Data d = e is OutputData ? ((OutputData)e).DataSet : e as Data;
+				if (d != null && d.IsTemporary && !list.Contains(d))
 				{
-					list.Add(e);
+					list.Add(d);
 				}
 			}
 			return list;
@@ -544,6 +546,15 @@ namespace GARRETRA.EG.ProjectElements
 
 		private void CollectForDelete(Element e, SortedList toDelete)
 		{
+			// Data only a run's outputs hold goes with those outputs.
+			if (e is Data && !ContainsElement(e))
+			{
+				foreach (string id in new ArrayList(((Data)e).OutputData))
+				{
+					CollectForDelete(GetElement(id), toDelete);
+				}
+				return;
+			}
 			if (e == null || e == this || toDelete.ContainsKey(e.ID) || !ContainsElement(e))
 			{
 				return;
@@ -794,6 +805,10 @@ namespace GARRETRA.EG.ProjectElements
 		private void Write(string path)
 		{
 			CheckNotEnded();
+			// A server or binder name stands for a file of its folder on this machine.
+			LinkedFile target = new LinkedFile();
+			target.FilePath = path;
+			path = target.LocalFilePath;
 			string temp = path + ".tmp";
 			XmlTextWriter w = new XmlTextWriter(temp, System.Text.Encoding.UTF8);
 			try

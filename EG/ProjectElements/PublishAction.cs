@@ -62,7 +62,7 @@ namespace GARRETRA.EG.ProjectElements
 				w.WriteStartElement("Publisher");
 				w.WriteAttributeString("Title", System.Convert.ToString(publisher.PackageToPublish.Title));
 				w.WriteAttributeString("Description", publisher.PackageToPublish.Description);
-				if (publisher.Destination != null) w.WriteAttributeString("Destination", publisher.Destination);
+				if (publisher.Channel != null) w.WriteAttributeString("Channel", publisher.Channel);
 				if (publisher.SDSServer != null) w.WriteAttributeString("SDSServer", publisher.SDSServer);
 				ArrayList ids = new ArrayList();
 				foreach (Element e in publisher.PackageToPublish.Items)
@@ -82,7 +82,7 @@ namespace GARRETRA.EG.ProjectElements
 			{
 				publisher = new Publisher(p.GetAttribute("Title"), p.GetAttribute("Description"));
 				publisher.Owner = this;
-				if (p.HasAttribute("Destination")) publisher.Destination = p.GetAttribute("Destination");
+				if (p.HasAttribute("Channel")) publisher.Channel = p.GetAttribute("Channel");
 				if (p.HasAttribute("SDSServer")) publisher.SDSServer = p.GetAttribute("SDSServer");
 				itemIds = ReadList(p, "Items");
 			}

@@ -33,7 +33,7 @@ namespace GARRETRA.EG.ProjectElements
 		private string snapshot;
 
 		protected SubmitableElement(TaskType typeOfTask, string label, string container)
-			: base(ElementType.SubmitableElement, label, container)
+			: base(ElementType.Program, label, container)
 		{
 			this.typeOfTask = typeOfTask;
 		}

@@ -2,7 +2,6 @@ namespace GARRETRA.EG.ProjectElements
 {
 	public enum TaskType
 	{
-		Code,
 		Garretra,
 		Program,
 		Analysis,

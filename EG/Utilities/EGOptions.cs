@@ -284,6 +284,18 @@ namespace GARRETRA.EG.Utilities
 			}
 		}
 
+		public string PdfPreferredViewerPath
+		{
+			get
+			{
+				return GetValue("PdfPreferredViewerPath", string.Empty);
+			}
+			set
+			{
+				SetValue("PdfPreferredViewerPath", value, null);
+			}
+		}
+
 		public string HtmlStyleCategory
 		{
 			get

@@ -126,8 +126,8 @@ namespace GARRETRA.EG.Utilities
 			{
 				if (nameSpace == eNamespace.MetaServer || nameSpace == eNamespace.GARRETRAServerBinder)
 				{
-					int slash = BeforeBar.IndexOf('/');
-					return slash < 0 ? string.Empty : BeforeBar.Substring(slash);
+					// The file on this machine that holds the server's item (as a project is opened from it).
+					return new GARRETRA.EG.SDS.Model.OpenName(name.Substring(0, name.Length - body.Length) + BeforeBar).FileName;
 				}
 				return (nameSpace == eNamespace.Local || nameSpace == eNamespace.Garretra7bdat) ? BeforeBar : string.Empty;
 			}

@@ -1,4 +1,7 @@
 using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
 using System.Text;
 
 namespace GARRETRA.EG.Utilities
@@ -62,6 +65,33 @@ namespace GARRETRA.EG.Utilities
 				sb.Length = maxLength;
 			}
 			return sb.ToString();
+		}
+
+		/// <summary>
+		/// Opens the file in the program the desktop associates with it (through xdg-open where the
+		/// shell does not start documents). A file that no program opens is reported as not found.
+		/// </summary>
+		public static void OpenWithSystemViewer(string path)
+		{
+			if (!File.Exists(path))
+			{
+				throw new FileNotFoundException("The file \"" + path + "\" can't be found.", path);
+			}
+			try
+			{
+				if (Environment.OSVersion.Platform == PlatformID.Unix)
+				{
+					Process.Start("xdg-open", "\"" + path + "\"");
+				}
+				else
+				{
+					Process.Start(path);
+				}
+			}
+			catch (Win32Exception e)
+			{
+				throw new FileNotFoundException("No program is set up to open \"" + path + "\": " + e.Message, path, e);
+			}
 		}
 	}
 }

@@ -13,8 +13,8 @@ namespace Interop.GARRETRA
 	/// <summary>
 	/// The log echoes each line of the code with its number and adds NOTE, WARNING and ERROR
 	/// lines per step. Understood: DATA steps (SET, INPUT with DATALINES/CARDS, assignments, IF,
-	/// IF-THEN, DELETE, OUTPUT, KEEP, DROP), PROC PRINT, SORT, MEANS and CONTENTS, LIBNAME, %LET
-	/// and %PUT. Data sets are .gds files in the library folders of the server.
+	/// IF-THEN, DELETE, OUTPUT, KEEP, DROP), PROC PRINT, SORT, MEANS, FREQ, CONTENTS, IMPORT and SQL
+	/// (CREATE TABLE ... AS SELECT), LIBNAME, %LET and %PUT. Data sets are .gds files in the library folders of the server.
 	/// </summary>
 	public class LanguageService
 	{
@@ -578,7 +578,7 @@ namespace Interop.GARRETRA
 						Hashtable pdv = new Hashtable(StringComparer.OrdinalIgnoreCase);
 						foreach (DataColumn c in t.Columns)
 						{
-							pdv[c.ColumnName] = r[c] == DBNull.Value ? (DataFile.IsNumeric(c) ? (object)double.NaN : "") : (DataFile.IsNumeric(c) ? (object)Convert.ToDouble(r[c], CultureInfo.InvariantCulture) : r[c].ToString());
+							pdv[c.ColumnName] = PdvValue(r, c);
 						}
 						rows.Add(pdv);
 					}
@@ -637,16 +637,47 @@ namespace Interop.GARRETRA
 				}
 			}
 
+			ArrayList kept = new ArrayList();
+			foreach (string col in columns)
+			{
+				if (!drop.Contains(col) && (keep == null || ContainsIgnoreCase(keep, col)))
+				{
+					kept.Add(col);
+				}
+			}
+			DataTable table = MakeTable(kept, charCols, result);
+			for (int k = 0; k < outNames.Count; k++)
+			{
+				string name = (string)outNames[k];
+				if (string.Compare(name, "_null_", StringComparison.OrdinalIgnoreCase) != 0)
+				{
+					WriteDataSet(name, KeepDrop(table, (string)outOptions[k]));
+				}
+			}
+			Note("NOTE: DATA statement used.");
+		}
+
+		private static object PdvValue(DataRow r, DataColumn c)
+		{
+			bool numeric = DataFile.IsNumeric(c);
+			if (r[c] == DBNull.Value)
+			{
+				return numeric ? (object)double.NaN : "";
+			}
+			return numeric ? (object)Convert.ToDouble(r[c], CultureInfo.InvariantCulture) : r[c].ToString();
+		}
+
+		/// <summary>
+		/// Builds the table a DATA step or a query made from rows of name/value pairs.
+		/// </summary>
+		private static DataTable MakeTable(ArrayList columns, Hashtable charCols, ArrayList rows)
+		{
 			DataTable table = new DataTable();
 			foreach (string col in columns)
 			{
-				bool dropped = drop.Contains(col) || (keep != null && !ContainsIgnoreCase(keep, col));
-				if (!dropped)
-				{
-					table.Columns.Add(col, charCols.ContainsKey(col) ? typeof(string) : typeof(double));
-				}
+				table.Columns.Add(col, charCols.ContainsKey(col) ? typeof(string) : typeof(double));
 			}
-			foreach (Hashtable pdv in result)
+			foreach (Hashtable pdv in rows)
 			{
 				DataRow row = table.NewRow();
 				foreach (DataColumn c in table.Columns)
@@ -664,15 +695,7 @@ namespace Interop.GARRETRA
 				}
 				table.Rows.Add(row);
 			}
-			for (int k = 0; k < outNames.Count; k++)
-			{
-				string name = (string)outNames[k];
-				if (string.Compare(name, "_null_", StringComparison.OrdinalIgnoreCase) != 0)
-				{
-					WriteDataSet(name, KeepDrop(table, (string)outOptions[k]));
-				}
-			}
-			Note("NOTE: DATA statement used.");
+			return table;
 		}
 
 		/// <summary>
@@ -803,12 +826,23 @@ namespace Interop.GARRETRA
 				{
 					by = Rest(st.Text);
 				}
-				else if (kw == "var")
+				else if (kw == "var" || kw == "tables" || kw == "table")
 				{
 					var = Rest(st.Text);
 				}
 			}
-			if (proc != "PRINT" && proc != "SORT" && proc != "MEANS" && proc != "CONTENTS")
+			if (proc == "IMPORT")
+			{
+				Import(head, outRef);
+				return;
+			}
+			if (proc == "SQL")
+			{
+				RunSql(step);
+				Note("NOTE: PROCEDURE SQL used.");
+				return;
+			}
+			if (proc != "PRINT" && proc != "SORT" && proc != "MEANS" && proc != "FREQ" && proc != "CONTENTS")
 			{
 				Error("ERROR: Procedure " + proc + " not found.");
 				return;
@@ -841,6 +875,9 @@ namespace Interop.GARRETRA
 				case "MEANS":
 					Means(table, var);
 					break;
+				case "FREQ":
+					Freq(table, var);
+					break;
 				case "CONTENTS":
 					listing.Append("Data Set Name: ").Append(display).Append('\n');
 					listing.Append("Observations: ").Append(table.Rows.Count).Append('\n');
@@ -852,6 +889,48 @@ namespace Interop.GARRETRA
 					break;
 			}
 			Note("NOTE: PROCEDURE " + proc + " used.");
+		}
+
+		/// <summary>
+		/// PROC IMPORT DATAFILE="file" OUT=data set [DBMS=CSV|TAB] [REPLACE]: delimited text whose
+		/// first line names the columns, a data file, or "file.db|table".
+		/// </summary>
+		private void Import(string head, string outRef)
+		{
+			Match m = Regex.Match(head, @"\bdatafile\s*=\s*(""([^""]*)""|'([^']*)')", RegexOptions.IgnoreCase);
+			if (!m.Success || outRef == null)
+			{
+				Error("ERROR: PROC IMPORT needs DATAFILE= and OUT=.");
+				return;
+			}
+			string file = m.Groups[2].Success ? m.Groups[2].Value : m.Groups[3].Value;
+			int bar = file.LastIndexOf('|');
+			string path = bar < 0 ? file : file.Substring(0, bar);
+			if (!File.Exists(path))
+			{
+				Error("ERROR: Physical file does not exist, " + path + ".");
+				return;
+			}
+			string ext = Path.GetExtension(path).ToLowerInvariant();
+			string dbms = Option(head, "dbms");
+			DataTable table;
+			if (bar >= 0)
+			{
+				table = DataFile.ReadTable(path, file.Substring(bar + 1));
+			}
+			else if (ext == MetadataServer.DataFileExtension)
+			{
+				table = DataFile.Read(path);
+			}
+			else
+			{
+				string text = File.ReadAllText(path);
+				bool csv = dbms != null ? dbms.ToUpperInvariant() == "CSV" : ext == ".csv" || text.Split('\n')[0].IndexOf('\t') < 0;
+				table = DataFile.Parse(text, csv ? ',' : '\t');
+			}
+			Note("NOTE: " + table.Rows.Count + " records were read from the infile \"" + path + "\".");
+			WriteDataSet(outRef, table);
+			Note("NOTE: PROCEDURE IMPORT used.");
 		}
 
 		private static string Option(string text, string name)
@@ -972,6 +1051,139 @@ namespace Interop.GARRETRA
 					.Append(Fmt(mean)).Append(Fmt(std)).Append(Fmt(n > 0 ? min : double.NaN)).Append(Fmt(n > 0 ? max : double.NaN)).Append('\n');
 			}
 			listing.Append('\n');
+		}
+
+		private void Freq(DataTable table, string tables)
+		{
+			string[] names = tables != null ? Names(tables) : new string[0];
+			if (names.Length == 0)
+			{
+				ArrayList all = new ArrayList();
+				foreach (DataColumn c in table.Columns)
+				{
+					all.Add(c.ColumnName);
+				}
+				names = (string[])all.ToArray(typeof(string));
+			}
+			foreach (string name in names)
+			{
+				if (!table.Columns.Contains(name))
+				{
+					throw new ArgumentException("Variable " + name.ToUpperInvariant() + " not found.");
+				}
+				SortedList counts = new SortedList();
+				foreach (DataRow r in table.Rows)
+				{
+					string v = r[name] == DBNull.Value ? "." : DataFile.FormatValue(r[name]);
+					counts[v] = counts.ContainsKey(v) ? (int)counts[v] + 1 : 1;
+				}
+				string column = table.Columns[name].ColumnName;
+				listing.Append(column.PadRight(16)).Append("Frequency".PadLeft(12)).Append("Percent".PadLeft(12)).Append('\n');
+				foreach (DictionaryEntry e in counts)
+				{
+					int n = (int)e.Value;
+					listing.Append(((string)e.Key).PadRight(16)).Append(n.ToString(CultureInfo.InvariantCulture).PadLeft(12))
+						.Append((100.0 * n / table.Rows.Count).ToString("0.00", CultureInfo.InvariantCulture).PadLeft(12)).Append('\n');
+				}
+				listing.Append('\n');
+			}
+		}
+
+		/// <summary>
+		/// CREATE TABLE out AS SELECT list FROM data [alias], ... [WHERE condition]: the rows of
+		/// every combination of the tables' rows that meet the condition. Columns are named as
+		/// they are or as alias.name.
+		/// </summary>
+		private void RunSql(ArrayList step)
+		{
+			for (int i = 1; i < step.Count; i++)
+			{
+				Match m = Regex.Match(((Statement)step[i]).Text, @"^create\s+table\s+(\S+)\s+as\s+select\s+(.+?)\s+from\s+(.+?)(?:\s+where\s+(.+))?$",
+					RegexOptions.IgnoreCase | RegexOptions.Singleline);
+				if (!m.Success)
+				{
+					Error("ERROR: This server runs only CREATE TABLE ... AS SELECT ... FROM ... [WHERE ...] in PROC SQL.");
+					continue;
+				}
+				ArrayList rows = new ArrayList();
+				rows.Add(new Hashtable(StringComparer.OrdinalIgnoreCase));
+				ArrayList all = new ArrayList();
+				Hashtable charCols = new Hashtable(StringComparer.OrdinalIgnoreCase);
+				foreach (string source in m.Groups[3].Value.Split(','))
+				{
+					string[] parts = Names(source);
+					string display;
+					DataTable t = ReadDataSet(parts[0], out display);
+					string prefix = parts.Length > 1 ? parts[parts.Length - 1] + "__" : null;
+					ArrayList product = new ArrayList();
+					foreach (Hashtable left in rows)
+					{
+						foreach (DataRow r in t.Rows)
+						{
+							Hashtable pdv = (Hashtable)left.Clone();
+							foreach (DataColumn c in t.Columns)
+							{
+								if (!pdv.ContainsKey(c.ColumnName))
+								{
+									pdv[c.ColumnName] = PdvValue(r, c);
+								}
+								if (prefix != null)
+								{
+									pdv[prefix + c.ColumnName] = PdvValue(r, c);
+								}
+							}
+							product.Add(pdv);
+						}
+					}
+					rows = product;
+					foreach (DataColumn c in t.Columns)
+					{
+						AddColumn(all, c.ColumnName);
+						if (!DataFile.IsNumeric(c))
+						{
+							charCols[c.ColumnName] = true;
+							if (prefix != null)
+							{
+								charCols[prefix + c.ColumnName] = true;
+							}
+						}
+					}
+				}
+				ArrayList result = new ArrayList();
+				string where = m.Groups[4].Success ? Unqualify(m.Groups[4].Value) : null;
+				foreach (Hashtable pdv in rows)
+				{
+					if (where == null || CodeExpression.IsTrue(CodeExpression.Evaluate(where, pdv)))
+					{
+						result.Add(pdv);
+					}
+				}
+				ArrayList columns = all;
+				if (m.Groups[2].Value.Trim() != "*")
+				{
+					columns = new ArrayList();
+					foreach (string item in m.Groups[2].Value.Split(','))
+					{
+						string key = Unqualify(item.Trim());
+						string name = key.Substring(key.IndexOf("__") < 0 ? 0 : key.IndexOf("__") + 2);
+						foreach (Hashtable pdv in result)
+						{
+							pdv[name] = pdv[key];
+						}
+						if (charCols.ContainsKey(key))
+						{
+							charCols[name] = true;
+						}
+						AddColumn(columns, name);
+					}
+				}
+				WriteDataSet(m.Groups[1].Value, MakeTable(columns, charCols, result));
+			}
+		}
+
+		private static string Unqualify(string text)
+		{
+			return Regex.Replace(text, @"\b([A-Za-z_][A-Za-z0-9_]*)\.([A-Za-z_][A-Za-z0-9_]*)", "$1__$2");
 		}
 
 		private static string Fmt(double d)

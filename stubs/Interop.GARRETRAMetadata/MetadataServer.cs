@@ -1,4 +1,4 @@
-// Stands in for the GARRETRA metadata server: servers, libraries, binders, cubes and stored processes, read from a settings file (servers.xml) and the folders it names.
+// Stands in for the GARRETRA metadata server: servers, libraries, binders, cubes, stored processes and publishing channels, read from a settings file (servers.xml) and the folders it names.
 using System;
 using System.Collections;
 using System.IO;
@@ -35,6 +35,8 @@ namespace Interop.GARRETRAMetadata
 		private string storedProcessesRoot;
 		private ArrayList servers = new ArrayList();
 		private ArrayList deniedTasks = new ArrayList();
+		// Publishing channels: name -> the folder a package published to it is delivered to.
+		private SortedList channels = new SortedList(StringComparer.OrdinalIgnoreCase);
 
 		public static string SettingsPath
 		{
@@ -124,6 +126,10 @@ namespace Interop.GARRETRAMetadata
 						storedProcessesRoot = Rooted(baseFolder, Attr(el, "root", "StoredProcesses"));
 						storedProcessRepository = Attr(el, "repository", repository);
 						break;
+					case "channel":
+						string channel = Attr(el, "name", "Public");
+						channels[channel] = Rooted(baseFolder, Attr(el, "root", Path.Combine("Channels", channel)));
+						break;
 					case "deny":
 						deniedTasks.Add(Attr(el, "task", "").Trim('{', '}').ToUpperInvariant());
 						break;
@@ -169,6 +175,10 @@ namespace Interop.GARRETRAMetadata
 			sps.SetAttribute("root", "StoredProcesses");
 			sps.SetAttribute("repository", "Local");
 			root.AppendChild(sps);
+			XmlElement channel = doc.CreateElement("channel");
+			channel.SetAttribute("name", "Public");
+			channel.SetAttribute("root", Path.Combine("Channels", "Public"));
+			root.AppendChild(channel);
 			doc.Save(path);
 
 			Directory.CreateDirectory(Path.Combine(Path.Combine(Path.Combine(folder, "Servers"), "Local"), "WORK"));
@@ -226,6 +236,26 @@ namespace Interop.GARRETRAMetadata
 				}
 				return null;
 			}
+		}
+
+		public string[] Channels
+		{
+			get
+			{
+				string[] names = new string[channels.Count];
+				channels.Keys.CopyTo(names, 0);
+				return names;
+			}
+		}
+
+		public string ChannelPath(string channel)
+		{
+			string path = channel == null ? null : (string)channels[channel];
+			if (path == null)
+			{
+				throw new MetadataServerException(2, "Channel " + channel + " is not defined in " + settingsFile + ".");
+			}
+			return path;
 		}
 
 		public bool IsTaskDenied(string clsid)

@@ -23,7 +23,8 @@ namespace GARRETRA.EG.Controls.EGProjectTreeView
 		private Hashtable nodes = new Hashtable();
 		private ImageList images;
 		private ContextMenu menu;
-		private MenuItem mnuOpen, mnuRun, mnuSave, mnuSaveAs, mnuExport, mnuPublish, mnuProperties, mnuDelete, mnuRunProject, mnuCloseProject;
+		private MenuItem mnuOpen, mnuRun, mnuSave, mnuSaveAs, mnuExport, mnuPublish, mnuProperties, mnuDelete, mnuRunProject, mnuCloseProject, mnuCodeTemplate;
+		private MenuItem mnuCreateStoredProcess, mnuCreateIntrNet, mnuWriteStoredProcessCode, mnuSyncStoredProcessCode, mnuOpenWith;
 		private int suppress;
 		private bool mirrored;
 
@@ -39,6 +40,7 @@ namespace GARRETRA.EG.Controls.EGProjectTreeView
 
 			menu = new ContextMenu();
 			mnuOpen = menu.MenuItems.Add("&Open", new EventHandler(OnMenuCommand));
+			mnuOpenWith = menu.MenuItems.Add("Open &With System Viewer", new EventHandler(OnMenuCommand));
 			mnuRun = menu.MenuItems.Add("&Run", new EventHandler(OnMenuCommand));
 			menu.MenuItems.Add("-");
 			mnuSave = menu.MenuItems.Add("&Save", new EventHandler(OnMenuCommand));
@@ -47,6 +49,11 @@ namespace GARRETRA.EG.Controls.EGProjectTreeView
 			mnuPublish = menu.MenuItems.Add("P&ublish...", new EventHandler(OnMenuCommand));
 			mnuDelete = menu.MenuItems.Add("&Delete", new EventHandler(OnMenuDelete));
 			mnuProperties = menu.MenuItems.Add("P&roperties", new EventHandler(OnMenuCommand));
+			mnuCodeTemplate = menu.MenuItems.Add("Create Code &Template", new EventHandler(OnMenuCommand));
+			mnuCreateStoredProcess = menu.MenuItems.Add("Create Stored Pro&cess...", new EventHandler(OnMenuCommand));
+			mnuCreateIntrNet = menu.MenuItems.Add("Create GARRETRA/&IntrNet Application...", new EventHandler(OnMenuCommand));
+			mnuWriteStoredProcessCode = menu.MenuItems.Add("&Write Code to Stored Processes", new EventHandler(OnMenuCommand));
+			mnuSyncStoredProcessCode = menu.MenuItems.Add("S&ynchronize Code with Stored Processes", new EventHandler(OnMenuCommand));
 			menu.MenuItems.Add("-");
 			mnuRunProject = menu.MenuItems.Add("Run &Project", new EventHandler(OnMenuCommand));
 			mnuCloseProject = menu.MenuItems.Add("&Close Project", new EventHandler(OnMenuCommand));
@@ -449,6 +456,7 @@ namespace GARRETRA.EG.Controls.EGProjectTreeView
 			Element el = SelectedElement;
 			bool item = el != null && !(el is ProjectCollection);
 			mnuOpen.Enabled = item && el.Type != ElementType.ProcessFlow;
+			mnuOpenWith.Enabled = el is IOpenWith;
 			mnuRun.Enabled = item && (el is SubmitableElement || el is GARRETRA.EG.ProjectElements.StoredProcess || el.Type == ElementType.ProcessFlow);
 			mnuSave.Enabled = el is ISaveable || el is ProjectCollection;
 			mnuSaveAs.Enabled = el is ISaveable;
@@ -456,6 +464,9 @@ namespace GARRETRA.EG.Controls.EGProjectTreeView
 			mnuPublish.Enabled = el != null;
 			mnuDelete.Enabled = item;
 			mnuProperties.Enabled = el != null;
+			mnuCodeTemplate.Enabled = el is SubmitableElement || el is Code;
+			mnuCreateStoredProcess.Enabled = mnuCreateIntrNet.Enabled = el is SubmitableElement;
+			mnuWriteStoredProcessCode.Enabled = mnuSyncStoredProcessCode.Enabled = el is SubmitableElement && ((SubmitableElement)el).CanWriteCodeToStoredProcessServer;
 			mnuRunProject.Enabled = project != null;
 			mnuCloseProject.Enabled = project != null;
 		}
@@ -465,6 +476,8 @@ namespace GARRETRA.EG.Controls.EGProjectTreeView
 			Element el = SelectedElement;
 			if (sender == mnuOpen)
 				Raise(TreeViewEventType.ViewOutput, el, null);
+			else if (sender == mnuOpenWith)
+				Raise(TreeViewEventType.OpenWithSystemViewer, el, null);
 			else if (sender == mnuRun)
 				Raise(TreeViewEventType.RunActiveCode, el, null);
 			else if (sender == mnuSave)
@@ -477,6 +490,16 @@ namespace GARRETRA.EG.Controls.EGProjectTreeView
 				Raise(TreeViewEventType.PublishElement, el is ProjectCollection ? null : el, null);
 			else if (sender == mnuProperties)
 				Raise(TreeViewEventType.NodeEditProperties, el, null);
+			else if (sender == mnuCodeTemplate)
+				Raise(TreeViewEventType.CreateCodeTemplate, el, null);
+			else if (sender == mnuCreateStoredProcess)
+				Raise(TreeViewEventType.CreateStoredProcess, el, null);
+			else if (sender == mnuCreateIntrNet)
+				Raise(TreeViewEventType.CreateIntrnet, el, null);
+			else if (sender == mnuWriteStoredProcessCode)
+				Raise(TreeViewEventType.WriteCodeToStoredProcess, el, null);
+			else if (sender == mnuSyncStoredProcessCode)
+				Raise(TreeViewEventType.SynchronizeCodeWithStoredProcess, el, null);
 			else if (sender == mnuRunProject)
 				Raise(TreeViewEventType.RunProject, project, null);
 			else if (sender == mnuCloseProject)

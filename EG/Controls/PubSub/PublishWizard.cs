@@ -1,14 +1,14 @@
 using System;
 using System.Drawing;
-using System.IO;
 using System.Windows.Forms;
 using GARRETRA.EG.ProjectElements;
 
 namespace GARRETRA.EG.Controls.PubSub
 {
 	/// <summary>
-	/// Sets up a Publisher: title, description, the items of the package and the destination
-	/// folder. The publisher is changed only on OK.
+	/// Sets up a Publisher: title, description, the items of the package and the channel (from the
+	/// metadata server). The publisher is changed only on OK; a publisher that is not submitted as a
+	/// job publishes then.
 	/// </summary>
 	public class PublishWizard : Form
 	{
@@ -21,8 +21,7 @@ namespace GARRETRA.EG.Controls.PubSub
 		private ListBox itemList;
 		private Button addButton;
 		private Button removeButton;
-		private TextBox destinationBox;
-		private Button browseButton;
+		private ComboBox channelBox;
 		private Button okButton;
 
 		// readOnly shows the settings without letting them change.
@@ -53,10 +52,8 @@ namespace GARRETRA.EG.Controls.PubSub
 			removeButton = new Button();
 			removeButton.Text = "&Remove";
 			removeButton.Click += new EventHandler(OnRemove);
-			destinationBox = new TextBox();
-			browseButton = new Button();
-			browseButton.Text = "&Browse...";
-			browseButton.Click += new EventHandler(OnBrowse);
+			channelBox = new ComboBox();
+			channelBox.DropDownStyle = ComboBoxStyle.DropDownList;
 			okButton = new Button();
 			okButton.Text = "OK";
 			okButton.Click += new EventHandler(OnOk);
@@ -72,12 +69,11 @@ namespace GARRETRA.EG.Controls.PubSub
 			itemList.SetBounds(110, 100, 250, 180);
 			addButton.SetBounds(370, 100, 80, 25);
 			removeButton.SetBounds(370, 130, 80, 25);
-			AddLabel("&Publish to:", 295);
-			destinationBox.SetBounds(110, 295, 250, 20);
-			browseButton.SetBounds(370, 293, 80, 25);
+			AddLabel("&Channel:", 295);
+			channelBox.SetBounds(110, 295, 250, 20);
 			okButton.SetBounds(280, 360, 80, 25);
 			cancelButton.SetBounds(370, 360, 80, 25);
-			Controls.AddRange(new Control[] { titleBox, descriptionBox, itemList, addButton, removeButton, destinationBox, browseButton, okButton, cancelButton });
+			Controls.AddRange(new Control[] { titleBox, descriptionBox, itemList, addButton, removeButton, channelBox, okButton, cancelButton });
 			AcceptButton = okButton;
 			CancelButton = cancelButton;
 
@@ -87,7 +83,15 @@ namespace GARRETRA.EG.Controls.PubSub
 			{
 				itemList.Items.Add(e);
 			}
-			destinationBox.Text = publisher.Destination == null ? "" : publisher.Destination;
+			try
+			{
+				channelBox.Items.AddRange(GARRETRA.EG.SDS.Model.Broker.Metadata().Channels);
+			}
+			catch (GARRETRA.EG.SDS.Metadata.MetadataException)
+			{
+			}
+			channelBox.SelectedIndex = publisher.Channel != null && channelBox.Items.Contains(publisher.Channel)
+				? channelBox.Items.IndexOf(publisher.Channel) : Math.Min(0, channelBox.Items.Count - 1);
 
 			if (readOnly)
 			{
@@ -148,25 +152,12 @@ namespace GARRETRA.EG.Controls.PubSub
 			}
 		}
 
-		private void OnBrowse(object sender, EventArgs e)
-		{
-			using (FolderBrowserDialog dlg = new FolderBrowserDialog())
-			{
-				dlg.SelectedPath = destinationBox.Text;
-				if (dlg.ShowDialog(this) == DialogResult.OK)
-				{
-					destinationBox.Text = dlg.SelectedPath;
-				}
-			}
-		}
-
 		private void OnOk(object sender, EventArgs e)
 		{
-			string destination = destinationBox.Text.Trim();
-			if (destination.Length == 0 || !Path.IsPathRooted(destination))
+			if (channelBox.SelectedIndex < 0)
 			{
-				MessageBox.Show(this, "Choose the folder to publish to.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-				destinationBox.Focus();
+				MessageBox.Show(this, "Choose the channel to publish to.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				channelBox.Focus();
 				return;
 			}
 			publisher.PackageToPublish.Title = titleBox.Text;
@@ -176,7 +167,19 @@ namespace GARRETRA.EG.Controls.PubSub
 			{
 				publisher.PackageToPublish.Items.Add(el);
 			}
-			publisher.Destination = destination;
+			publisher.Channel = (string)channelBox.SelectedItem;
+			if (!publisher.IsSubmittable)
+			{
+				try
+				{
+					publisher.Publish();
+				}
+				catch (Exception ex)
+				{
+					MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
+				}
+			}
 			DialogResult = DialogResult.OK;
 		}
 	}

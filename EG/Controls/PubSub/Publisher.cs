@@ -7,14 +7,15 @@ using GARRETRA.EG.ProjectElements;
 namespace GARRETRA.EG.Controls.PubSub
 {
 	/// <summary>
-	/// Publishes a package of project elements into a destination folder: each element is written
-	/// there as its export, its file or its text, and LogText records what was done.
+	/// Publishes a package of project elements to a channel of the metadata server: each element is
+	/// written to the package's folder in the channel's folder as its export, its file or its text,
+	/// and LogText records what was done.
 	/// </summary>
 	public class Publisher
 	{
 		private PublishPackage package;
 		private string sdsServer;
-		private string destination;
+		private string channel;
 		private Element owner;
 		private StringBuilder log = new StringBuilder();
 
@@ -35,10 +36,10 @@ namespace GARRETRA.EG.Controls.PubSub
 			set { sdsServer = value; }
 		}
 
-		public string Destination
+		public string Channel
 		{
-			get { return destination; }
-			set { destination = value; }
+			get { return channel; }
+			set { channel = value; }
 		}
 
 		// The publish action this publisher belongs to.
@@ -93,14 +94,15 @@ namespace GARRETRA.EG.Controls.PubSub
 
 		public void Publish()
 		{
-			if (destination == null || destination.Trim().Length == 0)
+			if (channel == null || channel.Length == 0)
 			{
-				throw new InvalidOperationException("No destination folder is set for \"" + package.Title + "\".");
+				throw new InvalidOperationException("No channel is chosen for \"" + package.Title + "\".");
 			}
 			PrepareForPublish();
+			string destination = Path.Combine(GARRETRA.EG.SDS.Model.Broker.Metadata().ChannelPath(channel), SafeName(null, package.Title.ToString()));
 			Directory.CreateDirectory(destination);
 			log.Length = 0;
-			log.AppendLine("Publishing \"" + package.Title + "\" to " + destination + " at " + DateTime.Now);
+			log.AppendLine("Publishing \"" + package.Title + "\" to channel " + channel + " (" + destination + ") at " + DateTime.Now);
 			if (package.Description.Length > 0)
 			{
 				log.AppendLine(package.Description);
@@ -108,7 +110,7 @@ namespace GARRETRA.EG.Controls.PubSub
 			int count = 0;
 			foreach (Element e in package.Items)
 			{
-				string written = PublishElement(e);
+				string written = PublishElement(e, destination);
 				if (written != null)
 				{
 					count++;
@@ -122,7 +124,7 @@ namespace GARRETRA.EG.Controls.PubSub
 			log.AppendLine(count + " of " + package.Items.Count + " items published.");
 		}
 
-		private string PublishElement(Element e)
+		private static string PublishElement(Element e, string destination)
 		{
 			IExportable exportable = e as IExportable;
 			if (exportable != null)

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.Data.Odbc;
-using System.Data.OleDb;
 using System.IO;
 using System.Text.RegularExpressions;
 using Interop.GARRETRA;
@@ -301,7 +300,11 @@ namespace GARRETRA.EG.DataAccess.DmBridgeToCom
 			}
 			bool odbc = source.StartsWith("odbc", StringComparison.OrdinalIgnoreCase);
 			string connection = source.Substring(odbc ? 5 : 6);
-			using (DbConnection conn = odbc ? (DbConnection)new OdbcConnection(connection) : new OleDbConnection(connection))
+			if (!odbc)
+			{
+				return OleDb.DataSource.ReadTable(connection, table);
+			}
+			using (DbConnection conn = new OdbcConnection(connection))
 			{
 				conn.Open();
 				using (DbCommand cmd = conn.CreateCommand())

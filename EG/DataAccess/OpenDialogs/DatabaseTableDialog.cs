@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using System.Data.Common;
 using System.Data.Odbc;
-using System.Data.OleDb;
 using System.Drawing;
 using System.Windows.Forms;
 using UtilOpenName = GARRETRA.EG.Utilities.OpenName;
@@ -12,12 +11,14 @@ namespace GARRETRA.EG.DataAccess.OpenDialogs
 {
 	/// <summary>
 	/// Asks for a connection string (ODBC or OLE DB), lists the tables of that database and
-	/// names the chosen ones "odbc:connection|table" (or "oledb:...").
+	/// names the chosen ones "odbc:connection|table" (or "oledb:..."). For ODBC it also lists the
+	/// data sources of the driver manager; picking one connects to it.
 	/// </summary>
 	public class DatabaseTableDialog : Form
 	{
 		private bool odbc;
 		private TextBox connectionBox = new TextBox();
+		private ListBox sources = new ListBox();
 		private ListBox tables = new ListBox();
 		private UtilOpenName[] openNames;
 
@@ -28,29 +29,48 @@ namespace GARRETRA.EG.DataAccess.OpenDialogs
 			ShowInTaskbar = false;
 			MinimizeBox = false;
 			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(440, 330);
+			int top = odbc ? 110 : 0;
+			ClientSize = new Size(440, 330 + top);
+			if (odbc)
+			{
+				Label sourcesLabel = new Label();
+				sourcesLabel.Text = "Data sources:";
+				sourcesLabel.SetBounds(10, 10, 420, 20);
+				sources.SetBounds(10, 32, 420, 75);
+				sources.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+				try
+				{
+					sources.Items.AddRange(ODBCDialog.DataSources());
+				}
+				catch (Exception e)
+				{
+					sourcesLabel.Text = "Data sources: none (" + e.Message + ")";
+				}
+				sources.SelectedIndexChanged += new EventHandler(OnSourceChosen);
+				Controls.AddRange(new Control[] { sourcesLabel, sources });
+			}
 			Label label = new Label();
 			label.Text = odbc ? "Connection string (e.g. DSN=name;UID=user):" : "Connection string (e.g. Provider=...;Data Source=...):";
-			label.SetBounds(10, 10, 420, 20);
-			connectionBox.SetBounds(10, 32, 335, 20);
+			label.SetBounds(10, 10 + top, 420, 20);
+			connectionBox.SetBounds(10, 32 + top, 335, 20);
 			connectionBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 			Button connect = new Button();
 			connect.Text = "Connect";
-			connect.SetBounds(355, 30, 75, 23);
+			connect.SetBounds(355, 30 + top, 75, 23);
 			connect.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 			connect.Click += new EventHandler(OnConnect);
-			tables.SetBounds(10, 62, 420, 220);
+			tables.SetBounds(10, 62 + top, 420, 220);
 			tables.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 			tables.SelectionMode = multiselect ? SelectionMode.MultiExtended : SelectionMode.One;
 			Button ok = new Button();
 			ok.Text = "OK";
-			ok.SetBounds(270, 295, 75, 25);
+			ok.SetBounds(270, 295 + top, 75, 25);
 			ok.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 			ok.Click += new EventHandler(OnOk);
 			Button cancel = new Button();
 			cancel.Text = "Cancel";
 			cancel.DialogResult = DialogResult.Cancel;
-			cancel.SetBounds(355, 295, 75, 25);
+			cancel.SetBounds(355, 295 + top, 75, 25);
 			cancel.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
 			Controls.AddRange(new Control[] { label, connectionBox, connect, tables, ok, cancel });
 			CancelButton = cancel;
@@ -61,6 +81,15 @@ namespace GARRETRA.EG.DataAccess.OpenDialogs
 			get { return openNames; }
 		}
 
+		private void OnSourceChosen(object sender, EventArgs e)
+		{
+			if (sources.SelectedItem != null)
+			{
+				connectionBox.Text = "DSN=" + sources.SelectedItem;
+				OnConnect(sender, e);
+			}
+		}
+
 		private void OnConnect(object sender, EventArgs e)
 		{
 			tables.Items.Clear();
@@ -68,17 +97,22 @@ namespace GARRETRA.EG.DataAccess.OpenDialogs
 			Cursor.Current = Cursors.WaitCursor;
 			try
 			{
-				using (DbConnection conn = odbc ? (DbConnection)new OdbcConnection(connectionBox.Text) : new OleDbConnection(connectionBox.Text))
+				ArrayList names = new ArrayList();
+				if (odbc)
 				{
-					conn.Open();
-					ArrayList names = new ArrayList();
-					foreach (DataRow row in conn.GetSchema("Tables").Rows)
+					// opened first for the driver's own message when it fails
+					using (OdbcConnection conn = new OdbcConnection(connectionBox.Text))
 					{
-						names.Add(row["TABLE_NAME"].ToString());
+						conn.Open();
 					}
-					names.Sort();
-					tables.Items.AddRange(names.ToArray());
+					names.AddRange(ODBCDialog.Tables(connectionBox.Text));
 				}
+				else
+				{
+					names.AddRange(OleDb.DataSource.Tables(connectionBox.Text));
+				}
+				names.Sort();
+				tables.Items.AddRange(names.ToArray());
 			}
 			catch (Exception ex)
 			{

@@ -5,7 +5,7 @@ namespace GARRETRA.EG.SDS.Model
 {
 	/// <summary>
 	/// The top of the metadata server: its servers, binders and stored process folders. Each
-	/// property gives the same object every time.
+	/// property gives the same object every time; the server is first asked when it is read.
 	/// </summary>
 	public class Root
 	{
@@ -31,7 +31,7 @@ namespace GARRETRA.EG.SDS.Model
 			{
 				if (binders == null)
 				{
-					binders = ((Folder)new OpenName(MetadataServer.BinderPrefix + Broker.Metadata().RepositoryName).SDSObject).Folders;
+					binders = new Collection(MetadataServer.BinderPrefix, "Binders", new Collection.Loader(LoadBinders));
 				}
 				return binders;
 			}
@@ -43,9 +43,39 @@ namespace GARRETRA.EG.SDS.Model
 			{
 				if (storedProcesses == null)
 				{
-					storedProcesses = (Folder)new OpenName(MetadataServer.StoredProcessPrefix + Broker.Metadata().StoredProcessRepository).SDSObject;
+					storedProcesses = new StoredProcessRoot();
 				}
 				return storedProcesses;
+			}
+		}
+
+		private ArrayList LoadBinders()
+		{
+			return Children(MetadataServer.BinderPrefix + Broker.Metadata().RepositoryName);
+		}
+
+		private static ArrayList Children(string openName)
+		{
+			ArrayList list = new ArrayList();
+			foreach (Base b in ((Folder)new OpenName(openName).SDSObject).Folders)
+			{
+				list.Add(b);
+			}
+			return list;
+		}
+
+		/// <summary>
+		/// The top stored process folder, looked up in the repository named when it is read.
+		/// </summary>
+		private class StoredProcessRoot : Folder
+		{
+			public StoredProcessRoot() : base(MetadataServer.StoredProcessPrefix, "Stored Processes")
+			{
+			}
+
+			protected override ArrayList LoadChildren()
+			{
+				return Children(MetadataServer.StoredProcessPrefix + Broker.Metadata().StoredProcessRepository);
 			}
 		}
 

@@ -11,7 +11,7 @@ namespace GARRETRA.EG.SDS.Views
 	/// A tree of the objects of one collection of the metadata server (servers, binders or stored
 	/// processes). Folders are read when opened; it refills itself when its collection's
 	/// AsyncRefresh completes. Double-click (or Enter) on an item raises ItemOpened; a right-click
-	/// raises ContextMenuInvoked and then shows the menu.
+	/// raises ContextMenuInvoked and then shows the menu. An item is dragged as its open name (text).
 	/// </summary>
 	public class TreeView : UserControl
 	{
@@ -33,6 +33,7 @@ namespace GARRETRA.EG.SDS.Views
 			tree.NodeMouseDoubleClick += new TreeNodeMouseClickEventHandler(OnNodeDoubleClick);
 			tree.KeyDown += new KeyEventHandler(OnTreeKeyDown);
 			tree.MouseUp += new MouseEventHandler(OnTreeMouseUp);
+			tree.ItemDrag += new ItemDragEventHandler(OnItemDrag);
 			Controls.Add(tree);
 			collection.OnAsyncComplete += new AsyncCompleteDelegate(OnCollectionComplete);
 		}
@@ -172,6 +173,15 @@ namespace GARRETRA.EG.SDS.Views
 			if (b != null && b.NodeType == Base.eNodeType.Item && ItemOpened != null)
 			{
 				ItemOpened(this, new ViewEventArgs(b, null));
+			}
+		}
+
+		private void OnItemDrag(object sender, ItemDragEventArgs e)
+		{
+			Base b = ((TreeNode)e.Item).Tag as Base;
+			if (b != null && b.NodeType == Base.eNodeType.Item)
+			{
+				tree.DoDragDrop(b.OpenName, DragDropEffects.Copy);
 			}
 		}
 

@@ -37,13 +37,19 @@ namespace GARRETRA.EG.StoredProcesses.UI
 			StoredProcessDefinition def = Settings(data.SerializedStoredProcessSettings);
 			string oldPath = Locate(md, data.OpenName, data.StoredProcessID);
 			string folder = data.UIDefaultValues == null ? string.Empty : data.UIDefaultValues;
+			string code = data.GARRETRACode;
 			if (oldPath != null)
 			{
 				def = StoredProcessDefinition.Load(oldPath);
 				folder = RelativeFolder(md, oldPath);
+				// with no element code given, the stored process keeps its own
+				if (code == null || code.Length == 0)
+				{
+					code = def.Code;
+				}
 			}
 			using (StoredProcessWizard wizard = new StoredProcessWizard(data.StoredProcessName, folder, Folders(md.StoredProcessesRoot),
-				def.Description, PromptsText(def), data.GARRETRACode, data.InputDataSources, data.OutputDataSources, getNewItemsCallback))
+				def.Description, PromptsText(def), code, data.InputDataSources, data.OutputDataSources, getNewItemsCallback))
 			{
 				if (wizard.ShowDialog(Form.ActiveForm) != DialogResult.OK)
 				{

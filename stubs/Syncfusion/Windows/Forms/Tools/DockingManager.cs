@@ -126,12 +126,8 @@ namespace Syncfusion.Windows.Forms.Tools
 			else if (!enable && p != null)
 			{
 				panes.Remove(p);
-				if (p.Page.Parent != null)
-				{
-					((TabControl)p.Page.Parent).TabPages.Remove(p.Page);
-				}
-				p.Page.Controls.Remove(c);
 				Arrange();
+				p.Page.Controls.Remove(c);
 			}
 		}
 
@@ -311,6 +307,8 @@ namespace Syncfusion.Windows.Forms.Tools
 				if (!same)
 				{
 					TabPage selected = tabs.SelectedTab;
+					// Mono's TabControl keeps its selected index while pages are removed and reads it when focus leaves a removed page.
+					tabs.SelectedIndex = -1;
 					tabs.TabPages.Clear();
 					tabs.TabPages.AddRange((TabPage[])shown.ToArray(typeof(TabPage)));
 					if (shown.Contains(selected))

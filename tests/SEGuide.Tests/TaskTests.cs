@@ -1,0 +1,436 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Resources;
+using System.Windows.Forms;
+using System.Xml;
+using GARRETRA.EG.AddIns.Management;
+using GARRETRA.EG.Controls.EGProjectTreeView;
+using GARRETRA.EG.DataAccess.DmBridgeToCom;
+using GARRETRA.EG.ProjectElements;
+using GARRETRA.EG.ProjectElements.Forms;
+using GARRETRA.EG.Utilities;
+using Interop.GARRETRAMetadata;
+using Syncfusion.Windows.Forms.Tools.XPMenus;
+using Xunit;
+
+namespace GARRETRA.EG.SEGuide.Tests
+{
+	// Each test has its own server (servers.xml, library MYLIB with CLASS and MORE).
+	public class TaskTests : IDisposable
+	{
+		readonly string root = Path.Combine(Path.GetTempPath(), "segtask-" + Guid.NewGuid().ToString("N"));
+
+		public TaskTests()
+		{
+			Directory.CreateDirectory(Path.Combine(root, "Servers/Local/WORK"));
+			File.WriteAllText(Path.Combine(root, "servers.xml"), "<metadata repository='Local'><server name='Local' root='Servers/Local' local='true'/></metadata>");
+			Directory.CreateDirectory(Path.Combine(root, "Servers/Local/MYLIB"));
+			File.WriteAllText(Path.Combine(root, "Servers/Local/MYLIB/class.gds"), "Name$,Age\nAnn,12\nBob,14\nCid,15\n");
+			File.WriteAllText(Path.Combine(root, "Servers/Local/MYLIB/more.gds"), "Name$,Age\nDan,11\nEve,16\n");
+			MetadataServer.SettingsPath = Path.Combine(root, "servers.xml");
+		}
+
+		public void Dispose()
+		{
+			MetadataServer.SettingsPath = null;
+			try { Directory.Delete(root, true); } catch (IOException) { }
+		}
+
+		static T Find<T>(Control c) where T : Control
+		{
+			return MainWindowTests.Find<T>(c);
+		}
+
+		static ToolStripMenuItem Menu(Form form, params string[] path)
+		{
+			ToolStripItemCollection items = form.MainMenuStrip.Items;
+			ToolStripMenuItem found = null;
+			foreach (string caption in path)
+			{
+				if (found != null)
+					found.ShowDropDown();
+				found = null;
+				foreach (ToolStripItem item in items)
+					if (item is ToolStripMenuItem && item.Available && item.Text.Replace("&", "") == caption)
+						found = (ToolStripMenuItem)item;
+				Assert.True(found != null, "no menu item " + caption);
+				items = found.DropDownItems;
+			}
+			return found;
+		}
+
+		static void ClickMenu(Form form, params string[] path)
+		{
+			ToolStripMenuItem item = Menu(form, path);
+			Assert.True(item.Enabled, path[path.Length - 1] + " is disabled");
+			Menu(form, path[0]).HideDropDown();
+			item.PerformClick();
+		}
+
+		static List<string> Captions(ToolStripMenuItem menu)
+		{
+			List<string> list = new List<string>();
+			menu.ShowDropDown();
+			foreach (ToolStripItem item in menu.DropDownItems)
+				if (item is ToolStripMenuItem && item.Available)
+					list.Add(item.Text.Replace("&", ""));
+			menu.HideDropDown();
+			return list;
+		}
+
+		static void ClickButton(Control parent, string text)
+		{
+			foreach (Control c in parent.Controls)
+			{
+				if (c is Button && c.Text.Replace("&", "") == text)
+				{
+					((Button)c).PerformClick();
+					return;
+				}
+				ClickButton(c, text);
+			}
+		}
+
+		// The file name box of a common file dialog (a Form on Mono).
+		static Control FileName(Control parent)
+		{
+			foreach (Control c in parent.Controls)
+			{
+				Control found = c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown ? c : FileName(c);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		static void Call(object c, string method, EventArgs e)
+		{
+			c.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { e.GetType() }, null).Invoke(c, new object[] { e });
+		}
+
+		// Picks the place in the "Select Location" dialog and, for the project, the data item.
+		static void AnswerAddData(string place, string label)
+		{
+			Ui.OnNextDialog(delegate (Form f) { return f is FODSelectorForm; }, delegate (Form f)
+			{
+				foreach (Control c in f.Controls)
+					if (c is RadioButton && c.Text == place)
+						((RadioButton)c).Checked = true;
+				if (label != null)
+					Ui.OnNextDialog(delegate (Form g) { return g is AddProjectDataDlg; }, delegate (Form g)
+					{
+						foreach (ListViewItem item in Find<ListView>(g).Items)
+							item.Selected = item.Text == label;
+						ClickButton(g, "OK");
+					});
+				ClickButton(f, "OK");
+			});
+		}
+
+		// The main window after its first idle pass (start-up: job manager, task list handlers).
+		static MainForm Open()
+		{
+			MainForm form = MainWindowTests.OpenMainWindow();
+			Ui.OnNextDialog(delegate (Form f) { return f is GARRETRA.EG.SEGuide.Forms.WelcomeForm; }, delegate (Form f) { f.DialogResult = DialogResult.Cancel; });
+			form.OnApplicationIdle(form, EventArgs.Empty);
+			return form;
+		}
+
+		// Runs a test on the main window and closes it, also when the test fails.
+		static void Run(Action<MainForm> test)
+		{
+			Ui.Run(delegate
+			{
+				MainForm form = Open();
+				try
+				{
+					test(form);
+					Close(form);
+				}
+				finally
+				{
+					if (!form.IsDisposed)
+						form.Dispose();
+				}
+			});
+		}
+
+		static Element OpenData(MainForm form, string member)
+		{
+			bool exists = false;
+			Element data = form.AddExistingData(new OpenName("garretra://Local/MYLIB/" + member), ref exists, false);
+			form.OnApplicationIdle(form, EventArgs.Empty);
+			Assert.Same(data, typeof(MainForm).GetField("activeData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+			return data;
+		}
+
+		static List<T> Items<T>(MainForm form) where T : Element
+		{
+			List<T> list = new List<T>();
+			foreach (Element e in form.project.GetElementList())
+				if (e is T)
+					list.Add((T)e);
+			return list;
+		}
+
+		static T WaitForChild<T>(Element parent) where T : Element
+		{
+			T found = null;
+			Assert.True(Ui.WaitFor(delegate
+			{
+				foreach (Element e in parent.GetChildren())
+					if (e is T)
+						found = (T)e;
+				return found != null && !((SubmitableElement)parent).IsRunning;
+			}, 20000), "no " + typeof(T).Name + " came back under " + parent.Label);
+			return found;
+		}
+
+		static void Close(MainForm form)
+		{
+			if (form.project != null)
+			{
+				form.project.SetModified();
+				Ui.OnNextDialog(delegate (Form f) { return f.GetType().Name == "MessageBoxForm"; }, delegate (Form f) { f.DialogResult = DialogResult.No; });
+			}
+			form.Close();
+			Assert.True(Ui.WaitFor(delegate { return form.IsDisposed; }, 10000), "the main window stays open");
+		}
+
+		[Fact]
+		public void TaskListShowsCategoriesAndNamesItsLinksLaunchAndHoverShowsHelp()
+		{
+			Run(delegate (MainForm form)
+			{
+				TaskListView tasks = Find<TaskListView>(form);
+				List<string> headers = new List<string>();
+				Dictionary<string, LinkLabel> links = new Dictionary<string, LinkLabel>();
+				foreach (Control c in Find<XPTaskListCtl>(tasks).Controls)
+					if (c is LinkLabel)
+						links[c.Text] = (LinkLabel)c;
+					else
+						headers.Add(c.Text);
+				Assert.Equal(new string[] { "Create Items", "Add Items", "Data", "Describe", "Graph", "Analyze" }, headers.ToArray());
+				Assert.True(links.ContainsKey("Append Table...") && links.ContainsKey("Summary Statistics"));
+
+				Dictionary<string, string> byName = new Dictionary<string, string>();
+				foreach (ListViewItem item in Find<ListView>(tasks).Items)
+					byName.Add(item.Text, item.SubItems.Count > 1 ? item.SubItems[1].Text : "");
+				Assert.Equal("MEANS", byName["Summary Statistics"]);
+				Assert.True(byName.ContainsKey("Filter and Query..."));
+
+				Call(links["Summary Statistics"], "OnMouseEnter", EventArgs.Empty);
+				Assert.Contains("MEANS", ((HelpView)typeof(MainForm).GetField("helpView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Message);
+
+				LinkLabel code = links["Code"];
+				Call(code, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(code.Links[0]));
+				Assert.Single(Items<CodeTask>(form));
+			});
+		}
+
+		[Fact]
+		public void SummarizeTaskOnOpenDataShowsItsDialogRunsAndBringsBackLogAndResult()
+		{
+			Run(delegate (MainForm form)
+			{
+				OpenData(form, "CLASS");
+				string shown = null;
+				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Summary Statistics"; }, delegate (Form f)
+				{
+					shown = Find<Label>(f).Text;
+					Find<TextBox>(f).Text = "VAR Age;";
+					ClickButton(f, "Run");
+				});
+				ClickMenu(form, "Summarize", "Summary Statistics...");
+				Assert.Contains("MYLIB.CLASS", shown);
+
+				EGTask task = Items<EGTask>(form)[0];
+				Log log = WaitForChild<Log>(task);
+				Assert.Contains("PROC MEANS DATA=MYLIB.CLASS;", log.Text);
+				Assert.Contains("3 observations read", log.Text);
+				ODSResult result = WaitForChild<ODSResult>(task);
+				Assert.Matches(@"Age\s+3\s+13\.6666667", result.GetText());
+
+				// Create Code Template, from the task's node in the project tree.
+				ProjectTreeView tree = Find<ProjectTreeView>(form);
+				tree.ActiveElement = task;
+				Call(tree.ContextMenu, "OnPopup", EventArgs.Empty);
+				foreach (MenuItem item in tree.ContextMenu.MenuItems)
+					if (item.Text == "Create Code &Template")
+						item.PerformClick();
+				CodeTask code = Items<CodeTask>(form)[0];
+				Assert.Equal(task.SubmitString, code.SubmitString);
+				Assert.Contains("PROC MEANS DATA=MYLIB.CLASS;", code.SubmitString);
+			});
+		}
+
+		[Fact]
+		public void TaskCancelledAtItsInputPickOrItsDialogLeavesNothing()
+		{
+			Run(delegate (MainForm form)
+			{
+				bool asked = false;
+				Ui.OnNextDialog(delegate (Form f) { return f is FODSelectorForm; }, delegate (Form f) { asked = true; f.DialogResult = DialogResult.Cancel; });
+				ClickMenu(form, "Analyze", "t Test...");
+				Assert.True(asked, "the task did not ask for its input data");
+				Assert.Empty(Items<EGTask>(form));
+
+				OpenData(form, "CLASS");
+				Ui.OnNextDialog(delegate (Form f) { return f.Text == "One-Way Frequencies"; }, delegate (Form f) { ClickButton(f, "Cancel"); });
+				ClickMenu(form, "Summarize", "One-Way Frequencies...");
+				Assert.Empty(Items<EGTask>(form));
+			});
+		}
+
+		[Fact]
+		public void TaskMenusListEachTaskOnce()
+		{
+			Run(delegate (MainForm form)
+			{
+				Assert.Equal(new string[] { "List Data...", "Summary Statistics...", "One-Way Frequencies..." }, Captions(Menu(form, "Summarize")).ToArray());
+				Assert.Equal(new string[] { "Bar Chart...", "Line Plot...", "Pie Chart..." }, Captions(Menu(form, "Graph")).ToArray());
+				List<string> data = Captions(Menu(form, "Data"));
+				Assert.Single(data.FindAll(delegate (string s) { return s == "Sort Data..."; }));
+
+				// An entry with both an ID and a NAME is one item, named by its NAME.
+				AddInRegistry registry = new AddInRegistry();
+				registry.Read();
+				EventHandler none = delegate { };
+				using (Librarian librarian = new Librarian(registry, new MainFrameBarManager(null, null), none, none, new ResourceManager("GARRETRA.EG.SEGuide.Strings", typeof(MainForm).Assembly)))
+				{
+					XmlDocument doc = new XmlDocument();
+					doc.LoadXml("<Menu NAME='Summarize'><Task ID='79EBBB37-9BB5-4E3C-B294-169D7927D01C' NAME='Means'/></Menu>");
+					ArrayList items = (ArrayList)typeof(Librarian).GetMethod("BuildMenuFromXmlNode", BindingFlags.NonPublic | BindingFlags.Instance)
+						.Invoke(librarian, new object[] { doc.DocumentElement });
+					Assert.Single(items);
+					Assert.Equal("Means", ((BarItem)items[0]).Text);
+				}
+			});
+		}
+
+		[Fact]
+		public void QueryFromActiveDataOpensTheBuilderOnItAndItsRunAddsOutputData()
+		{
+			Run(delegate (MainForm form)
+			{
+				OpenData(form, "CLASS");
+				List<string> tables = new List<string>(), columns = new List<string>();
+				Ui.OnNextDialog(delegate (Form f) { return f is QueryBuilder; }, delegate (Form f)
+				{
+					foreach (object o in Find<ListBox>(f).Items)
+						tables.Add(((Element)o).Label);
+					foreach (object o in Find<CheckedListBox>(f).Items)
+						columns.Add((string)o);
+					foreach (Control c in f.Controls)
+						if (c is TextBox && !((TextBox)c).ReadOnly)
+							c.Text = "Age > 12";
+					ClickButton(f, "Run");
+				});
+				ClickMenu(form, "Data", "Filter and Query...");
+				Assert.Equal(new string[] { "CLASS" }, tables.ToArray());
+				Assert.Equal(new string[] { "Name", "Age" }, columns.ToArray());
+
+				Query query = Items<Query>(form)[0];
+				OutputData output = WaitForChild<OutputData>(query);
+				DataTable rows = ((DmBridge)output.DataModel).ReadTable();
+				Assert.Equal(2, rows.Rows.Count);
+				Assert.Equal("Bob", rows.Rows[0]["Name"]);
+			});
+		}
+
+		[Fact]
+		public void ExistingQueryTakesMoreDataFromTheProjectThroughItsAddDataCallback()
+		{
+			Run(delegate (MainForm form)
+			{
+				OpenData(form, "MORE");
+				OpenData(form, "CLASS");
+				Ui.OnNextDialog(delegate (Form f) { return f is QueryBuilder; }, delegate (Form f) { ClickButton(f, "Save"); });
+				ClickMenu(form, "Data", "Filter and Query...");
+				Query query = Items<Query>(form)[0];
+				Assert.Single(query.InputData);
+
+				int shownTables = 0;
+				Ui.OnNextDialog(delegate (Form f) { return f is QueryBuilder; }, delegate (Form f)
+				{
+					AnswerAddData("Project", "MORE");
+					ClickButton(f, "Add...");
+					shownTables = Find<ListBox>(f).Items.Count;
+					ClickButton(f, "Save");
+				});
+				ProjectTreeView tree = Find<ProjectTreeView>(form);
+				tree.ActiveElement = query;
+				foreach (MenuItem item in tree.ContextMenu.MenuItems)
+					if (item.Text == "&Open")
+						item.PerformClick();
+				Assert.Equal(2, shownTables);
+				Assert.Equal(2, query.InputData.Count);
+				Assert.Contains("FROM MYLIB.CLASS t1, MYLIB.MORE t2", query.SubmitString);
+			});
+		}
+
+		[Fact]
+		public void AppendTableOfTwoDataItemsGivesOneDataItemHoldingTheRowsOfBoth()
+		{
+			Run(delegate (MainForm form)
+			{
+				OpenData(form, "MORE");
+				OpenData(form, "CLASS");
+				List<string> first = new List<string>();
+				Ui.OnNextDialog(delegate (Form f) { return f is AppendPanelStack; }, delegate (Form f)
+				{
+					foreach (object o in Find<ListBox>(f).Items)
+						first.Add(((Element)o).Label);
+					AnswerAddData("Project", "MORE");
+					ClickButton(f, "Add...");
+					ClickButton(f, "Run");
+				});
+				ClickMenu(form, "Data", "Append Table...");
+				Assert.Equal(new string[] { "CLASS" }, first.ToArray());
+
+				AppendTask task = Items<AppendTask>(form)[0];
+				DataTable rows = ((DmBridge)WaitForChild<OutputData>(task).DataModel).ReadTable();
+				Assert.Equal(5, rows.Rows.Count);
+				Assert.Equal("Ann", rows.Rows[0]["Name"]);
+				Assert.Equal("Eve", rows.Rows[4]["Name"]);
+			});
+		}
+
+		[Fact]
+		public void AddInManagerAddsTheTasksOfAnAssemblyToTheAddInMenuAndTaskList()
+		{
+			string own = Path.Combine(EGEnvironment.ApplicationDataFolder, AddInRegistry.RegistryFileName);
+			File.Delete(own);
+			try
+			{
+				Run(delegate (MainForm form)
+				{
+					Ui.OnNextDialog(delegate (Form f) { return f.Text == "Add-In Manager"; }, delegate (Form f)
+					{
+						Ui.OnNextDialog(delegate (Form g) { return g != f && g.Modal; }, delegate (Form g)
+						{
+							FileName(g).Text = typeof(MainForm).Assembly.Location;
+							ClickButton(g, "Open");
+						});
+						ClickButton(f, "Add...");
+						ClickButton(f, "Close");
+					});
+					ClickMenu(form, "Add-In", "Add-In Manager...");
+					Assert.Single(Captions(Menu(form, "Add-In")).FindAll(delegate (string s) { return s == "StandInTask..."; }));
+					bool listed = false;
+					foreach (ListViewItem item in Find<ListView>(Find<TaskListView>(form)).Items)
+						listed |= item.Text == "StandInTask";
+					Assert.True(listed, "the task list does not show the add-in");
+				});
+			}
+			finally
+			{
+				File.Delete(own);
+			}
+		}
+	}
+}
