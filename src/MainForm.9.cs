@@ -372,7 +372,7 @@ namespace GARRETRA.EG.SEGuide
 				if (activeElement is SubmitableElement)
 				{
 					bool taskStarted = false;
-					CodeTask codeTask = activeElement as CodeTask;
+					SubmitableElement codeTask = (SubmitableElement)activeElement;
 					try
 					{
 						// Set the appropriate Element.Task

@@ -432,6 +432,11 @@ namespace GARRETRA.EG.SEGuide
 			Application.ApplicationExit += new EventHandler(OnApplicationExit);
 			dockingManager.NewDockStateEndLoad += new EventHandler(OnNewDockStateEndLoad);
 			HelpRequested += new HelpEventHandler(OnHelpRequested);
+			// F1 on a pane asks for the pane's own topic (the form alone would only see itself).
+			foreach (Control pane in new Control[] { prjTreeView, pcsFlowView, taskListView, taskStatusView, serverView, binderView, storedProcessView })
+			{
+				pane.HelpRequested += new HelpEventHandler(OnHelpRequested);
+			}
 			taskListView.LostFocus += new EventHandler(OnTaskListViewLostFocus);
 			serverView.HandleCreated += new EventHandler(HandleSdsViewHandleCreated);
 			binderView.HandleCreated += new EventHandler(HandleSdsViewHandleCreated);

@@ -85,7 +85,7 @@ namespace GARRETRA.EG.ProjectElementViews
 		{
 			try
 			{
-				System.Diagnostics.Process.Start(path);
+				GARRETRA.EG.Utilities.UtilityFunctions.OpenWithSystemViewer(path);
 			}
 			catch (Exception ex)
 			{
@@ -106,7 +106,7 @@ namespace GARRETRA.EG.ProjectElementViews
 
 		public bool SupportsClientStyle
 		{
-			get { return isHtml && browser != null; }
+			get { return isHtml && (browser != null || textView != null && path != null); }
 		}
 
 		public string StyleReference
@@ -115,10 +115,36 @@ namespace GARRETRA.EG.ProjectElementViews
 			set
 			{
 				styleReference = value == null ? string.Empty : value;
-				if (SupportsClientStyle)
+				if (SupportsClientStyle && browser != null)
 				{
 					ShowDocument();
 				}
+				else if (SupportsClientStyle)
+				{
+					ShowStyleColors();
+				}
+			}
+		}
+
+		// The text stand-in shows the style sheet's body colours.
+		private void ShowStyleColors()
+		{
+			string css = styleReference.Length > 0 && File.Exists(styleReference) ? File.ReadAllText(styleReference) : string.Empty;
+			string body = Regex.Match(css, "body\\s*\\{([^}]*)\\}", RegexOptions.IgnoreCase).Groups[1].Value;
+			textView.ForeColor = StyleColor(body, "color", SystemColors.WindowText);
+			textView.BackColor = StyleColor(body, "background(-color)?", SystemColors.Window);
+		}
+
+		private static Color StyleColor(string rules, string property, Color fallback)
+		{
+			Match m = Regex.Match(rules, "(^|[;\\s])" + property + "\\s*:\\s*(?<v>[^;]+)", RegexOptions.IgnoreCase);
+			try
+			{
+				return m.Success ? ColorTranslator.FromHtml(m.Groups["v"].Value.Trim()) : fallback;
+			}
+			catch (Exception)
+			{
+				return fallback;
 			}
 		}
 

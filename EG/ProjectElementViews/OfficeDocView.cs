@@ -58,7 +58,7 @@ namespace GARRETRA.EG.ProjectElementViews
 		{
 			try
 			{
-				System.Diagnostics.Process.Start(path);
+				GARRETRA.EG.Utilities.UtilityFunctions.OpenWithSystemViewer(path);
 			}
 			catch (Exception ex)
 			{

@@ -53,6 +53,7 @@ namespace GARRETRA.EG.ProjectElements
 		public event DownloadCancelEventHandler CanDownloadBigFile;
 
 		private delegate void ElementsHandler(ArrayList list);
+		private delegate void DeleteHandler(ArrayList list, bool ask);
 
 		public ProjectCollection() : base(ElementType.Type_Project, "Project", null)
 		{
@@ -496,9 +497,14 @@ namespace GARRETRA.EG.ProjectElements
 		/// </summary>
 		public void DeleteItems(ArrayList list)
 		{
+			DeleteItems(list, true);
+		}
+
+		private void DeleteItems(ArrayList list, bool ask)
+		{
 			if (MustMarshal)
 			{
-				synchronizingObject.Invoke(new ElementsHandler(DeleteItems), new object[] { list });
+				synchronizingObject.Invoke(new DeleteHandler(DeleteItems), new object[] { list, ask });
 				return;
 			}
 			SortedList toDelete = new SortedList();
@@ -512,7 +518,7 @@ namespace GARRETRA.EG.ProjectElements
 			}
 			ProjectCollectionEventArgs args = new ProjectCollectionEventArgs((Element)list[0]);
 			args.ElementList = toDelete;
-			if (ElementToBeDeleted != null)
+			if (ask && ElementToBeDeleted != null)
 			{
 				ElementToBeDeleted(this, ref args);
 				if (args.Cancel)
@@ -587,13 +593,14 @@ namespace GARRETRA.EG.ProjectElements
 			e.Dispose();
 		}
 
-		/// <summary>Deletes the results of a task's last run (its logs, output data, results and code).</summary>
+		/// <summary>Deletes the results of a task's last run (its logs, output data, results and code)
+		/// without the delete prompt: every caller has already asked whether they go.</summary>
 		public void DeleteSubmitableElementChildren(SubmitableElement element)
 		{
 			ArrayList results = element.GetResults();
 			if (results.Count > 0)
 			{
-				DeleteItems(results);
+				DeleteItems(results, false);
 			}
 		}
 

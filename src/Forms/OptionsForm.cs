@@ -3,14 +3,15 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using GARRETRA.EG.ProjectElements;
+using GARRETRA.EG.ProjectElementViews;
 using GARRETRA.EG.Utilities;
 using Syncfusion.Windows.Forms.Tools;
 
 namespace GARRETRA.EG.SEGuide.Forms
 {
 	/// <summary>
-	/// Tools > Options. The options are changed only when the dialog ends with OK, and then only
-	/// those the user changed, so each change raises its own option event once.
+	/// Tools > Options. The options are changed only when the dialog ends with OK, and those that
+	/// raise an option event only when the user changed them, so each change raises it once.
 	/// </summary>
 	public class OptionsForm : System.Windows.Forms.Form
 	{
@@ -22,6 +23,12 @@ namespace GARRETRA.EG.SEGuide.Forms
 		private TextBox defaultServer;
 		private ComboBox importDataPrompt;
 		private ComboBox replaceResults;
+		private ComboBox htmlViewer;
+		private ComboBox rtfViewer;
+		private ComboBox pdfViewer;
+		private TextBox htmlViewerPath;
+		private TextBox rtfViewerPath;
+		private TextBox pdfViewerPath;
 		private TableLayoutPanel table;
 
 		public OptionsForm(EGOptions options, DockingManager dockingManager)
@@ -40,12 +47,15 @@ namespace GARRETRA.EG.SEGuide.Forms
 			showTutorialDialog = AddCheckBox("Show the welcome window at start-up", options.ShowTutorialDialog);
 			projectNameInSaveAs = AddCheckBox("Put the project name in saved file names", options.ProjectNameInSaveAs);
 			autoTempDataSave = AddCheckBox("Save temporary data without asking", options.AutoTempDataSave);
-			defaultServer = new TextBox();
-			defaultServer.Text = options.DefaultServer;
-			defaultServer.Width = 200;
-			AddRow("Default server:", defaultServer);
+			defaultServer = AddTextBox("Default server:", options.DefaultServer);
 			importDataPrompt = AddComboBox("When a data file is added:", options.ImportDataPrompt);
 			replaceResults = AddComboBox("When a task is run again:", options.ReplaceResults);
+			htmlViewer = AddComboBox("HTML results open in:", options.HtmlViewer);
+			htmlViewerPath = AddTextBox("Preferred HTML viewer:", options.HtmlPreferredViewerPath);
+			rtfViewer = AddComboBox("RTF results open in:", options.RtfViewer);
+			rtfViewerPath = AddTextBox("Preferred RTF viewer:", options.RtfPreferredViewerPath);
+			pdfViewer = AddComboBox("PDF results open in:", options.PdfViewer);
+			pdfViewerPath = AddTextBox("Preferred PDF viewer:", options.PdfPreferredViewerPath);
 
 			Button ok = new Button();
 			ok.Text = "OK";
@@ -70,7 +80,7 @@ namespace GARRETRA.EG.SEGuide.Forms
 			MinimizeBox = false;
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(460, 300);
+			ClientSize = new Size(460, 460);
 		}
 
 		public bool Mirrored
@@ -104,6 +114,15 @@ namespace GARRETRA.EG.SEGuide.Forms
 			label.Anchor = AnchorStyles.Left;
 			table.Controls.Add(label);
 			table.Controls.Add(control);
+		}
+
+		private TextBox AddTextBox(string text, string value)
+		{
+			TextBox box = new TextBox();
+			box.Text = value;
+			box.Width = 200;
+			AddRow(text, box);
+			return box;
 		}
 
 		private ComboBox AddComboBox(string text, Enum value)
@@ -154,6 +173,12 @@ namespace GARRETRA.EG.SEGuide.Forms
 			{
 				options.ReplaceResults = (ReplaceMode)replaceResults.SelectedItem;
 			}
+			options.HtmlViewer = (ViewerType)htmlViewer.SelectedItem;
+			options.RtfViewer = (ViewerType)rtfViewer.SelectedItem;
+			options.PdfViewer = (ViewerType)pdfViewer.SelectedItem;
+			options.HtmlPreferredViewerPath = htmlViewerPath.Text.Trim();
+			options.RtfPreferredViewerPath = rtfViewerPath.Text.Trim();
+			options.PdfPreferredViewerPath = pdfViewerPath.Text.Trim();
 			DialogResult = DialogResult.OK;
 		}
 	}

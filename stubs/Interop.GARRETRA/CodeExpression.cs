@@ -325,6 +325,12 @@ namespace Interop.GARRETRA
 				case "log": return Math.Log(Num(args[0]));
 				case "exp": return Math.Exp(Num(args[0]));
 				case "int": return Math.Truncate(Num(args[0]));
+				case "sleep":
+					{
+						double unit = args.Count > 1 ? Num(args[1]) : 1;
+						System.Threading.Thread.Sleep((int)(Num(args[0]) * unit * 1000));
+						return Num(args[0]);
+					}
 				case "round":
 					{
 						double unit = args.Count > 1 ? Num(args[1]) : 1;

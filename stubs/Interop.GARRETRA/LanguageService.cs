@@ -86,7 +86,6 @@ namespace Interop.GARRETRA
 			listing = new StringBuilder();
 			outputs.Clear();
 			hasErrors = false;
-			cancelled = false;
 			stop = false;
 			echoed = 0;
 			code = code == null ? "" : code.Replace("\r\n", "\n").Replace('\r', '\n');
@@ -99,6 +98,10 @@ namespace Interop.GARRETRA
 				{
 					Note("NOTE: The submission was cancelled.");
 					break;
+				}
+				if (!Directory.Exists(server.Root))
+				{
+					throw new IOException("Server " + server.Name + " cannot be reached: its folder " + server.Root + " is gone.");
 				}
 				Echo(st.LastLine);
 				string text = Substitute(st.Text);

@@ -135,6 +135,8 @@ namespace GARRETRA.EG.SEGuide.Tests
 			Assert.Equal("report.txt", App.DequeueFileToOpen());
 			Assert.Equal("table.csv", App.DequeueFileToOpen());
 			Assert.Null(App.DequeueFileToOpen());
+			// Windows opened by later tests start without it.
+			typeof(App).GetField("m_strProjectToOpen", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "");
 		}
 
 		[Fact]

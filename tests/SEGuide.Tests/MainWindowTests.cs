@@ -32,10 +32,22 @@ namespace GARRETRA.EG.SEGuide.Tests
 			return captions.ToArray();
 		}
 
-		// The main window as App.Startup opens it behind the expiry check.
+		static MainForm last;
+
+		// The main window as App.Startup opens it behind the expiry check, as in a new run: what an
+		// earlier test left (windows, answers, the idle handler of its window) is gone first.
 		internal static MainForm OpenMainWindow()
 		{
-			MainForm form = new MainForm(new EGOptions());
+			return OpenMainWindow(new EGOptions());
+		}
+
+		internal static MainForm OpenMainWindow(EGOptions options)
+		{
+			if (last != null)
+				Application.Idle -= last.OnApplicationIdle;
+			Ui.Reset();
+			typeof(MainForm).GetField("bWelcomedAlready", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+			MainForm form = last = new MainForm(options);
 			form.Show();
 			ListView tasksByName = Find<ListView>(Find<TaskListView>(form));
 			Assert.True(Ui.WaitFor(delegate { return tasksByName.Items.Count > 0; }, 20000), "the task list stays empty");

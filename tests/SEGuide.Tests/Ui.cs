@@ -13,6 +13,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 	{
 		static Thread thread;
 		static Control marshal;
+		static System.Collections.Generic.List<System.Windows.Forms.Timer> armed = new System.Collections.Generic.List<System.Windows.Forms.Timer>();
 
 		public static void Run(Action action)
 		{
@@ -61,6 +62,17 @@ namespace GARRETRA.EG.SEGuide.Tests
 				}
 			};
 			timer.Start();
+			armed.Add(timer);
+		}
+
+		// Ends the answers an earlier test armed and left unused, and closes the windows it left open.
+		public static void Reset()
+		{
+			foreach (System.Windows.Forms.Timer timer in armed)
+				timer.Dispose();
+			armed.Clear();
+			foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
+				f.Dispose();
 		}
 
 		// Answers the next message box with this caption.

@@ -1,0 +1,473 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using GARRETRA.EG.Controls;
+using GARRETRA.EG.Controls.EGProjectTreeView;
+using GARRETRA.EG.DataAccess.DmBridgeToCom;
+using GARRETRA.EG.DataAccess.OpenDialogs;
+using GARRETRA.EG.ProjectElements;
+using GARRETRA.EG.ProjectElementViews;
+using GARRETRA.EG.SEGuide.Forms;
+using GARRETRA.EG.Utilities;
+using Xunit;
+
+namespace GARRETRA.EG.SEGuide.Tests
+{
+	public class AddItemsTests
+	{
+		// The main window once start-up (the idle pass DoEvents does not make on Mono) is done,
+		// with a new project as the welcome window's choice.
+		static MainForm OpenWindow()
+		{
+			MainForm form = MainWindowTests.OpenMainWindow();
+			Ui.OnNextDialog(delegate (Form f) { return f is WelcomeForm; }, delegate (Form f) { ButtonOf(f, "New Project").PerformClick(); });
+			form.OnApplicationIdle(form, EventArgs.Empty);
+			if (form.project == null)
+				ClickMenu(form, "File", "New", "Project");
+			Assert.NotNull(form.project);
+			return form;
+		}
+
+		static void Close(MainForm form)
+		{
+			form.project.SetModified();
+			Ui.OnNextDialog(delegate (Form f) { return f.Modal && f != form; }, delegate (Form f) { f.DialogResult = DialogResult.No; });
+			form.Close();
+			Assert.True(Ui.WaitFor(delegate { return form.IsDisposed; }, 10000), "the main window stays open");
+		}
+
+		static Button ButtonOf(Control parent, string text)
+		{
+			foreach (Control c in parent.Controls)
+			{
+				if (c is Button && c.Text.Replace("&", "") == text)
+					return (Button)c;
+				Button found = ButtonOf(c, text);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		static void ClickMenu(Form form, params string[] path)
+		{
+			ToolStripItemCollection items = form.MainMenuStrip.Items;
+			ToolStripMenuItem item = null;
+			foreach (string caption in path)
+			{
+				item = null;
+				foreach (ToolStripItem i in items)
+					if (i is ToolStripMenuItem && i.Available && i.Text != null && i.Text.Replace("&", "").TrimEnd('.') == caption)
+						item = (ToolStripMenuItem)i;
+				Assert.True(item != null, "no menu item " + caption);
+				items = item.DropDownItems;
+			}
+			Assert.True(item.Enabled, item.Text + " is disabled");
+			item.PerformClick();
+			Application.DoEvents();
+		}
+
+		// Answers the common open dialog (a form on Mono) with these files, as typed in its name box.
+		static void AnswerFileDialog(params string[] paths)
+		{
+			Ui.OnNextDialog(delegate (Form f) { return f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"); }, delegate (Form f)
+			{
+				foreach (Control c in f.Controls)
+					if (c is ComboBox && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList && c.GetType().Name != "DirComboBox")
+						c.Text = paths.Length == 1 ? paths[0] : "\"" + string.Join("\" \"", paths) + "\"";
+				ButtonOf(f, "Open").PerformClick();
+			});
+		}
+
+		// Answers the open-or-import prompt; import checks the second choice.
+		static void AnswerOpenOrImport(bool import, DialogResult result)
+		{
+			Ui.OnNextDialog(delegate (Form f) { return f is OpenOrImportDataDialog; }, delegate (Form f)
+			{
+				((RadioButton)f.Controls[2]).Checked = import;
+				f.DialogResult = result;
+			});
+		}
+
+		static string Folder()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "additems-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			return dir;
+		}
+
+		static string Write(string dir, string name, string text)
+		{
+			string path = Path.Combine(dir, name);
+			File.WriteAllText(path, text);
+			return path;
+		}
+
+		static TreeNode NodeOf(TreeNodeCollection nodes, Element e)
+		{
+			foreach (TreeNode n in nodes)
+			{
+				if (n.Tag == e)
+					return n;
+				TreeNode found = NodeOf(n.Nodes, e);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		static ProcessFlowView Flow(MainForm form)
+		{
+			return MainWindowTests.Find<ProcessFlowView>(form);
+		}
+
+		// The item is in the project, in the tree and in the process flow.
+		static void AssertShown(MainForm form, Element e)
+		{
+			Assert.True(form.project.ContainsElement(e), e.Label + " is not in the project");
+			Assert.True(NodeOf(MainWindowTests.Find<ProjectTreeView>(form).Nodes, e) != null, e.Label + " is not in the tree");
+			Assert.True(Flow(form).ProcessView.FindItem(e) != null || Flow(form).ActiveContainer == e, e.Label + " is not in the flow");
+		}
+
+		static Element Last(MainForm form)
+		{
+			ArrayList all = form.project.GetElementList();
+			return (Element)all[all.Count - 1];
+		}
+
+		static ArrayList OfType(MainForm form, Type type)
+		{
+			ArrayList list = new ArrayList();
+			foreach (Element e in form.project.GetElementList())
+				if (type.IsInstanceOfType(e))
+					list.Add(e);
+			return list;
+		}
+
+		static Element Labelled(MainForm form, string label)
+		{
+			Element found = null;
+			foreach (Element e in form.project.GetElementList())
+				if (e.Label == label && !(e is Data))
+				{
+					Assert.True(found == null, label + " is in the project twice");
+					found = e;
+				}
+			Assert.True(found != null, label + " is not in the project");
+			return found;
+		}
+
+		// The text a view shows: its text box, or its grid's cells row by row.
+		static string Shown(ElementView view)
+		{
+			TextBoxBase text = MainWindowTests.Find<TextBoxBase>(view);
+			if (text != null)
+				return text.Text;
+			string cells = "";
+			foreach (DataGridViewRow row in MainWindowTests.Find<DataGridView>(view).Rows)
+				foreach (DataGridViewCell cell in row.Cells)
+					cells += cell.FormattedValue + ";";
+			return cells;
+		}
+
+		// Opens the item as a double click in the process flow does and returns what its window shows.
+		static string Open(MainForm form, Element e)
+		{
+			Flow(form).ProcessView.RaiseFlowEvent(ProcessFlowEventType.ViewOutput, e, null);
+			ElementView view = form.ActiveMdiChild as ElementView;
+			Assert.True(view != null, "no window for " + e.Label);
+			return Shown(view);
+		}
+
+		[Fact]
+		public void NewCodeNoteAndProcessFlowAppearInTheTreeAndFlowAndOpen()
+		{
+			Ui.Run(delegate
+			{
+				MainForm form = OpenWindow();
+				ClickMenu(form, "File", "New", "Code");
+				CodeTask code = Assert.IsType<CodeTask>(Last(form));
+				AssertShown(form, code);
+				Assert.Same(code, ((ElementView)form.ActiveMdiChild).Element);
+
+				ClickMenu(form, "File", "New", "Note");
+				Note note = Assert.IsType<Note>(Last(form));
+				AssertShown(form, note);
+				Assert.Same(note, ((ElementView)form.ActiveMdiChild).Element);
+
+				ClickMenu(form, "File", "New", "Process Flow");
+				PFD pfd = Assert.IsType<PFD>(Last(form));
+				AssertShown(form, pfd);
+				Assert.Same(pfd, Flow(form).ActiveContainer);
+				Close(form);
+			});
+		}
+
+		[Fact]
+		public void NewDataIsAnEmptyTableInTheWorkLibraryOpenInTheGrid()
+		{
+			Ui.Run(delegate
+			{
+				MainForm form = OpenWindow();
+				Ui.OnNextDialog(delegate (Form f) { return f is SDSDialog; }, delegate (Form f) { ((Button)f.AcceptButton).PerformClick(); });
+				ClickMenu(form, "File", "New", "Data");
+				ShortCutToData data = Assert.IsType<ShortCutToData>(Assert.Single(OfType(form, typeof(ShortCutToData))));
+				Assert.Equal("WORK", ((Data)data.ReferenceElement).Library);
+				AssertShown(form, data);
+				Assert.Same(data.ReferenceElement, Assert.IsType<GARRETRA.EG.ProjectElementViews.DataView>(form.ActiveMdiChild).Element);
+				Close(form);
+			});
+		}
+
+		[Fact]
+		public void TaskListStandardTasksMakeNewItems()
+		{
+			Ui.Run(delegate
+			{
+				MainForm form = OpenWindow();
+				XPTaskListCtl tasks = MainWindowTests.Find<XPTaskListCtl>(MainWindowTests.Find<TaskListView>(form));
+				MethodInfo click = typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance);
+				Ui.OnNextDialog(delegate (Form f) { return f is SDSDialog; }, delegate (Form f) { ((Button)f.AcceptButton).PerformClick(); });
+				Type[] made = { typeof(CodeTask), typeof(Note), typeof(PFD), typeof(ShortCutToData) };
+				string[] names = { "Code", "Note", "Process Flow", "Data" };
+				for (int i = 0; i < names.Length; i++)
+				{
+					foreach (Control c in tasks.Controls)
+						if (c is LinkLabel && c.Text == names[i])
+							click.Invoke(c, new object[] { new LinkLabelLinkClickedEventArgs(((LinkLabel)c).Links[0]) });
+					Assert.IsType(made[i], Last(form));
+					AssertShown(form, Last(form));
+				}
+				Close(form);
+			});
+		}
+
+		[Fact]
+		public void OpenLocalFilesAddsEachOnceByTypeAndShowsItsContent()
+		{
+			Ui.Run(delegate
+			{
+				string dir = Folder();
+				string[] files =
+				{
+					Write(dir, "prog.garretra", "%put from the program file;\n"),
+					Write(dir, "notes.txt", "my own notes\n"),
+					Write(dir, "page.html", "<html><body>my own page</body></html>\n"),
+					Write(dir, "run.log", "NOTE: my own log\n"),
+					Write(dir, "cars.gds", "Make$,Price\nFord,10\nAudi,20\n"),
+				};
+				MainForm form = OpenWindow();
+				AnswerFileDialog(files);
+				AnswerOpenOrImport(false, DialogResult.OK);
+				ClickMenu(form, "File", "Open", "From My Computer");
+
+				CodeTask code = Assert.IsType<CodeTask>(Labelled(form, "prog"));
+				Assert.Equal(files[0], code.FileName);
+				Assert.Contains("%put from the program file;", Open(form, code));
+				Assert.Contains("my own notes", Open(form, Labelled(form, "notes.txt")));
+				Assert.Contains("my own page", Open(form, Labelled(form, "page.html")));
+				Assert.Contains("NOTE: my own log", Open(form, Labelled(form, "run.log")));
+				Assert.Equal(ExternalFileType.HtmlFile, ((ExternalFile)Labelled(form, "page.html")).ExternalFileType);
+				ShortCutToData cars = Assert.IsType<ShortCutToData>(Labelled(form, "cars"));
+				Assert.Equal("Ford;10;Audi;20;", Open(form, cars));
+				Assert.Equal(4, OfType(form, typeof(ExternalFile)).Count + OfType(form, typeof(ShortCutToData)).Count);
+				Close(form);
+			});
+		}
+
+		[Fact]
+		public void AFileAlreadyInTheProjectShowsTheNoticeAndIsNotAddedAgain()
+		{
+			Ui.Run(delegate
+			{
+				string txt = Write(Folder(), "again.txt", "twice\n");
+				MainForm form = OpenWindow();
+				AnswerFileDialog(txt);
+				AnswerOpenOrImport(false, DialogResult.OK);
+				ClickMenu(form, "File", "Open", "From My Computer");
+				int count = form.project.GetElementList().Count;
+
+				bool notice = false;
+				Ui.OnNextDialog(delegate (Form f) { return f.GetType().Name == "MessageBoxForm"; },
+					delegate (Form f) { notice = true; f.DialogResult = DialogResult.OK; });
+				AnswerFileDialog(txt);
+				AnswerOpenOrImport(false, DialogResult.OK);
+				ClickMenu(form, "File", "Open", "From My Computer");
+				Assert.True(notice, "no already-in-project notice");
+				Assert.Equal(count, form.project.GetElementList().Count);
+				Close(form);
+			});
+		}
+
+		[Fact]
+		public void ACancelledPromptOrDialogAddsNothing()
+		{
+			Ui.Run(delegate
+			{
+				string txt = Write(Folder(), "cancelled.txt", "no\n");
+				MainForm form = OpenWindow();
+				int count = form.project.GetElementList().Count;
+				AnswerFileDialog(txt);
+				AnswerOpenOrImport(false, DialogResult.Cancel);
+				ClickMenu(form, "File", "Open", "From My Computer");
+				Ui.OnNextDialog(delegate (Form f) { return f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"); }, delegate (Form f) { f.DialogResult = DialogResult.Cancel; });
+				ClickMenu(form, "File", "Open", "From My Computer");
+				Assert.Equal(count, form.project.GetElementList().Count);
+				Close(form);
+			});
+		}
+
+		[Fact]
+		public void ATableFileAddsEachChosenTableAsData()
+		{
+			Ui.Run(delegate
+			{
+				string db = Write(Folder(), "shop.db", "[STOCK]\nItem$,Count\npen,5\n[PRICES]\nItem$,Price\npen,2\nbook,12\n");
+				MainForm form = OpenWindow();
+				AnswerFileDialog(db);
+				Ui.OnNextDialog(delegate (Form f) { return f is SheetSelector; }, delegate (Form f)
+				{
+					ListBox tables = MainWindowTests.Find<ListBox>(f);
+					tables.SetSelected(0, true);
+					tables.SetSelected(1, true);
+					ButtonOf(f, "OK").PerformClick();
+				});
+				AnswerOpenOrImport(false, DialogResult.OK);
+				ClickMenu(form, "File", "Open", "From My Computer");
+				Assert.Equal("pen;5;", Open(form, Labelled(form, "STOCK")));
+				Assert.Equal("pen;2;book;12;", Open(form, Labelled(form, "PRICES")));
+				Close(form);
+			});
+		}
+
+		static OutputData WaitForImport(MainForm form, int rows)
+		{
+			OutputData output = null;
+			Assert.True(Ui.WaitFor(delegate
+			{
+				ArrayList outputs = form.project.GetAllElementsOfType(ElementType.OutputData);
+				output = outputs.Count == 0 ? null : (OutputData)outputs[0];
+				return output != null && form.project.GetElement(output.Parent) is ImportTask;
+			}, 20000), "the import gave no data");
+			DataTable table = ((DmBridge)output.DataModel).ReadTable();
+			Assert.Equal(rows, table.Rows.Count);
+			return output;
+		}
+
+		[Fact]
+		public void ImportDataReadsADelimitedFileIntoADataItem()
+		{
+			Ui.Run(delegate
+			{
+				string csv = Write(Folder(), "prices.csv", "Item,Price\npen,2\nbook,12\nlamp,30\n");
+				MainForm form = OpenWindow();
+				Ui.OnNextDialog(delegate (Form f) { return f is FODSelectorForm; }, delegate (Form f) { f.DialogResult = DialogResult.OK; });
+				AnswerFileDialog(csv);
+				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Import Data"; }, delegate (Form f) { ButtonOf(f, "Run").PerformClick(); });
+				ClickMenu(form, "File", "Import Data");
+
+				OutputData output = WaitForImport(form, 3);
+				Assert.Equal("PRICES", output.Label);
+				ExternalFile source = Assert.IsType<ExternalFile>(Labelled(form, "prices.csv"));
+				Assert.Equal(source.ID, form.project.GetElement(output.Parent).Parent);
+				AssertShown(form, output);
+				Assert.Equal("pen;2;book;12;lamp;30;", Open(form, output));
+				Close(form);
+			});
+		}
+
+		[Fact]
+		public void ImportDataFromADataFileCopiesItsRowsAndACancelledImportLeavesNoTask()
+		{
+			Ui.Run(delegate
+			{
+				string dir = Folder();
+				string gds = Write(dir, "stock.gds", "Item$,Count\npen,5\nink,7\n");
+				MainForm form = OpenWindow();
+				Ui.OnNextDialog(delegate (Form f) { return f is FODSelectorForm; }, delegate (Form f) { f.DialogResult = DialogResult.OK; });
+				AnswerFileDialog(gds);
+				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Import Data"; }, delegate (Form f) { ButtonOf(f, "Run").PerformClick(); });
+				ClickMenu(form, "File", "Import Data");
+				Assert.Equal("pen;5;ink;7;", Open(form, WaitForImport(form, 2)));
+				Assert.IsType<ShortCutToData>(Labelled(form, "stock"));
+
+				int count = form.project.GetElementList().Count;
+				Ui.OnNextDialog(delegate (Form f) { return f is FODSelectorForm; }, delegate (Form f) { f.DialogResult = DialogResult.OK; });
+				AnswerFileDialog(Write(dir, "never.csv", "A\n1\n"));
+				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Import Data"; }, delegate (Form f) { f.DialogResult = DialogResult.Cancel; });
+				ClickMenu(form, "File", "Import Data");
+				Assert.Equal(count + 1, form.project.GetElementList().Count);
+				Assert.IsType<ExternalFile>(Labelled(form, "never.csv"));
+				Assert.Single(OfType(form, typeof(ImportTask)));
+				Close(form);
+			});
+		}
+
+		[Fact]
+		public void AMissingCodeFileIsReportedAndNotAdded()
+		{
+			Ui.Run(delegate
+			{
+				MainForm form = OpenWindow();
+				int count = form.project.GetElementList().Count;
+				string message = null;
+				Ui.OnNextDialog(delegate (Form f) { return f is UtilErrorDialog; }, delegate (Form f) { message = f.Text; f.DialogResult = DialogResult.OK; });
+				Drop(MainWindowTests.Find<ProjectTreeView>(form), Path.Combine(Folder(), "gone.garretra"));
+				Assert.NotNull(message);
+				Assert.Equal(count, form.project.GetElementList().Count);
+				Close(form);
+			});
+		}
+
+		[Fact]
+		public void ChoosingImportAtThePromptImportsTheFile()
+		{
+			Ui.Run(delegate
+			{
+				string txt = Write(Folder(), "tabbed.txt", "Name\tAge\nAnn\t30\nBo\t41\n");
+				MainForm form = OpenWindow();
+				AnswerFileDialog(txt);
+				AnswerOpenOrImport(true, DialogResult.OK);
+				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Import Data"; }, delegate (Form f) { ButtonOf(f, "Run").PerformClick(); });
+				ClickMenu(form, "File", "Open", "From My Computer");
+				WaitForImport(form, 2);
+				Close(form);
+			});
+		}
+
+		static void Drop(Control target, string file)
+		{
+			DataObject data = new DataObject(DataFormats.FileDrop, new string[] { file });
+			System.Drawing.Point p = target.PointToScreen(new System.Drawing.Point(1, 1));
+			DragEventArgs args = new DragEventArgs(data, 0, p.X, p.Y, DragDropEffects.Copy, DragDropEffects.Copy);
+			typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { args });
+		}
+
+		[Fact]
+		public void FilesDroppedOnTheTreeOrTheFlowAreAdded()
+		{
+			Ui.Run(delegate
+			{
+				string dir = Folder();
+				MainForm form = OpenWindow();
+				Drop(MainWindowTests.Find<ProjectTreeView>(form), Write(dir, "dropped.txt", "on the tree\n"));
+				Drop(Flow(form).ProcessView, Write(dir, "dropped.log", "on the flow\n"));
+				AssertShown(form, Labelled(form, "dropped.txt"));
+				AssertShown(form, Labelled(form, "dropped.log"));
+				Close(form);
+			});
+		}
+
+		[Fact]
+		public void FileTypesAreKnownByTheirExtension()
+		{
+			string[] names = { "a.egp", "b.garretra", "c.csv", "d.tab", "e.htm", "f.pdf", "g.rtf", "h.lst", "i.log", "j.gds", "k.vbs", "l.xyz", "m.db|T" };
+			OpenAs[] types = { OpenAs.Project, OpenAs.Code, OpenAs.Text, OpenAs.Text, OpenAs.Html, OpenAs.Pdf, OpenAs.RichText, OpenAs.Listing, OpenAs.Log, OpenAs.Data, OpenAs.Vbs, OpenAs.Auto, OpenAs.Data };
+			for (int i = 0; i < names.Length; i++)
+				Assert.True(types[i] == App.Util.DetermineOpenAs(names[i]), names[i]);
+		}
+	}
+}

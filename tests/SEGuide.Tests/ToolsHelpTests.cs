@@ -1,0 +1,444 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using GARRETRA.EG.Controls.EGProjectTreeView;
+using GARRETRA.EG.Controls.StyleEditor;
+using GARRETRA.EG.ProjectElements;
+using GARRETRA.EG.ProjectElements.Forms;
+using GARRETRA.EG.ProjectElementViews;
+using GARRETRA.EG.SEGuide.Forms;
+using GARRETRA.EG.Utilities;
+using GARRETRA.EG.Utilities.TaskScheduler;
+using Syncfusion.Windows.Forms.Tools;
+using Xunit;
+
+namespace GARRETRA.EG.SEGuide.Tests
+{
+	public class ToolsHelpTests
+	{
+		static T Field<T>(object o, string name)
+		{
+			Type t = o as Type ?? o.GetType();
+			return (T)t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).GetValue(o is Type ? null : o);
+		}
+
+		static void Call(object o, string method, params object[] args)
+		{
+			o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(o, args);
+		}
+
+		// The main window as App.Startup opens it with these options, after its first idle pass.
+		static MainForm Start(EGOptions options)
+		{
+			MainForm form = MainWindowTests.OpenMainWindow(options);
+			using (OlapTests.Answering(delegate (Form f) { return f is WelcomeForm; }, delegate (Form f) { OlapTests.Click(f, "New Project"); }))
+				OlapTests.Idle(form);
+			if (form.project == null)
+				OlapTests.Menu(form, "mnuNewProject");
+			return form;
+		}
+
+		// A keystroke as the editor gets it: KeyDown (Enter, Tab), then KeyPress, then the
+		// character goes in unless a handler took the key.
+		static void Type(RichTextBox editor, string text)
+		{
+			foreach (char ch in text)
+			{
+				KeyEventArgs down = new KeyEventArgs(ch == '\r' ? Keys.Enter : ch == '\t' ? Keys.Tab : Keys.None);
+				if (down.KeyData != Keys.None)
+					Call(editor, "OnKeyDown", down);
+				if (down.SuppressKeyPress)
+					continue;
+				KeyPressEventArgs press = new KeyPressEventArgs(ch);
+				Call(editor, "OnKeyPress", press);
+				if (!press.Handled)
+					editor.SelectedText = ch == '\r' ? "\n" : ch.ToString();
+			}
+		}
+
+		// The message the system sends a control for F1 (WM_HELP) or a key (WM_KEYDOWN, through the command-key chain first).
+		static bool Send(Control c, int msg, Keys key)
+		{
+			Message m = Message.Create(c.Handle, msg, (IntPtr)(int)key, IntPtr.Zero);
+			if (msg == 0x100)
+				return c.PreProcessMessage(ref m);
+			c.GetType().GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { typeof(Message).MakeByRefType() }, null).Invoke(c, new object[] { m });
+			return true;
+		}
+
+		static void OpenFromTree(MainForm form, Element element)
+		{
+			ProjectTreeView tree = MainWindowTests.Find<ProjectTreeView>(form);
+			tree.ActiveElement = element;
+			Call(tree, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+		}
+
+		static List<T> Items<T>(MainForm form)
+		{
+			return form.project.GetElementList().OfType<T>().ToList();
+		}
+
+		// What the help stand-in shows, and the viewer closed.
+		static string HelpShown()
+		{
+			Form viewer = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Help" && f.Visible);
+			Assert.NotNull(viewer);
+			string text = MainWindowTests.Find<TextBox>(viewer).Text;
+			viewer.Close();
+			return text;
+		}
+
+		[Fact]
+		public void OptionsAreAppliedAtOnceAndKeptForTheNextStart()
+		{
+			string saved = File.Exists(EGOptions.OptionsFile) ? File.ReadAllText(EGOptions.OptionsFile) : null;
+			try
+			{
+				Ui.Run(delegate
+				{
+					EGOptions options = new EGOptions();
+					options.Load();
+					options.TabbedDocuments = true;
+					MainForm form = Start(options);
+					Assert.NotNull(MainWindowTests.Find<TabHost>(form));
+					Ui.OnNextDialog(delegate (Form f) { return f is OptionsForm; }, delegate (Form f)
+					{
+						Field<ComboBox>(f, "replaceResults").SelectedItem = ReplaceMode.ReplaceNone;
+						Field<ComboBox>(f, "htmlViewer").SelectedItem = ViewerType.PreferredViewer;
+						Field<TextBox>(f, "htmlViewerPath").Text = "/usr/bin/firefox";
+						Field<CheckBox>(f, "tabbedDocuments").Checked = false;
+						OlapTests.Click(f, "OK");
+					});
+					OlapTests.Menu(form, "mnuToolsOptions");
+					Assert.Null(MainWindowTests.Find<TabHost>(form));
+					OlapTests.CloseMainWindow(form);
+
+					options = new EGOptions();
+					options.Load();
+					Assert.Equal(ReplaceMode.ReplaceNone, options.ReplaceResults);
+					Assert.Equal(ViewerType.PreferredViewer, options.HtmlViewer);
+					Assert.Equal("/usr/bin/firefox", options.HtmlPreferredViewerPath);
+					form = Start(options);
+					Assert.Null(MainWindowTests.Find<TabHost>(form));
+					object[] shown = null;
+					Ui.OnNextDialog(delegate (Form f) { return f is OptionsForm; }, delegate (Form f)
+					{
+						shown = new object[] { Field<ComboBox>(f, "replaceResults").SelectedItem, Field<ComboBox>(f, "htmlViewer").SelectedItem, Field<CheckBox>(f, "tabbedDocuments").Checked };
+						OlapTests.Click(f, "Cancel");
+					});
+					OlapTests.Menu(form, "mnuToolsOptions");
+					Assert.Equal(new object[] { ReplaceMode.ReplaceNone, ViewerType.PreferredViewer, false }, shown);
+					OlapTests.CloseMainWindow(form);
+				});
+			}
+			finally
+			{
+				if (saved == null)
+					File.Delete(EGOptions.OptionsFile);
+				else
+					File.WriteAllText(EGOptions.OptionsFile, saved);
+			}
+		}
+
+		// Checks the items with these labels in the Document Builder and answers OK or Cancel.
+		static void AnswerDocBuilder(string[] labels, string button)
+		{
+			Ui.OnNextDialog(delegate (Form f) { return f is DocBuilderDialog; }, delegate (Form f)
+			{
+				CheckedListBox list = MainWindowTests.Find<CheckedListBox>(f);
+				for (int i = 0; i < list.Items.Count; i++)
+					list.SetItemChecked(i, labels.Contains(list.Items[i].ToString()));
+				OlapTests.Click(f, button);
+			});
+		}
+
+		[Fact]
+		public void DocumentBuilderMakesADocumentOfTwoItemsAndCancelLeavesItAsItWas()
+		{
+			Ui.Run(delegate
+			{
+				MainForm form = OlapTests.OpenWithProject();
+				OlapTests.Menu(form, "mnuNewNote");
+				OlapTests.Menu(form, "mnuNewCode");
+				Element note = Items<Note>(form)[0], code = Items<CodeTask>(form)[0];
+
+				AnswerDocBuilder(new string[] { note.ParentedLabel, code.ParentedLabel }, "OK");
+				OlapTests.Menu(form, "mnuToolsDocBuilder");
+				DocBuilderElement doc = Items<DocBuilderElement>(form).Single();
+				Assert.Equal("Document 1", doc.Label);
+				Assert.Equal(new object[] { note.ID, code.ID }, doc.Items.ToArray());
+				Assert.Contains(code.ParentedLabel, doc.GetText());
+
+				// Editing: Cancel restores the document, OK keeps the change.
+				AnswerDocBuilder(new string[] { code.ParentedLabel }, "Cancel");
+				OpenFromTree(form, doc);
+				Assert.Equal(new object[] { note.ID, code.ID }, doc.Items.ToArray());
+				AnswerDocBuilder(new string[] { code.ParentedLabel }, "OK");
+				OpenFromTree(form, doc);
+				Assert.Equal(new object[] { code.ID }, doc.Items.ToArray());
+
+				// A new document cancelled is dropped without asking.
+				AnswerDocBuilder(new string[0], "Cancel");
+				OlapTests.Menu(form, "mnuToolsDocBuilder");
+				Assert.Single(Items<DocBuilderElement>(form));
+				OlapTests.CloseMainWindow(form);
+			});
+		}
+
+		[Fact]
+		public void StyleManagerSetsTheResultsStyleAndViewStyleRestylesTheHtmlWindow()
+		{
+			string html = Path.Combine(Path.GetTempPath(), "styles" + Guid.NewGuid().ToString("N") + ".html");
+			File.WriteAllText(html, "<html><body><table><tr><th>A</th></tr></table></body></html>");
+			try
+			{
+				Ui.Run(delegate
+				{
+					MainForm form = OlapTests.OpenWithProject();
+					List<string> listed = null;
+					Ui.OnNextDialog(delegate (Form f) { return f is StyleManager; }, delegate (Form f)
+					{
+						ListBox list = MainWindowTests.Find<ListBox>(f);
+						listed = list.Items.Cast<StyleInfo>().Select(s => s.Name).ToList();
+						list.SelectedIndex = listed.IndexOf("Ocean");
+						OlapTests.Click(f, "OK");
+					});
+					OlapTests.Menu(form, "mnuToolsStyleManager");
+					Assert.Equal(new string[] { "Default", "Ocean", "Plain" }, listed.ToArray());
+					EGOptions options = Field<EGOptions>(form, "options");
+					Assert.Equal("Ocean", options.HtmlStyleName);
+					Assert.EndsWith("Ocean.css", options.HtmlStyleUrl);
+					Assert.Equal("standard", options.HtmlStyleCategory);
+
+					// A new document takes the results style.
+					StyleInfo docStyle = null;
+					Ui.OnNextDialog(delegate (Form f) { return f is DocBuilderDialog; }, delegate (Form f)
+					{
+						docStyle = Items<DocBuilderElement>(form).Single().Style;
+						OlapTests.Click(f, "Cancel");
+					});
+					OlapTests.Menu(form, "mnuToolsDocBuilder");
+					Assert.Equal(options.HtmlStyleUrl, docStyle.URL);
+
+					// View > Style on an HTML window.
+					Element page = App.Util.AddExistingItem(new OpenName(html), OpenAs.Html);
+					OpenFromTree(form, page);
+					BrowserView view = Assert.IsType<BrowserView>(form.ActiveMdiChild);
+					StylePickerListBox picker = Field<StylePickerListBox>(form, "stylePickerListBox");
+					Assert.True(Ui.WaitFor(delegate { return picker.Items.Count == 3; }, 10000));
+					picker.SelectedIndex = 1;
+					OlapTests.Menu(form, "mnuViewClientStyle");
+					Assert.EndsWith("Ocean.css", view.StyleReference);
+					Assert.Equal(System.Drawing.ColorTranslator.FromHtml("#eef4fb"), MainWindowTests.Find<RichTextBox>(view).BackColor);
+					OlapTests.CloseMainWindow(form);
+				});
+			}
+			finally
+			{
+				File.Delete(html);
+			}
+		}
+
+		// Answers the run-times dialog of the scheduler: adds this time (if any), then OK.
+		static void AnswerSchedule(DateTime? time, List<object> shown)
+		{
+			Ui.OnNextDialog(delegate (Form f) { return f.Text.StartsWith("Schedule "); }, delegate (Form f)
+			{
+				shown.AddRange(MainWindowTests.Find<ListBox>(f).Items.Cast<object>());
+				if (time != null)
+				{
+					MainWindowTests.Find<DateTimePicker>(f).Value = time.Value;
+					OlapTests.Click(f, "Add");
+				}
+				OlapTests.Click(f, "OK");
+			});
+		}
+
+		[Fact]
+		public void ScheduleProjectKeepsItsRunTimesForTheDialogAndWantsASavedProjectAndATime()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "sched" + Guid.NewGuid().ToString("N") + ".seprj");
+			string job = null;
+			try
+			{
+				Ui.Run(delegate
+				{
+					MainForm form = OlapTests.OpenWithProject();
+					string appName = new System.Resources.ResourceManager("GARRETRA.EG.SEGuide.Strings", typeof(MainForm).Assembly).GetString("AppName");
+					// Not saved yet: the prompt, cancelled, schedules nothing.
+					Ui.OnNextDialog(delegate (Form f) { return f.Modal && f.Text == appName && f.Controls.OfType<CheckBox>().Any(); }, delegate (Form f) { OlapTests.Click(f, "Cancel"); });
+					OlapTests.Menu(form, "mnuToolsScheduleProject");
+					Assert.Empty(Items<ScheduleElement>(form));
+
+					Assert.True(form.project.SaveAs(file));
+					job = form.project.GetDefaultScheduleName(form.project);
+					// No run time: the warning, answered Yes, drops the schedule.
+					Ui.OnNextDialog(delegate (Form f) { return f.Modal && f.Text == appName; }, delegate (Form f) { f.DialogResult = DialogResult.Yes; });
+					AnswerSchedule(null, new List<object>());
+					OlapTests.Menu(form, "mnuToolsScheduleProject");
+					Assert.Empty(Items<ScheduleElement>(form));
+					Assert.False(Scheduler.JobExists(job));
+
+					DateTime at = new DateTime(2031, 5, 4, 3, 2, 0);
+					AnswerSchedule(at, new List<object>());
+					OlapTests.Menu(form, "mnuToolsScheduleProject");
+					ScheduleElement schedule = Items<ScheduleElement>(form).Single();
+					Assert.Equal(job, schedule.Label);
+					Assert.Equal(new DateTime[] { at }, Scheduler.GetRunTimes(job));
+
+					List<object> shown = new List<object>();
+					AnswerSchedule(null, shown);
+					OpenFromTree(form, schedule);
+					Assert.Equal(new object[] { at }, shown.ToArray());
+					OlapTests.CloseMainWindow(form);
+				});
+			}
+			finally
+			{
+				if (job != null)
+					Scheduler.DeleteJob(job);
+				File.Delete(file);
+			}
+		}
+
+		[Fact]
+		public void HelpTopicsTutorialAboutAndF1OnAPane()
+		{
+			Ui.Run(delegate
+			{
+				MainForm form = OlapTests.OpenWithProject();
+				OlapTests.Menu(form, "barItem22");
+				Assert.Equal("Help file: " + OnlineHelp.EGHelpFile + "\r\nContents", HelpShown());
+				OlapTests.Menu(form, "barItem23");
+				Assert.Contains("SEGTutorial.chm\r\nTutorial: contents", HelpShown());
+
+				string about = null;
+				Ui.OnNextDialog(delegate (Form f) { return f is AboutBox; }, delegate (Form f)
+				{
+					about = MainWindowTests.Find<Label>(f).Text;
+					OlapTests.Click(f, "OK");
+				});
+				OlapTests.Menu(form, "barItem24");
+				Assert.Contains("Version " + typeof(MainForm).Assembly.GetName().Version, about);
+
+				Send(MainWindowTests.Find<TaskListView>(form), 0x53, Keys.F1);
+				Assert.EndsWith("Topic 1003: LogView", HelpShown());
+				Send(MainWindowTests.Find<ProjectTreeView>(form), 0x53, Keys.F1);
+				Assert.EndsWith("Topic 1001: ProjectTreeView", HelpShown());
+				Send(form, 0x53, Keys.F1);
+				Assert.EndsWith("Topic 1000: Topics", HelpShown());
+				OlapTests.CloseMainWindow(form);
+			});
+		}
+
+		[Fact]
+		public void WelcomeWindowTutorialOpensAProjectAndTheTutorialAndCanBeTurnedOff()
+		{
+			Ui.Run(delegate
+			{
+				// A fresh start: the welcome window shows once a run.
+				typeof(MainForm).GetField("bWelcomedAlready", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+				MainForm form = MainWindowTests.OpenMainWindow();
+				EGOptions options = Field<EGOptions>(form, "options");
+				Assert.True(options.ShowTutorialDialog);
+				using (OlapTests.Answering(delegate (Form f) { return f is WelcomeForm; }, delegate (Form f)
+				{
+					MainWindowTests.Find<CheckBox>(f).Checked = true;
+					OlapTests.Click(f, "Tutorial");
+				}))
+					OlapTests.Idle(form);
+				Assert.NotNull(form.project);
+				Assert.Contains("Tutorial: contents", HelpShown());
+				Assert.False(options.ShowTutorialDialog);
+				OlapTests.CloseMainWindow(form);
+			});
+		}
+
+		static RichTextBox NewCode(MainForm form)
+		{
+			OlapTests.Menu(form, "mnuNewCode");
+			RichTextBox editor = MainWindowTests.Find<RichTextBox>(Assert.IsType<EnhancedEditorView>(form.ActiveMdiChild));
+			editor.Focus();
+			return editor;
+		}
+
+		[Fact]
+		public void RecordedMacroReplaysItsKeystrokesAndAnAbbreviationExpands()
+		{
+			Ui.Run(delegate
+			{
+				MainForm form = OlapTests.OpenWithProject();
+				RichTextBox editor = NewCode(form);
+				OlapTests.Menu(form, "mnuMacrosRecordNew");
+				Type(editor, "data a;\r");
+				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Record Macro"; }, delegate (Form f)
+				{
+					MainWindowTests.Find<TextBox>(f).Text = "OneLine";
+					OlapTests.Click(f, "OK");
+				});
+				OlapTests.Menu(form, "mnuMacrosRecordStop");
+				OlapTests.Menu(form, "mnuMacrosRunMacros");
+				Assert.Equal("data a;\ndata a;\n", editor.Text);
+
+				// Macros...: the macro is listed and runs from there.
+				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Macros"; }, delegate (Form f)
+				{
+					MainWindowTests.Find<ListBox>(f).SelectedItem = "OneLine";
+					OlapTests.Click(f, "Run");
+				});
+				OlapTests.Menu(form, "mnuMacrosMacros");
+				Assert.Equal("data a;\ndata a;\ndata a;\n", editor.Text);
+
+				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Add Abbreviation"; }, delegate (Form name)
+				{
+					MainWindowTests.Find<TextBox>(name).Text = "dsn";
+					OlapTests.Click(name, "OK");
+					Ui.OnNextDialog(delegate (Form f) { return f.Text == "Add Abbreviation" && f != name; }, delegate (Form f)
+					{
+						MainWindowTests.Find<TextBox>(f).Text = "data sashelp.class;";
+						OlapTests.Click(f, "OK");
+					});
+				});
+				OlapTests.Menu(form, "mnuCodeAddAbbreviation");
+				Type(editor, "dsn\t");
+				Assert.EndsWith("\ndata sashelp.class;", editor.Text);
+				OlapTests.CloseMainWindow(form);
+			});
+		}
+
+		static Log WaitForLog(CodeTask code, int count)
+		{
+			Assert.True(Ui.WaitFor(delegate { return code.GetChildren().OfType<Log>().Count() == count && !code.IsRunning; }, 20000), "no log");
+			return code.GetChildren().OfType<Log>().Last();
+		}
+
+		[Fact]
+		public void F8RunsTheCodeAndF3TheSelection()
+		{
+			Ui.Run(delegate
+			{
+				MainForm form = OlapTests.OpenWithProject();
+				RichTextBox editor = NewCode(form);
+				editor.Text = "%put first;\n%put second;\n";
+				CodeTask code = (CodeTask)((EnhancedEditorView)form.ActiveMdiChild).Element;
+				Assert.True(Send(editor, 0x100, Keys.F8));
+				Assert.Contains("second", WaitForLog(code, 1).Text);
+
+				// Run again, replacing the earlier results.
+				editor.Select(0, 12);
+				Log log;
+				using (OlapTests.Answering(delegate (Form f) { return f.Modal && f != form; }, delegate (Form f) { f.DialogResult = DialogResult.Yes; }))
+				{
+					Assert.True(Send(editor, 0x100, Keys.F3));
+					log = WaitForLog(code, 1);
+				}
+				Assert.Contains("first", log.Text);
+				Assert.DoesNotContain("second", log.Text);
+				OlapTests.CloseMainWindow(form);
+			});
+		}
+	}
+}
