@@ -647,7 +647,7 @@ namespace GARRETRA.EG.SEGuide
 					}
 				}
 
-				// After the prompt, only an explicit Yes, or a call that skips the prompt, clears
+				// After the prompt, only an explicit Yes (ReplaceAll), or a call that skips the prompt, clears
 				// the old results in place. Any other answer keeps them and runs a clone instead,
 				// so earlier output is preserved.
 				if (e.UserWantsToReplaceResults == SubmitableElement.eReplaceResults.ReplaceAll
@@ -790,7 +790,7 @@ namespace GARRETRA.EG.SEGuide
 
 			if (kids.Count > 0)
 			{
-				// If ReplaceResults is Yes, old results are always deleted without asking.
+				// If ReplaceResults is ReplaceAll, old results are always deleted without asking.
 				// Otherwise the user is asked only when promptToReplace is set.
 				if (options.ReplaceResults != ReplaceMode.ReplaceAll)
 				{

@@ -493,9 +493,9 @@ namespace GARRETRA.EG.SEGuide
                             FileInfo fi = new FileInfo(sdsOn.FileName);
                             ename = fi.Name;
                             // Strips the extension, for example "report.txt" becomes "report"; an
-                            // index of 0 leaves the name unchanged.
+                            // index of 0, or no extension, leaves the name unchanged.
                             int index = fi.Name.LastIndexOf(fi.Extension);
-                            if (index > 0)
+                            if (index > 0 && fi.Extension.Length > 0)
                             {
                                 ename = fi.Name.Substring(0, index);
                             }

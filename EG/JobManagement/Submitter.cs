@@ -132,6 +132,17 @@ namespace GARRETRA.EG.JobManagement
 			}
 			job.Completed += new EventHandler(OnJobCompleted);
 			SetRunning(element, true);
+			// The data sets the element is to write are in the project from the start, so a caller
+			// can hand them on before the job has run (an import's output as a task's input); the
+			// run fills them.
+			SubmitableElement submitable = element as SubmitableElement;
+			if (submitable != null && project != null && project.ContainsElement(element))
+			{
+				foreach (DataInfo info in submitable.ExpectedOutputData)
+				{
+					AddOutputData(element, project, Data.ServerPrefix + server + "/" + info.Library + "/" + info.Member);
+				}
+			}
 			try
 			{
 				jobManager.AddJob(job);
@@ -192,13 +203,27 @@ namespace GARRETRA.EG.JobManagement
 				}
 				foreach (string dataset in job.OutputDatasets)
 				{
-					project.AddElement(new OutputData(element, dataset));
+					AddOutputData(element, project, dataset);
 				}
 			}
 			catch (Exception ex)
 			{
 				Trace.WriteLine("Adding the results of " + job.Label + " failed: " + ex, "JobManager");
 			}
+		}
+
+		// Adds the data set as output data of the element unless the element already has it.
+		private static void AddOutputData(Element element, ProjectCollection project, string dataset)
+		{
+			OutputData output = new OutputData(element, dataset);
+			foreach (Element e in element.GetChildren())
+			{
+				if (e is OutputData && ((OutputData)e).IsSameData(output))
+				{
+					return;
+				}
+			}
+			project.AddElement(output);
 		}
 
 		// The listing is kept as a file, as the result views expect.

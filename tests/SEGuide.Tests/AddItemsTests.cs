@@ -350,7 +350,8 @@ namespace GARRETRA.EG.SEGuide.Tests
 			{
 				ArrayList outputs = form.project.GetAllElementsOfType(ElementType.OutputData);
 				output = outputs.Count == 0 ? null : (OutputData)outputs[0];
-				return output != null && form.project.GetElement(output.Parent) is ImportTask;
+				ImportTask task = output == null ? null : form.project.GetElement(output.Parent) as ImportTask;
+				return task != null && !task.IsRunning;
 			}, 20000), "the import gave no data");
 			DataTable table = ((DmBridge)output.DataModel).ReadTable();
 			Assert.Equal(rows, table.Rows.Count);

@@ -286,6 +286,36 @@ namespace GARRETRA.EG.SEGuide.Tests
 			});
 		}
 
+		// With no active data the task asks for its input; a text file is imported first and the
+		// task runs on the data the import writes.
+		[Fact]
+		public void TaskOnATextFileRunsOnTheDataImportedFromIt()
+		{
+			Run(delegate (MainForm form)
+			{
+				string csv = Path.Combine(root, "ages.csv");
+				File.WriteAllText(csv, "Name,Age\nAnn,12\nBob,14\n");
+				Ui.OnNextDialog(delegate (Form f) { return f is FODSelectorForm; }, delegate (Form f) { f.DialogResult = DialogResult.OK; });
+				Ui.OnNextDialog(delegate (Form f) { return f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"); }, delegate (Form f)
+				{
+					FileName(f).Text = csv;
+					ClickButton(f, "Open");
+				});
+				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Import Data"; }, delegate (Form f) { ClickButton(f, "Run"); });
+				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Summary Statistics"; }, delegate (Form f)
+				{
+					Find<TextBox>(f).Text = "VAR Age;";
+					ClickButton(f, "Run");
+				});
+				ClickMenu(form, "Summarize", "Summary Statistics...");
+
+				EGTask task = Items<EGTask>(form).Find(delegate (EGTask t) { return !(t is ImportTask); });
+				Log log = WaitForChild<Log>(task);
+				Assert.Contains("PROC MEANS DATA=WORK.AGES;", log.Text);
+				Assert.Contains("2 observations read", log.Text);
+			});
+		}
+
 		[Fact]
 		public void TaskMenusListEachTaskOnce()
 		{
