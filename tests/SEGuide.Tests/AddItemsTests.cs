@@ -13,63 +13,12 @@ using GARRETRA.EG.ProjectElementViews;
 using GARRETRA.EG.SEGuide.Forms;
 using GARRETRA.EG.Utilities;
 using Xunit;
+using static GARRETRA.EG.SEGuide.Tests.Steps;
 
 namespace GARRETRA.EG.SEGuide.Tests
 {
 	public class AddItemsTests
 	{
-		// The main window once start-up (the idle pass DoEvents does not make on Mono) is done,
-		// with a new project as the welcome window's choice.
-		static MainForm OpenWindow()
-		{
-			MainForm form = MainWindowTests.OpenMainWindow();
-			Ui.OnNextDialog(delegate (Form f) { return f is WelcomeForm; }, delegate (Form f) { ButtonOf(f, "New Project").PerformClick(); });
-			form.OnApplicationIdle(form, EventArgs.Empty);
-			if (form.project == null)
-				ClickMenu(form, "File", "New", "Project");
-			Assert.NotNull(form.project);
-			return form;
-		}
-
-		static void Close(MainForm form)
-		{
-			form.project.SetModified();
-			Ui.OnNextDialog(delegate (Form f) { return f.Modal && f != form; }, delegate (Form f) { f.DialogResult = DialogResult.No; });
-			form.Close();
-			Assert.True(Ui.WaitFor(delegate { return form.IsDisposed; }, 10000), "the main window stays open");
-		}
-
-		static Button ButtonOf(Control parent, string text)
-		{
-			foreach (Control c in parent.Controls)
-			{
-				if (c is Button && c.Text.Replace("&", "") == text)
-					return (Button)c;
-				Button found = ButtonOf(c, text);
-				if (found != null)
-					return found;
-			}
-			return null;
-		}
-
-		static void ClickMenu(Form form, params string[] path)
-		{
-			ToolStripItemCollection items = form.MainMenuStrip.Items;
-			ToolStripMenuItem item = null;
-			foreach (string caption in path)
-			{
-				item = null;
-				foreach (ToolStripItem i in items)
-					if (i is ToolStripMenuItem && i.Available && i.Text != null && i.Text.Replace("&", "").TrimEnd('.') == caption)
-						item = (ToolStripMenuItem)i;
-				Assert.True(item != null, "no menu item " + caption);
-				items = item.DropDownItems;
-			}
-			Assert.True(item.Enabled, item.Text + " is disabled");
-			item.PerformClick();
-			Application.DoEvents();
-		}
-
 		// Answers the common open dialog (a form on Mono) with these files, as typed in its name box.
 		static void AnswerFileDialog(params string[] paths)
 		{
@@ -90,13 +39,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 				((RadioButton)f.Controls[2]).Checked = import;
 				f.DialogResult = result;
 			});
-		}
-
-		static string Folder()
-		{
-			string dir = Path.Combine(Path.GetTempPath(), "additems-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(dir);
-			return dir;
 		}
 
 		static string Write(string dir, string name, string text)
@@ -187,7 +129,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Ui.Run(delegate
 			{
-				MainForm form = OpenWindow();
+				MainForm form = OpenWithNewProject();
 				ClickMenu(form, "File", "New", "Code");
 				CodeTask code = Assert.IsType<CodeTask>(Last(form));
 				AssertShown(form, code);
@@ -202,7 +144,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				PFD pfd = Assert.IsType<PFD>(Last(form));
 				AssertShown(form, pfd);
 				Assert.Same(pfd, Flow(form).ActiveContainer);
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -211,14 +153,14 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Ui.Run(delegate
 			{
-				MainForm form = OpenWindow();
+				MainForm form = OpenWithNewProject();
 				Ui.OnNextDialog(delegate (Form f) { return f is SDSDialog; }, delegate (Form f) { ((Button)f.AcceptButton).PerformClick(); });
 				ClickMenu(form, "File", "New", "Data");
 				ShortCutToData data = Assert.IsType<ShortCutToData>(Assert.Single(OfType(form, typeof(ShortCutToData))));
 				Assert.Equal("WORK", ((Data)data.ReferenceElement).Library);
 				AssertShown(form, data);
 				Assert.Same(data.ReferenceElement, Assert.IsType<GARRETRA.EG.ProjectElementViews.DataView>(form.ActiveMdiChild).Element);
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -227,7 +169,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Ui.Run(delegate
 			{
-				MainForm form = OpenWindow();
+				MainForm form = OpenWithNewProject();
 				XPTaskListCtl tasks = MainWindowTests.Find<XPTaskListCtl>(MainWindowTests.Find<TaskListView>(form));
 				MethodInfo click = typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance);
 				Ui.OnNextDialog(delegate (Form f) { return f is SDSDialog; }, delegate (Form f) { ((Button)f.AcceptButton).PerformClick(); });
@@ -241,7 +183,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					Assert.IsType(made[i], Last(form));
 					AssertShown(form, Last(form));
 				}
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -250,7 +192,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Ui.Run(delegate
 			{
-				string dir = Folder();
+				string dir = NewFolder();
 				string[] files =
 				{
 					Write(dir, "prog.garretra", "%put from the program file;\n"),
@@ -259,7 +201,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					Write(dir, "run.log", "NOTE: my own log\n"),
 					Write(dir, "cars.gds", "Make$,Price\nFord,10\nAudi,20\n"),
 				};
-				MainForm form = OpenWindow();
+				MainForm form = OpenWithNewProject();
 				AnswerFileDialog(files);
 				AnswerOpenOrImport(false, DialogResult.OK);
 				ClickMenu(form, "File", "Open", "From My Computer");
@@ -274,7 +216,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				ShortCutToData cars = Assert.IsType<ShortCutToData>(Labelled(form, "cars"));
 				Assert.Equal("Ford;10;Audi;20;", Open(form, cars));
 				Assert.Equal(4, OfType(form, typeof(ExternalFile)).Count + OfType(form, typeof(ShortCutToData)).Count);
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -283,8 +225,8 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Ui.Run(delegate
 			{
-				string txt = Write(Folder(), "again.txt", "twice\n");
-				MainForm form = OpenWindow();
+				string txt = Write(NewFolder(), "again.txt", "twice\n");
+				MainForm form = OpenWithNewProject();
 				AnswerFileDialog(txt);
 				AnswerOpenOrImport(false, DialogResult.OK);
 				ClickMenu(form, "File", "Open", "From My Computer");
@@ -298,7 +240,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				ClickMenu(form, "File", "Open", "From My Computer");
 				Assert.True(notice, "no already-in-project notice");
 				Assert.Equal(count, form.project.GetElementList().Count);
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -307,8 +249,8 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Ui.Run(delegate
 			{
-				string txt = Write(Folder(), "cancelled.txt", "no\n");
-				MainForm form = OpenWindow();
+				string txt = Write(NewFolder(), "cancelled.txt", "no\n");
+				MainForm form = OpenWithNewProject();
 				int count = form.project.GetElementList().Count;
 				AnswerFileDialog(txt);
 				AnswerOpenOrImport(false, DialogResult.Cancel);
@@ -316,7 +258,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Ui.OnNextDialog(delegate (Form f) { return f.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"); }, delegate (Form f) { f.DialogResult = DialogResult.Cancel; });
 				ClickMenu(form, "File", "Open", "From My Computer");
 				Assert.Equal(count, form.project.GetElementList().Count);
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -325,8 +267,8 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Ui.Run(delegate
 			{
-				string db = Write(Folder(), "shop.db", "[STOCK]\nItem$,Count\npen,5\n[PRICES]\nItem$,Price\npen,2\nbook,12\n");
-				MainForm form = OpenWindow();
+				string db = Write(NewFolder(), "shop.db", "[STOCK]\nItem$,Count\npen,5\n[PRICES]\nItem$,Price\npen,2\nbook,12\n");
+				MainForm form = OpenWithNewProject();
 				AnswerFileDialog(db);
 				Ui.OnNextDialog(delegate (Form f) { return f is SheetSelector; }, delegate (Form f)
 				{
@@ -339,7 +281,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				ClickMenu(form, "File", "Open", "From My Computer");
 				Assert.Equal("pen;5;", Open(form, Labelled(form, "STOCK")));
 				Assert.Equal("pen;2;book;12;", Open(form, Labelled(form, "PRICES")));
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -363,8 +305,8 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Ui.Run(delegate
 			{
-				string csv = Write(Folder(), "prices.csv", "Item,Price\npen,2\nbook,12\nlamp,30\n");
-				MainForm form = OpenWindow();
+				string csv = Write(NewFolder(), "prices.csv", "Item,Price\npen,2\nbook,12\nlamp,30\n");
+				MainForm form = OpenWithNewProject();
 				Ui.OnNextDialog(delegate (Form f) { return f is FODSelectorForm; }, delegate (Form f) { f.DialogResult = DialogResult.OK; });
 				AnswerFileDialog(csv);
 				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Import Data"; }, delegate (Form f) { ButtonOf(f, "Run").PerformClick(); });
@@ -376,7 +318,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Assert.Equal(source.ID, form.project.GetElement(output.Parent).Parent);
 				AssertShown(form, output);
 				Assert.Equal("pen;2;book;12;lamp;30;", Open(form, output));
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -385,9 +327,9 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Ui.Run(delegate
 			{
-				string dir = Folder();
+				string dir = NewFolder();
 				string gds = Write(dir, "stock.gds", "Item$,Count\npen,5\nink,7\n");
-				MainForm form = OpenWindow();
+				MainForm form = OpenWithNewProject();
 				Ui.OnNextDialog(delegate (Form f) { return f is FODSelectorForm; }, delegate (Form f) { f.DialogResult = DialogResult.OK; });
 				AnswerFileDialog(gds);
 				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Import Data"; }, delegate (Form f) { ButtonOf(f, "Run").PerformClick(); });
@@ -403,7 +345,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Assert.Equal(count + 1, form.project.GetElementList().Count);
 				Assert.IsType<ExternalFile>(Labelled(form, "never.csv"));
 				Assert.Single(OfType(form, typeof(ImportTask)));
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -412,14 +354,14 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Ui.Run(delegate
 			{
-				MainForm form = OpenWindow();
+				MainForm form = OpenWithNewProject();
 				int count = form.project.GetElementList().Count;
 				string message = null;
 				Ui.OnNextDialog(delegate (Form f) { return f is UtilErrorDialog; }, delegate (Form f) { message = f.Text; f.DialogResult = DialogResult.OK; });
-				Drop(MainWindowTests.Find<ProjectTreeView>(form), Path.Combine(Folder(), "gone.garretra"));
+				Drop(MainWindowTests.Find<ProjectTreeView>(form), Path.Combine(NewFolder(), "gone.garretra"));
 				Assert.NotNull(message);
 				Assert.Equal(count, form.project.GetElementList().Count);
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -428,14 +370,14 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Ui.Run(delegate
 			{
-				string txt = Write(Folder(), "tabbed.txt", "Name\tAge\nAnn\t30\nBo\t41\n");
-				MainForm form = OpenWindow();
+				string txt = Write(NewFolder(), "tabbed.txt", "Name\tAge\nAnn\t30\nBo\t41\n");
+				MainForm form = OpenWithNewProject();
 				AnswerFileDialog(txt);
 				AnswerOpenOrImport(true, DialogResult.OK);
 				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Import Data"; }, delegate (Form f) { ButtonOf(f, "Run").PerformClick(); });
 				ClickMenu(form, "File", "Open", "From My Computer");
 				WaitForImport(form, 2);
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -452,13 +394,13 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Ui.Run(delegate
 			{
-				string dir = Folder();
-				MainForm form = OpenWindow();
+				string dir = NewFolder();
+				MainForm form = OpenWithNewProject();
 				Drop(MainWindowTests.Find<ProjectTreeView>(form), Write(dir, "dropped.txt", "on the tree\n"));
 				Drop(Flow(form).ProcessView, Write(dir, "dropped.log", "on the flow\n"));
 				AssertShown(form, Labelled(form, "dropped.txt"));
 				AssertShown(form, Labelled(form, "dropped.log"));
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 

@@ -12,6 +12,7 @@ using GARRETRA.EG.ProjectElementViews;
 using GARRETRA.EG.SEGuide.Forms;
 using GARRETRA.EG.Utilities;
 using Xunit;
+using static GARRETRA.EG.SEGuide.Tests.Steps;
 
 namespace GARRETRA.EG.SEGuide.Tests
 {
@@ -19,19 +20,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 	{
 		static readonly ResourceManager strings = new ResourceManager("GARRETRA.EG.SEGuide.Strings", typeof(App).Assembly);
 		static readonly string appName = strings.GetString("AppName");
-
-		static string NewFolder()
-		{
-			string folder = Path.Combine(Path.GetTempPath(), "projecttests-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(folder);
-			return folder;
-		}
-
-		// The pass the message loop makes when it goes idle (start-up, menu states); DoEvents does not make it on Mono.
-		static void Idle(MainForm form)
-		{
-			form.OnApplicationIdle(form, EventArgs.Empty);
-		}
 
 		static ArrayList answers = new ArrayList();
 
@@ -77,36 +65,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 			return form;
 		}
 
-		static ToolStripMenuItem MenuItem(MainForm form, params string[] path)
-		{
-			Idle(form);
-			ToolStripItemCollection items = form.MainMenuStrip.Items;
-			ToolStripMenuItem item = null;
-			try
-			{
-				foreach (string caption in path)
-				{
-					if (item != null)
-					{
-						item.ShowDropDown();
-						items = item.DropDownItems;
-					}
-					item = null;
-					foreach (ToolStripItem i in items)
-						if (i is ToolStripMenuItem && i.Available && i.Text != null && i.Text.Replace("&", "") == caption)
-							item = (ToolStripMenuItem)i;
-					Assert.True(item != null, "no menu item " + String.Join(" > ", path));
-				}
-			}
-			finally
-			{
-				foreach (ToolStripItem top in form.MainMenuStrip.Items)
-					if (top is ToolStripMenuItem)
-						((ToolStripMenuItem)top).HideDropDown();
-			}
-			return item;
-		}
-
 		// Opens each level of the menu as a user does (its Popup runs) and clicks the last item.
 		static void ClickMenu(MainForm form, params string[] path)
 		{
@@ -133,19 +91,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 				files.Add(((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)item.Tag).Tag);
 			MenuItem(form, "File").HideDropDown();
 			return files;
-		}
-
-		static Button ButtonOf(Control parent, string text)
-		{
-			foreach (Control c in parent.Controls)
-			{
-				if (c is Button && c.Text.Replace("&", "") == text)
-					return (Button)c;
-				Button found = ButtonOf(c, text);
-				if (found != null)
-					return found;
-			}
-			return null;
 		}
 
 		static ComboBox FileNameBox(Control parent)

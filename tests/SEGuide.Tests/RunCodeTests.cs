@@ -13,6 +13,7 @@ using GARRETRA.EG.SEGuide.Forms;
 using GARRETRA.EG.Utilities;
 using Interop.GARRETRAMetadata;
 using Xunit;
+using static GARRETRA.EG.SEGuide.Tests.Steps;
 
 namespace GARRETRA.EG.SEGuide.Tests
 {
@@ -47,12 +48,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 			MetadataServer.SettingsPath = path;
 		}
 
-		// The pass the message loop makes when it goes idle (start-up, menu states); DoEvents does not make it on Mono.
-		static void Idle(MainForm form)
-		{
-			form.OnApplicationIdle(form, EventArgs.Empty);
-		}
-
 		// A dialog no step of the test answers is closed after 3 s and counted, so a failing run ends the test.
 		static ArrayList unexpected;
 		static Timer guard;
@@ -70,40 +65,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					seen[f] = DateTime.Now;
 				return DateTime.Now - (DateTime)seen[f] > TimeSpan.FromSeconds(3);
 			}, delegate (Form f) { unexpected.Add(AllText(f)); f.DialogResult = DialogResult.Cancel; });
-			MainForm form = MainWindowTests.OpenMainWindow();
-			using (Answering(delegate (Form f) { return f is WelcomeForm; }, delegate (Form f) { ButtonOf(f, "New Project").PerformClick(); }))
-				Idle(form);
-			if (form.project == null)
-				ClickMenu(form, "File", "New", "Project");
-			return form;
-		}
-
-		// Acts on each window that opens and matches, until the returned timer is disposed.
-		static Timer Answering(Predicate<Form> match, Action<Form> answer)
-		{
-			Timer timer = new Timer();
-			timer.Interval = 100;
-			timer.Tick += delegate
-			{
-				foreach (Form f in new ArrayList(Application.OpenForms))
-					if (f.Visible && match(f))
-						answer(f);
-			};
-			timer.Start();
-			return timer;
-		}
-
-		static Button ButtonOf(Control parent, string text)
-		{
-			foreach (Control c in parent.Controls)
-			{
-				if (c is Button && c.Text.Replace("&", "") == text)
-					return (Button)c;
-				Button found = ButtonOf(c, text);
-				if (found != null)
-					return found;
-			}
-			return null;
+			return OpenWithNewProject();
 		}
 
 		static bool IsMessageBox(Form f)
@@ -120,30 +82,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 			foreach (Control c in parent.Controls)
 				text += AllText(c);
 			return text;
-		}
-
-		// Opens the menu path as a user does (each level's Popup runs) and clicks the last item.
-		static void ClickMenu(MainForm form, params string[] path)
-		{
-			Idle(form);
-			ToolStripItemCollection items = form.MainMenuStrip.Items;
-			ToolStripMenuItem item = null;
-			for (int level = 0; level < path.Length; level++)
-			{
-				if (item != null)
-				{
-					item.ShowDropDown();
-					items = item.DropDownItems;
-				}
-				item = null;
-				foreach (ToolStripItem i in items)
-					if (i is ToolStripMenuItem && i.Available && i.Text != null && i.Text.Replace("&", "") == path[level])
-						item = (ToolStripMenuItem)i;
-				Assert.True(item != null, "no menu item " + String.Join(" > ", path));
-			}
-			((ToolStripMenuItem)form.MainMenuStrip.Items[0]).HideDropDown();
-			Assert.True(item.Enabled, String.Join(" > ", path) + " is disabled");
-			item.PerformClick();
 		}
 
 		static void ClickContextMenu(Control owner, string caption)
@@ -229,10 +167,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 
 		static void Close(MainForm form)
 		{
-			form.project.SetModified();
-			Ui.OnNextDialog(IsMessageBox, delegate (Form f) { f.DialogResult = DialogResult.No; });
-			form.Close();
-			Assert.True(Ui.WaitFor(delegate { return form.IsDisposed; }, 10000), "the main window stays open");
+			CloseMainWindow(form);
 			Assert.Equal("", String.Join("|", (string[])unexpected.ToArray(typeof(string))));
 		}
 

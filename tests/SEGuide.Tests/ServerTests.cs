@@ -10,6 +10,7 @@ using GARRETRA.EG.ProjectElementViews;
 using Interop.GARRETRAMetadata;
 using Syncfusion.Windows.Forms.Tools.XPMenus;
 using Xunit;
+using static GARRETRA.EG.SEGuide.Tests.Steps;
 using SdsTree = GARRETRA.EG.SDS.Views.TreeView;
 using StoredProcess = GARRETRA.EG.ProjectElements.StoredProcess;
 
@@ -49,29 +50,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 			Directory.CreateDirectory(Path.GetDirectoryName(path));
 			File.WriteAllText(path, text);
 			return path;
-		}
-
-		// Opens the menu path as a user does (each level's Popup runs) and clicks the last item.
-		static void ClickMenu(Form form, params string[] path)
-		{
-			ToolStripItemCollection items = form.MainMenuStrip.Items;
-			ToolStripMenuItem item = null;
-			foreach (string caption in path)
-			{
-				item = null;
-				foreach (ToolStripItem i in items)
-					if (i is ToolStripMenuItem && i.Available && i.Text != null && i.Text.Replace("&", "") == caption)
-						item = (ToolStripMenuItem)i;
-				Assert.True(item != null, "no menu item " + caption);
-				if (caption != path[path.Length - 1])
-				{
-					item.ShowDropDown();
-					item.HideDropDown();
-					items = item.DropDownItems;
-				}
-			}
-			Assert.True(item.Enabled, path[path.Length - 1] + " is disabled");
-			item.PerformClick();
 		}
 
 		// Picks an item of the project tree's context menu for an element.
@@ -132,18 +110,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 			return form;
 		}
 
-		static void Close(MainForm form)
-		{
-			if (form.project != null)
-			{
-				form.project.SetModified();
-				Message(DialogResult.No, delegate { form.Close(); });
-			}
-			else
-				form.Close();
-			Assert.True(Ui.WaitFor(delegate { return form.IsDisposed; }, 10000));
-		}
-
 		static T Control<T>(Control parent, Predicate<T> match) where T : Control
 		{
 			foreach (Control c in parent.Controls)
@@ -155,11 +121,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 					return found;
 			}
 			return null;
-		}
-
-		static void ClickButton(Form f, string text)
-		{
-			Control<Button>(f, delegate (Button b) { return b.Text == text; }).PerformClick();
 		}
 
 		static ArrayList Elements(MainForm form, ElementType type)
@@ -248,7 +209,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				DataGridView grid = OpenData(form, cars);
 				Assert.Equal(2, grid.Rows.Count);
 				Assert.Equal("Volvo", grid.Rows[1].Cells[0].Value);
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -275,7 +236,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				StoredProcess monthly = (StoredProcess)Elements(form, ElementType.StoredProcess)[0];
 				Assert.Equal("Monthly", monthly.Label);
 				Assert.Equal("%put monthly;", monthly.Entity.Code);
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -295,7 +256,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				ExternalFile vbs = (ExternalFile)Elements(form, ElementType.ExternalFile)[0];
 				Assert.Equal(ExternalFileType.VbsFile, vbs.ExternalFileType);
 				Assert.Equal("MsgBox 1", vbs.GetText());
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -335,7 +296,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				saved = StoredProcessDefinition.Load(Path.Combine(root, "StoredProcesses/Yearly.sp"));
 				Assert.Equal("2021", ((StoredProcessDefinition.Parameter)saved.Parameters[0]).DefaultValue);
 				Assert.Equal("%put year &YEAR;", saved.Code);
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -374,7 +335,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Assert.True(Ui.WaitFor(delegate { return Logs(form, sp).Count == 1 && !sp.IsRunning; }, 20000), "no log");
 				string log = ((Log)Logs(form, sp)[0]).GetText();
 				Assert.Contains("value is 42", log);
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -408,7 +369,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Directory.Delete(Path.Combine(root, "Servers/Local"), true);
 				Dialog(delegate (Form f) { return f is GARRETRA.EG.Utilities.UtilErrorDialog; }, delegate (Form f) { f.Close(); },
 					delegate { Message(DialogResult.Yes, delegate { TreeMenu(form, echo, "Run"); }); });
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -430,7 +391,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				SdsTree binders = Pane(form, "Binder List", "BinderPanel");
 				Message(DialogResult.OK, delegate { DoubleClick(Node(binders, "Reports", "gone")); });
 				Assert.Equal(1, Elements(form, ElementType.Data).Count);
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -453,7 +414,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				def.Save(spFile);
 				TreeMenu(form, code, "Synchronize Code with Stored Processes");
 				Assert.Equal("%put three;", code.SubmitString);
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -480,7 +441,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					ClickButton(f, "Save");
 				}, delegate { TreeMenu(form, app, "Open"); });
 				Assert.Equal("%put shop;", File.ReadAllText(program));
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -507,7 +468,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					DataGridView grid = OpenData(form, (Element)Elements(form, ElementType.Data)[0]);
 					Assert.Equal(1, grid.Rows.Count);
 					Assert.Equal("Quarterly figures", grid.Rows[0].Cells[3].Value);
-					Close(form);
+					CloseMainWindow(form);
 				});
 			}
 			finally
@@ -561,7 +522,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					DataGridView grid = OpenData(form, (Element)Elements(form, ElementType.Data)[0]);
 					Assert.Equal(2, grid.Rows.Count);
 					Assert.Equal("Smart", grid.Rows[1].Cells[0].Value);
-					Close(form);
+					CloseMainWindow(form);
 				});
 			}
 			finally
@@ -582,7 +543,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				DataGridView grid = OpenData(form, (Element)Elements(form, ElementType.Data)[0]);
 				Assert.Equal("Pen", grid.Rows[0].Cells[0].Value);
 				Assert.Equal(3.0, grid.Rows[0].Cells[1].Value);
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -598,7 +559,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Message(DialogResult.No, delegate { ClickMenu(form, "File", "New", "Project"); });
 				Assert.NotNull(form.project);
 				Assert.Equal("Local", form.project.DefaultServer);
-				Close(form);
+				CloseMainWindow(form);
 
 				// The welcome window's new project meets the empty repository first.
 				Servers("");
@@ -612,7 +573,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Dialog(delegate (Form f) { return f is GARRETRA.EG.Utilities.UtilErrorDialog; }, delegate (Form f) { f.Close(); },
 					delegate { ClickMenu(form, "File", "New", "Project"); });
 				Assert.Null(form.project);
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -643,7 +604,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					ClickButton(f, "OK");
 				}, delegate { TreeMenu(form, code, "Run"); });
 				Assert.True(Ui.WaitFor(delegate { return Logs(form, code).Count == 1 && !code.IsRunning; }, 20000), "no log");
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 	}

@@ -16,6 +16,7 @@ using GARRETRA.EG.Utilities;
 using Interop.GARRETRAMetadata;
 using Syncfusion.Windows.Forms.Tools.XPMenus;
 using Xunit;
+using static GARRETRA.EG.SEGuide.Tests.Steps;
 
 namespace GARRETRA.EG.SEGuide.Tests
 {
@@ -40,37 +41,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 			try { Directory.Delete(root, true); } catch (IOException) { }
 		}
 
-		static T Find<T>(Control c) where T : Control
-		{
-			return MainWindowTests.Find<T>(c);
-		}
-
-		static ToolStripMenuItem Menu(Form form, params string[] path)
-		{
-			ToolStripItemCollection items = form.MainMenuStrip.Items;
-			ToolStripMenuItem found = null;
-			foreach (string caption in path)
-			{
-				if (found != null)
-					found.ShowDropDown();
-				found = null;
-				foreach (ToolStripItem item in items)
-					if (item is ToolStripMenuItem && item.Available && item.Text.Replace("&", "") == caption)
-						found = (ToolStripMenuItem)item;
-				Assert.True(found != null, "no menu item " + caption);
-				items = found.DropDownItems;
-			}
-			return found;
-		}
-
-		static void ClickMenu(Form form, params string[] path)
-		{
-			ToolStripMenuItem item = Menu(form, path);
-			Assert.True(item.Enabled, path[path.Length - 1] + " is disabled");
-			Menu(form, path[0]).HideDropDown();
-			item.PerformClick();
-		}
-
 		static List<string> Captions(ToolStripMenuItem menu)
 		{
 			List<string> list = new List<string>();
@@ -80,19 +50,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 					list.Add(item.Text.Replace("&", ""));
 			menu.HideDropDown();
 			return list;
-		}
-
-		static void ClickButton(Control parent, string text)
-		{
-			foreach (Control c in parent.Controls)
-			{
-				if (c is Button && c.Text.Replace("&", "") == text)
-				{
-					((Button)c).PerformClick();
-					return;
-				}
-				ClickButton(c, text);
-			}
 		}
 
 		// The file name box of a common file dialog (a Form on Mono).
@@ -123,7 +80,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				if (label != null)
 					Ui.OnNextDialog(delegate (Form g) { return g is AddProjectDataDlg; }, delegate (Form g)
 					{
-						foreach (ListViewItem item in Find<ListView>(g).Items)
+						foreach (ListViewItem item in MainWindowTests.Find<ListView>(g).Items)
 							item.Selected = item.Text == label;
 						ClickButton(g, "OK");
 					});
@@ -131,25 +88,16 @@ namespace GARRETRA.EG.SEGuide.Tests
 			});
 		}
 
-		// The main window after its first idle pass (start-up: job manager, task list handlers).
-		static MainForm Open()
-		{
-			MainForm form = MainWindowTests.OpenMainWindow();
-			Ui.OnNextDialog(delegate (Form f) { return f is GARRETRA.EG.SEGuide.Forms.WelcomeForm; }, delegate (Form f) { f.DialogResult = DialogResult.Cancel; });
-			form.OnApplicationIdle(form, EventArgs.Empty);
-			return form;
-		}
-
 		// Runs a test on the main window and closes it, also when the test fails.
 		static void Run(Action<MainForm> test)
 		{
 			Ui.Run(delegate
 			{
-				MainForm form = Open();
+				MainForm form = OpenWithNewProject();
 				try
 				{
 					test(form);
-					Close(form);
+					CloseMainWindow(form);
 				}
 				finally
 				{
@@ -190,26 +138,15 @@ namespace GARRETRA.EG.SEGuide.Tests
 			return found;
 		}
 
-		static void Close(MainForm form)
-		{
-			if (form.project != null)
-			{
-				form.project.SetModified();
-				Ui.OnNextDialog(delegate (Form f) { return f.GetType().Name == "MessageBoxForm"; }, delegate (Form f) { f.DialogResult = DialogResult.No; });
-			}
-			form.Close();
-			Assert.True(Ui.WaitFor(delegate { return form.IsDisposed; }, 10000), "the main window stays open");
-		}
-
 		[Fact]
 		public void TaskListShowsCategoriesAndNamesItsLinksLaunchAndHoverShowsHelp()
 		{
 			Run(delegate (MainForm form)
 			{
-				TaskListView tasks = Find<TaskListView>(form);
+				TaskListView tasks = MainWindowTests.Find<TaskListView>(form);
 				List<string> headers = new List<string>();
 				Dictionary<string, LinkLabel> links = new Dictionary<string, LinkLabel>();
-				foreach (Control c in Find<XPTaskListCtl>(tasks).Controls)
+				foreach (Control c in MainWindowTests.Find<XPTaskListCtl>(tasks).Controls)
 					if (c is LinkLabel)
 						links[c.Text] = (LinkLabel)c;
 					else
@@ -218,7 +155,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Assert.True(links.ContainsKey("Append Table...") && links.ContainsKey("Summary Statistics"));
 
 				Dictionary<string, string> byName = new Dictionary<string, string>();
-				foreach (ListViewItem item in Find<ListView>(tasks).Items)
+				foreach (ListViewItem item in MainWindowTests.Find<ListView>(tasks).Items)
 					byName.Add(item.Text, item.SubItems.Count > 1 ? item.SubItems[1].Text : "");
 				Assert.Equal("MEANS", byName["Summary Statistics"]);
 				Assert.True(byName.ContainsKey("Filter and Query..."));
@@ -241,8 +178,8 @@ namespace GARRETRA.EG.SEGuide.Tests
 				string shown = null;
 				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Summary Statistics"; }, delegate (Form f)
 				{
-					shown = Find<Label>(f).Text;
-					Find<TextBox>(f).Text = "VAR Age;";
+					shown = MainWindowTests.Find<Label>(f).Text;
+					MainWindowTests.Find<TextBox>(f).Text = "VAR Age;";
 					ClickButton(f, "Run");
 				});
 				ClickMenu(form, "Summarize", "Summary Statistics...");
@@ -256,7 +193,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Assert.Matches(@"Age\s+3\s+13\.6666667", result.GetText());
 
 				// Create Code Template, from the task's node in the project tree.
-				ProjectTreeView tree = Find<ProjectTreeView>(form);
+				ProjectTreeView tree = MainWindowTests.Find<ProjectTreeView>(form);
 				tree.ActiveElement = task;
 				Call(tree.ContextMenu, "OnPopup", EventArgs.Empty);
 				foreach (MenuItem item in tree.ContextMenu.MenuItems)
@@ -304,7 +241,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Import Data"; }, delegate (Form f) { ClickButton(f, "Run"); });
 				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Summary Statistics"; }, delegate (Form f)
 				{
-					Find<TextBox>(f).Text = "VAR Age;";
+					MainWindowTests.Find<TextBox>(f).Text = "VAR Age;";
 					ClickButton(f, "Run");
 				});
 				ClickMenu(form, "Summarize", "Summary Statistics...");
@@ -321,9 +258,9 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Run(delegate (MainForm form)
 			{
-				Assert.Equal(new string[] { "List Data...", "Summary Statistics...", "One-Way Frequencies..." }, Captions(Menu(form, "Summarize")).ToArray());
-				Assert.Equal(new string[] { "Bar Chart...", "Line Plot...", "Pie Chart..." }, Captions(Menu(form, "Graph")).ToArray());
-				List<string> data = Captions(Menu(form, "Data"));
+				Assert.Equal(new string[] { "List Data...", "Summary Statistics...", "One-Way Frequencies..." }, Captions(MenuItem(form, "Summarize")).ToArray());
+				Assert.Equal(new string[] { "Bar Chart...", "Line Plot...", "Pie Chart..." }, Captions(MenuItem(form, "Graph")).ToArray());
+				List<string> data = Captions(MenuItem(form, "Data"));
 				Assert.Single(data.FindAll(delegate (string s) { return s == "Sort Data..."; }));
 
 				// An entry with both an ID and a NAME is one item, named by its NAME.
@@ -351,9 +288,9 @@ namespace GARRETRA.EG.SEGuide.Tests
 				List<string> tables = new List<string>(), columns = new List<string>();
 				Ui.OnNextDialog(delegate (Form f) { return f is QueryBuilder; }, delegate (Form f)
 				{
-					foreach (object o in Find<ListBox>(f).Items)
+					foreach (object o in MainWindowTests.Find<ListBox>(f).Items)
 						tables.Add(((Element)o).Label);
-					foreach (object o in Find<CheckedListBox>(f).Items)
+					foreach (object o in MainWindowTests.Find<CheckedListBox>(f).Items)
 						columns.Add((string)o);
 					foreach (Control c in f.Controls)
 						if (c is TextBox && !((TextBox)c).ReadOnly)
@@ -389,10 +326,10 @@ namespace GARRETRA.EG.SEGuide.Tests
 				{
 					AnswerAddData("Project", "MORE");
 					ClickButton(f, "Add...");
-					shownTables = Find<ListBox>(f).Items.Count;
+					shownTables = MainWindowTests.Find<ListBox>(f).Items.Count;
 					ClickButton(f, "Save");
 				});
-				ProjectTreeView tree = Find<ProjectTreeView>(form);
+				ProjectTreeView tree = MainWindowTests.Find<ProjectTreeView>(form);
 				tree.ActiveElement = query;
 				foreach (MenuItem item in tree.ContextMenu.MenuItems)
 					if (item.Text == "&Open")
@@ -413,7 +350,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				List<string> first = new List<string>();
 				Ui.OnNextDialog(delegate (Form f) { return f is AppendPanelStack; }, delegate (Form f)
 				{
-					foreach (object o in Find<ListBox>(f).Items)
+					foreach (object o in MainWindowTests.Find<ListBox>(f).Items)
 						first.Add(((Element)o).Label);
 					AnswerAddData("Project", "MORE");
 					ClickButton(f, "Add...");
@@ -450,9 +387,9 @@ namespace GARRETRA.EG.SEGuide.Tests
 						ClickButton(f, "Close");
 					});
 					ClickMenu(form, "Add-In", "Add-In Manager...");
-					Assert.Single(Captions(Menu(form, "Add-In")).FindAll(delegate (string s) { return s == "StandInTask..."; }));
+					Assert.Single(Captions(MenuItem(form, "Add-In")).FindAll(delegate (string s) { return s == "StandInTask..."; }));
 					bool listed = false;
-					foreach (ListViewItem item in Find<ListView>(Find<TaskListView>(form)).Items)
+					foreach (ListViewItem item in MainWindowTests.Find<ListView>(MainWindowTests.Find<TaskListView>(form)).Items)
 						listed |= item.Text == "StandInTask";
 					Assert.True(listed, "the task list does not show the add-in");
 				});

@@ -13,58 +13,12 @@ using GARRETRA.EG.SEGuide.Forms;
 using GARRETRA.EG.Utilities;
 using Syncfusion.Windows.Forms.Tools.XPMenus;
 using Xunit;
+using static GARRETRA.EG.SEGuide.Tests.Steps;
 
 namespace GARRETRA.EG.SEGuide.Tests
 {
 	public class WindowsAndEditTests
 	{
-		static string NewFolder()
-		{
-			string folder = Path.Combine(Path.GetTempPath(), "windowstests-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(folder);
-			return folder;
-		}
-
-		// The pass the message loop runs when its queue is empty (Application.Idle); DoEvents does not raise it on Mono.
-		static void Idle(MainForm form)
-		{
-			form.OnApplicationIdle(form, EventArgs.Empty);
-		}
-
-		// The main window with a new project: the welcome window (shown once per run) answers New Project.
-		static MainForm OpenWithProject()
-		{
-			return OpenWithProject(new EGOptions());
-		}
-
-		static MainForm OpenWithProject(EGOptions options)
-		{
-			MainForm form = MainWindowTests.OpenMainWindow(options);
-			Timer welcome = new Timer();
-			welcome.Interval = 100;
-			welcome.Tick += delegate
-			{
-				Form shown = null;
-				foreach (Form f in Application.OpenForms)
-					if (f is WelcomeForm && f.Visible)
-						shown = f;
-				if (shown != null)
-					ClickButton(shown, "New Project");
-			};
-			welcome.Start();
-			Idle(form);
-			welcome.Dispose();
-			if (form.project == null)
-				Click(form, "File", "New", "Project");
-			Assert.NotNull(form.project);
-			return form;
-		}
-
-		static T Field<T>(MainForm form, string name)
-		{
-			return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-		}
-
 		// The pane is in the window, on the selected tab of its side.
 		static bool Shown(MainForm form, Control pane)
 		{
@@ -76,41 +30,13 @@ namespace GARRETRA.EG.SEGuide.Tests
 			return true;
 		}
 
-		static ToolStripMenuItem MenuItem(Form form, params string[] path)
-		{
-			ToolStripItemCollection items = form.MainMenuStrip.Items;
-			ToolStripMenuItem found = null;
-			foreach (string caption in path)
-			{
-				found = null;
-				foreach (ToolStripItem item in items)
-					if (item is ToolStripMenuItem && item.Text != null && item.Text.Replace("&", "") == caption)
-						found = (ToolStripMenuItem)item;
-				Assert.True(found != null, "no menu item " + caption);
-				items = found.DropDownItems;
-			}
-			return found;
-		}
-
-		// Clicks a menu item as the user does: the idle pass has set its state first.
-		static void Click(MainForm form, params string[] path)
-		{
-			Idle(form);
-			ToolStripMenuItem item = MenuItem(form, path);
-			Assert.True(item.Enabled && item.Available, string.Join(" > ", path) + " is not available");
-			item.PerformClick();
-			Application.DoEvents();
-		}
-
 		static bool IsEnabled(MainForm form, params string[] path)
 		{
-			Idle(form);
 			return MenuItem(form, path).Enabled;
 		}
 
 		static bool IsChecked(MainForm form, params string[] path)
 		{
-			Idle(form);
 			return MenuItem(form, path).Checked;
 		}
 
@@ -154,7 +80,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 		// Shows the process flow, selects the item in it and runs a command of its context menu.
 		static void FlowCommand(MainForm form, string label, string caption)
 		{
-			Click(form, "View", "Process Flow");
+			ClickMenu(form, "View", "Process Flow");
 			ListView items = MainWindowTests.Find<ListView>(Field<ProcessFlowView>(form, "pcsFlowView"));
 			ListViewItem found = null;
 			foreach (ListViewItem item in items.Items)
@@ -163,15 +89,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 			Assert.True(found != null, "no flow item " + label);
 			found.Selected = true;
 			ContextCommand(items, caption);
-		}
-
-		static void Close(MainForm form)
-		{
-			Ui.OnNextDialog(delegate (Form f) { return f.Modal && f.Text == form.Text; }, delegate (Form f) { f.DialogResult = DialogResult.No; });
-			if (form.project != null)
-				form.project.SetModified();
-			form.Close();
-			Assert.True(Ui.WaitFor(delegate { return form.IsDisposed; }, 10000), "the main window stays open");
 		}
 
 		static string DataFile(string folder, string name)
@@ -205,7 +122,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 
 		static EnhancedEditorView NewCode(MainForm form, string text)
 		{
-			Click(form, "File", "New", "Code");
+			ClickMenu(form, "File", "New", "Code");
 			EnhancedEditorView view = Assert.IsType<EnhancedEditorView>(form.ActiveMdiChild);
 			RichTextBox editor = MainWindowTests.Find<RichTextBox>(view);
 			editor.Text = text;
@@ -249,12 +166,12 @@ namespace GARRETRA.EG.SEGuide.Tests
 			Ui.Run(delegate
 			{
 				string folder = NewFolder();
-				MainForm form = OpenWithProject();
+				MainForm form = OpenWithNewProject();
 				EnhancedEditorView code = NewCode(form, "data a; x = 1; run;");
 				string data = DataFile(folder, "class");
 				Add(form, data);
 				Add(form, TextFile(folder, "notes.txt", "first line\nsecond line"));
-				Click(form, "Window", "Close All");
+				ClickMenu(form, "Window", "Close All");
 				Assert.Empty(form.MdiChildren);
 
 				DataGridView grid = Grid(form, data);
@@ -280,7 +197,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 						typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { new LinkLabelLinkClickedEventArgs(((LinkLabel)c).Links[0]) });
 				Assert.Equal(4, form.MdiChildren.Length);
 				Assert.Equal("", Assert.IsType<EnhancedEditorView>(form.ActiveMdiChild).EditorText);
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -289,37 +206,37 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Ui.Run(delegate
 			{
-				MainForm form = OpenWithProject();
+				MainForm form = OpenWithNewProject();
 				string[] captions = { "Server List", "Binder List", "Stored Processes", "What Is", "Task Status", "Process Flow", "Project Explorer", "Task List", "Binder List", "Server List" };
 				string[] fields = { "serverView", "binderView", "storedProcessView", "helpView", "taskStatusView", "pcsFlowView", "prjTreeView", "taskListView", "binderView", "serverView" };
 				for (int i = 0; i < captions.Length; i++)
 				{
-					Click(form, "View", captions[i]);
+					ClickMenu(form, "View", captions[i]);
 					form.Refresh();
 					Assert.True(Shown(form, Field<Control>(form, fields[i])), captions[i] + " is not shown");
 				}
 				Control tl = Field<Control>(form, "taskListView");
 
 				ProjectTreeView tree = Field<ProjectTreeView>(form, "prjTreeView");
-				Click(form, "View", "Project Explorer");
+				ClickMenu(form, "View", "Project Explorer");
 				Assert.True(tree.ContainsFocus);
 				Message msg = new Message();
 				object[] args = { msg, Keys.Shift | Keys.Escape };
 				Assert.True((bool)typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args));
 				form.Refresh();
 				Assert.Null(tree.FindForm());
-				Click(form, "View", "Project Explorer");
+				ClickMenu(form, "View", "Project Explorer");
 				Assert.True(Shown(form, tree));
 
-				Click(form, "View", "Maximize Workspace");
+				ClickMenu(form, "View", "Maximize Workspace");
 				Assert.True(IsChecked(form, "View", "Maximize Workspace"));
 				Assert.Null(tree.FindForm());
 				Assert.Null(Field<Control>(form, "taskListView").FindForm());
-				Click(form, "View", "Maximize Workspace");
+				ClickMenu(form, "View", "Maximize Workspace");
 				Assert.False(IsChecked(form, "View", "Maximize Workspace"));
 				Assert.Same(form, tree.FindForm());
 				Assert.Same(form, Field<Control>(form, "taskListView").FindForm());
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -331,39 +248,40 @@ namespace GARRETRA.EG.SEGuide.Tests
 				string folder = NewFolder();
 				EGOptions options = new EGOptions();
 				options.TabbedDocuments = false;
-				MainForm form = OpenWithProject(options);
+				MainForm form = OpenWithNewProject(options);
 				Assert.False(IsEnabled(form, "Window", "Close All"));
 				NewCode(form, "one");
 				NewCode(form, "two");
 				Form[] docs = form.MdiChildren;
 				Assert.Equal(2, docs.Length);
 
-				Click(form, "Window", "Tile Vertically");
+				ClickMenu(form, "Window", "Tile Vertically");
 				Assert.Equal(docs[0].Top, docs[1].Top);
 				Assert.NotEqual(docs[0].Left, docs[1].Left);
-				Click(form, "Window", "Tile Horizontally");
+				ClickMenu(form, "Window", "Tile Horizontally");
 				Assert.Equal(docs[0].Left, docs[1].Left);
 				Assert.NotEqual(docs[0].Top, docs[1].Top);
-				Click(form, "Window", "Cascade");
+				ClickMenu(form, "Window", "Cascade");
 				Assert.NotEqual(docs[0].Location, docs[1].Location);
 				Assert.Equal(docs[0].Size, docs[1].Size);
 
 				options.TabbedDocuments = true;
 				Application.DoEvents();
 				Idle(form);
-				Assert.False(MenuItem(form, "Window", "Cascade").Available);
+				foreach (ToolStripItem item in MenuItem(form, "Window").DropDownItems)
+					Assert.False(item.Available && item.Text == "&Cascade", "Cascade is offered for tabbed documents");
 				Assert.Equal(FormWindowState.Maximized, form.ActiveMdiChild.WindowState);
 				TabControl tabs = MainWindowTests.Find<Syncfusion.Windows.Forms.Tools.MDITabPanel>(form);
 				Assert.Equal(2, tabs.TabCount);
 
-				Click(form, "Window", "Close All");
+				ClickMenu(form, "Window", "Close All");
 				Assert.True(Ui.WaitFor(delegate { return form.MdiChildren.Length == 0; }, 5000), "documents stay open");
 				Assert.Equal(0, tabs.TabCount);
 				Assert.False(IsEnabled(form, "Window", "Close All"));
 				options.TabbedDocuments = false;
 				Application.DoEvents();
 				Assert.Null(MainWindowTests.Find<Syncfusion.Windows.Forms.Tools.MDITabPanel>(form));
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -372,32 +290,32 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Ui.Run(delegate
 			{
-				MainForm form = OpenWithProject();
+				MainForm form = OpenWithNewProject();
 				EnhancedEditorView view = NewCode(form, "");
 				RichTextBox editor = MainWindowTests.Find<RichTextBox>(view);
 				Assert.False(IsEnabled(form, "Edit", "Copy"));
 				editor.SelectedText = "hello world";
 				Assert.True(IsEnabled(form, "Edit", "Undo"));
-				Click(form, "Edit", "Undo");
+				ClickMenu(form, "Edit", "Undo");
 				Assert.Equal("", editor.Text);
-				Click(form, "Edit", "Redo");
+				ClickMenu(form, "Edit", "Redo");
 				Assert.Equal("hello world", editor.Text);
 
-				Click(form, "Edit", "Select All");
+				ClickMenu(form, "Edit", "Select All");
 				Assert.Equal(11, editor.SelectionLength);
-				Click(form, "Edit", "Copy");
+				ClickMenu(form, "Edit", "Copy");
 				editor.Select(11, 0);
-				Click(form, "Edit", "Paste");
+				ClickMenu(form, "Edit", "Paste");
 				Assert.Equal("hello worldhello world", editor.Text);
 				editor.Select(0, 6);
-				Click(form, "Edit", "Cut");
+				ClickMenu(form, "Edit", "Cut");
 				Assert.Equal("worldhello world", editor.Text);
 				editor.Select(0, 5);
-				Click(form, "Edit", "Delete");
+				ClickMenu(form, "Edit", "Delete");
 				Assert.Equal("hello world", editor.Text);
 
 				editor.Select(0, 0);
-				Click(form, "Edit", "Find...");
+				ClickMenu(form, "Edit", "Find...");
 				FindReplaceDialog find = Assert.IsType<FindReplaceDialog>(Application.OpenForms[Application.OpenForms.Count - 1]);
 				MainWindowTests.Find<TextBox>(find).Text = "WORLD";
 				ClickButton(find, "Find Next");
@@ -406,7 +324,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				find.Close();
 				editor.Focus();
 
-				Click(form, "Edit", "Replace...");
+				ClickMenu(form, "Edit", "Replace...");
 				FindReplaceDialog replace = Assert.IsType<FindReplaceDialog>(Application.OpenForms[Application.OpenForms.Count - 1]);
 				List<TextBox> boxes = new List<TextBox>();
 				foreach (Control c in replace.Controls)
@@ -427,29 +345,8 @@ namespace GARRETRA.EG.SEGuide.Tests
 				ToolStripMenuItem copy = MenuItem(form, "Edit", "Copy");
 				typeof(ToolStripItem).GetMethod("OnMouseEnter", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(copy, new object[] { EventArgs.Empty });
 				Assert.Equal("Copy the selection to the clipboard.", Field<HelpView>(form, "helpView").Message);
-				Close(form);
+				CloseMainWindow(form);
 			});
-		}
-
-		static Button ButtonOf(Control parent, string text)
-		{
-			foreach (Control c in parent.Controls)
-			{
-				if (c is Button && c.Text.Replace("&", "") == text)
-					return (Button)c;
-				Button found = ButtonOf(c, text);
-				if (found != null)
-					return found;
-			}
-			return null;
-		}
-
-		static void ClickButton(Control parent, string text)
-		{
-			Button b = ButtonOf(parent, text);
-			Assert.True(b != null, "no button " + text);
-			b.PerformClick();
-			Application.DoEvents();
 		}
 
 		[Fact]
@@ -458,7 +355,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 			Ui.Run(delegate
 			{
 				string folder = NewFolder();
-				MainForm form = OpenWithProject();
+				MainForm form = OpenWithNewProject();
 				Element notes = Add(form, TextFile(folder, "notes.txt", "some text"));
 				TreeCommand(form, "notes.txt", "Open");
 				Assert.Single(form.MdiChildren);
@@ -476,7 +373,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Assert.True(asked, "no prompt");
 				Assert.Null(form.project.GetElement(notes.ID));
 				Assert.True(Ui.WaitFor(delegate { return form.MdiChildren.Length == 0; }, 5000), "the deleted item's window stays open");
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -486,31 +383,31 @@ namespace GARRETRA.EG.SEGuide.Tests
 			Ui.Run(delegate
 			{
 				string folder = NewFolder();
-				MainForm form = OpenWithProject();
+				MainForm form = OpenWithNewProject();
 				string data = DataFile(folder, "class");
 				Add(form, data);
-				Click(form, "Window", "Close All");
+				ClickMenu(form, "Window", "Close All");
 				DataGridView grid = Grid(form, data);
 				Assert.True(IsChecked(form, "Data", "Read-only"));
 				Assert.False(IsEnabled(form, "Data", "Rows", "Show"));
 				Assert.False(IsEnabled(form, "Edit", "Undo"));
 
 				grid.CurrentCell = grid.Rows[1].Cells[0];
-				Click(form, "Data", "Rows", "Hide");
+				ClickMenu(form, "Data", "Rows", "Hide");
 				Assert.False(grid.Rows[1].Visible);
-				Click(form, "Data", "Rows", "Show");
+				ClickMenu(form, "Data", "Rows", "Show");
 				Assert.True(grid.Rows[1].Visible);
 
-				Click(form, "Data", "Read-only");
+				ClickMenu(form, "Data", "Read-only");
 				Assert.False(grid.ReadOnly);
 				Assert.False(IsChecked(form, "Data", "Read-only"));
 				grid.CurrentCell = grid.Rows[0].Cells[1];
 				Answer("Insert Column", delegate (Form f) { TypeAndOk(f, "Weight"); });
-				Click(form, "Data", "Columns", "Insert...");
+				ClickMenu(form, "Data", "Columns", "Insert...");
 				Assert.Equal("Weight", grid.Columns[1].Name);
 				grid.Rows[0].Cells[1].Value = "112.5";
 				AnswerModal(form.ActiveMdiChild.Text, DialogResult.Yes);
-				Click(form, "Data", "Read-only");
+				ClickMenu(form, "Data", "Read-only");
 				Assert.True(grid.ReadOnly);
 
 				DmBridge bridge = new DmBridge();
@@ -518,7 +415,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				DataTable saved = bridge.ReadTable();
 				Assert.Equal("Weight", saved.Columns[1].ColumnName);
 				Assert.Equal("112.5", saved.Rows[0][1]);
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -528,7 +425,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 			Ui.Run(delegate
 			{
 				string folder = NewFolder();
-				MainForm form = OpenWithProject();
+				MainForm form = OpenWithNewProject();
 				Element first = Add(form, DataFile(folder, "first"));
 				Element second = Add(form, DataFile(folder, "second"));
 				ToolStripComboBox combo = null;
@@ -545,7 +442,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Assert.Same(first, Field<ProjectTreeView>(form, "prjTreeView").ActiveElement);
 				combo.SelectedIndex = combo.Items.IndexOf(second.ParentedLabel);
 				Assert.Same(second, Field<ProjectTreeView>(form, "prjTreeView").ActiveElement);
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -561,7 +458,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				EGOptions options = new EGOptions();
 				options.PdfViewer = ViewerType.PreferredViewer;
 				options.PdfPreferredViewerPath = viewer;
-				MainForm form = OpenWithProject(options);
+				MainForm form = OpenWithNewProject(options);
 				Add(form, TextFile(folder, "page.html", "<html><body><p>Hello page</p></body></html>"));
 				Add(form, TextFile(folder, "report.pdf", "%PDF-1.4"));
 
@@ -592,7 +489,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				{
 					Environment.SetEnvironmentVariable("PATH", path);
 				}
-				Close(form);
+				CloseMainWindow(form);
 			});
 		}
 	}
