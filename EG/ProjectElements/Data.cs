@@ -305,7 +305,20 @@ namespace GARRETRA.EG.ProjectElements
 		/// <summary>Writes the rows to a file; its extension decides the format.</summary>
 		public void Export(string path)
 		{
-			((DmBridge)DataModel).SaveAs(path);
+			DmBridge bridge = (DmBridge)DataModel;
+			// Data made with File > New > Data is an empty table until its view first keeps rows.
+			if (isNewData)
+			{
+				try
+				{
+					bridge.ReadTable();
+				}
+				catch (FileNotFoundException)
+				{
+					bridge.WriteTable(new System.Data.DataTable(Label));
+				}
+			}
+			bridge.SaveAs(path);
 		}
 
 		#endregion

@@ -255,6 +255,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 			Run(delegate (MainForm form)
 			{
 				Assert.False(Menu(form, "File", "Save As...").Enabled);
+				Assert.False(Menu(form, "File", "Export...").Enabled);
 				CodeTask code = NewCode(form, ThreeLines);
 				// The code filter comes first, so a name without extension gets .garretra.
 				SaveTo(Path.Combine(dir, "c"));
@@ -266,6 +267,20 @@ namespace GARRETRA.EG.SEGuide.Tests
 				MainWindowTests.Find<RichTextBox>(form.ActiveMdiChild).Text = "%put changed;\n";
 				Click(form, "File", "Save " + code.Label);
 				Assert.Equal("%put changed;\n", File.ReadAllText(file));
+			});
+		}
+
+		[Fact]
+		public void SaveAsOfNewDataWhichHasNoRowsYetWritesItsEmptyTable()
+		{
+			Run(delegate (MainForm form)
+			{
+				Answer(delegate (Form f) { return f is GARRETRA.EG.DataAccess.OpenDialogs.SDSDialog; }, delegate (Form f) { ((Button)f.AcceptButton).PerformClick(); });
+				Click(form, "File", "New", "Data...");
+				Element data = MainWindowTests.Find<ProjectTreeView>(form).ActiveElement;
+				SaveTo(Path.Combine(dir, "copy.gds"));
+				Click(form, "File", "Save " + data.Label + " As...");
+				Assert.Equal("", File.ReadAllText(Path.Combine(dir, "copy.gds")).Trim());
 			});
 		}
 
@@ -496,22 +511,24 @@ namespace GARRETRA.EG.SEGuide.Tests
 		}
 
 		[Fact]
-		public void PrintOfACodeWindowGoesToThePrintDialogWhichSaysWhenNoPrinterIsThere()
+		public void PageSetupAndPrintOfACodeWindowGoToTheirDialogsWhichSayWhenNoPrinterIsThere()
 		{
 			Run(delegate (MainForm form)
 			{
 				NewCode(form, ThreeLines);
+				ArrayList said = new ArrayList();
+				AnswerMessage("Error", said);
+				Click(form, "File", "Page Setup...");
 				bool asked = false;
 				Answer(delegate (Form f) { return f.GetType().Name == "DialogForm" && f.Text == "Print"; }, delegate (Form f)
 				{
 					asked = true;
 					ButtonOf(f, "OK").PerformClick();
 				});
-				ArrayList said = new ArrayList();
 				AnswerMessage(form.ActiveMdiChild.Text, said);
 				Click(form, "File", "Print...");
 				Assert.True(asked, "no print dialog");
-				Assert.Equal(new object[] { "No printers are installed." }, said.ToArray());
+				Assert.Equal(new object[] { "No printers are installed.", "No printers are installed." }, said.ToArray());
 			});
 		}
 	}

@@ -305,7 +305,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 		}
 
 		[Fact]
-		public void HelpTopicsTutorialAboutAndF1OnAPane()
+		public void HelpTopicsTutorialAboutWebPagesAndF1OnAPane()
 		{
 			Ui.Run(delegate
 			{
@@ -330,6 +330,40 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Assert.EndsWith("Topic 1001: ProjectTreeView", HelpShown());
 				Send(form, 0x53, Keys.F1);
 				Assert.EndsWith("Topic 1000: Topics", HelpShown());
+
+				// The web-page items go to the system's launcher. Mono's shell execute starts a URL as a program
+				// found on PATH (its xdg-open branch starts nothing), so a stand-in browser that keeps the address
+				// is put there under each address, one folder each, the last first (one address is a folder of another).
+				string[] pages = { "http://www.analytics-vendor.example/eguide", "http://www.analytics-vendor.example/ts", "http://www.analytics-vendor.example/eguide",
+					"http://www.analytics-vendor.example/service/techsup/faq", "http://www.analytics-vendor.example" };
+				string launcher = Path.Combine(Path.GetTempPath(), "launcher" + Guid.NewGuid().ToString("N"));
+				string opened = Path.Combine(launcher, "opened.txt");
+				string path = Environment.GetEnvironmentVariable("PATH");
+				string dirs = "";
+				for (int i = 0; i < pages.Length; i++)
+				{
+					string browser = Path.Combine(launcher, i.ToString()) + "/" + pages[i].Replace("://", ":/");
+					Directory.CreateDirectory(Path.GetDirectoryName(browser));
+					File.WriteAllText(browser, "#!/bin/sh\necho \"$0\" >> '" + opened + "'\n");
+					System.Diagnostics.Process.Start("chmod", "+x '" + browser + "'").WaitForExit();
+					dirs = Path.Combine(launcher, i.ToString()) + ":" + dirs;
+				}
+				Environment.SetEnvironmentVariable("PATH", dirs + path);
+				try
+				{
+					string[] items = { "barItem25", "barItem26", "barItem27", "barItem28", "barItem29" };
+					for (int i = 0; i < items.Length; i++)
+					{
+						OlapTests.Menu(form, items[i]);
+						Assert.True(Ui.WaitFor(delegate { return File.Exists(opened) && File.ReadAllLines(opened).Length == i + 1; }, 10000), "the browser was not started");
+					}
+					Assert.Equal(pages, File.ReadAllLines(opened).Select(l => l.Substring(l.IndexOf("http://"))).ToArray());
+				}
+				finally
+				{
+					Environment.SetEnvironmentVariable("PATH", path);
+					Directory.Delete(launcher, true);
+				}
 				OlapTests.CloseMainWindow(form);
 			});
 		}
