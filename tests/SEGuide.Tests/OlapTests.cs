@@ -11,6 +11,7 @@ using GARRETRA.EG.ProjectElementViews;
 using GARRETRA.EG.SEGuide.Forms;
 using Interop.GARRETRAMetadata;
 using Xunit;
+using static GARRETRA.EG.SEGuide.Tests.Steps;
 
 namespace GARRETRA.EG.SEGuide.Tests
 {
@@ -40,51 +41,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 			return folder;
 		}
 
-		// The main window after its first idle pass (DoEvents does not make one on Mono), the
-		// welcome window answered with New Project.
-		internal static MainForm OpenWithProject()
-		{
-			MainForm form = MainWindowTests.OpenMainWindow();
-			using (Answering(delegate (Form f) { return f is WelcomeForm; }, delegate (Form f) { Click(f, "New Project"); }))
-				Idle(form);
-			// The welcome window comes once a run (a static flag); later windows start a project from the menu.
-			if (form.project == null)
-				Menu(form, "mnuNewProject");
-			Assert.NotNull(form.project);
-			return form;
-		}
-
-		internal static void Idle(MainForm form)
-		{
-			form.OnApplicationIdle(form, EventArgs.Empty);
-		}
-
-		// Acts on each window that opens and matches, until the timer is disposed.
-		internal static Timer Answering(Predicate<Form> match, Action<Form> answer)
-		{
-			Timer timer = new Timer();
-			timer.Interval = 100;
-			timer.Tick += delegate
-			{
-				foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
-					if (f.Visible && match(f))
-						answer(f);
-			};
-			timer.Start();
-			return timer;
-		}
-
-		internal static void Click(Control parent, string text)
-		{
-			foreach (Button b in All<Button>(parent))
-				if (b.Text.Replace("&", "") == text)
-				{
-					b.PerformClick();
-					return;
-				}
-			throw new Exception("no button " + text);
-		}
-
 		internal static List<T> All<T>(Control parent) where T : Control
 		{
 			List<T> found = new List<T>();
@@ -97,28 +53,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 			return found;
 		}
 
-		// Clicks the menu item the main form keeps in this field, as a user would.
-		internal static void Menu(MainForm form, string field)
-		{
-			// The user's click in the document window before using the menu (focus does not come
-			// back to it by itself after a dialog here).
-			Form child = form.ActiveMdiChild;
-			if (child != null && !child.ContainsFocus)
-				(child.ActiveControl ?? child.Controls[0]).Focus();
-			object item = typeof(MainForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-			item.GetType().GetMethod("RaiseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, null);
-		}
-
-		// Closes the main window, answering No to any prompt (save changes, temporary data).
-		internal static void CloseMainWindow(MainForm form)
-		{
-			using (Answering(delegate (Form f) { return f != form && f.Modal; }, delegate (Form f) { f.DialogResult = DialogResult.No; }))
-			{
-				form.Close();
-				Assert.True(Ui.WaitFor(delegate { return form.IsDisposed; }, 10000));
-			}
-		}
-
 		// File > Open > OLAP Cube, pick the cube; it joins the project and opens from the tree.
 		static MDDBView OpenCube(MainForm form)
 		{
@@ -128,9 +62,9 @@ namespace GARRETRA.EG.SEGuide.Tests
 				servers.SelectedItem = "OlapSrv";
 				ListBox cubes = MainWindowTests.Find<ListBox>(f);
 				cubes.SelectedItem = "Sales";
-				Click(f, "OK");
+				ClickButton(f, "OK");
 			});
-			Menu(form, "mnuFileOpenOLAPCube");
+			ClickBarItem(form, "mnuFileOpenOLAPCube");
 			Cube cube = null;
 			foreach (Element e in form.project.GetElementList())
 				if (e is Cube)
@@ -180,7 +114,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 			{
 				Ui.Run(delegate
 				{
-					MainForm form = OpenWithProject();
+					MainForm form = OpenWithNewProject();
 					MDDBView view = OpenCube(form);
 					Assert.Equal("Apples Pears|East: 16 4|West: 3 7", Crosstab(view));
 					CloseMainWindow(form);
@@ -201,7 +135,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 			{
 				Ui.Run(delegate
 				{
-					MainForm form = OpenWithProject();
+					MainForm form = OpenWithNewProject();
 					try
 					{
 						test(form, OpenCube(form));
@@ -229,11 +163,11 @@ namespace GARRETRA.EG.SEGuide.Tests
 				TextBox box = MainWindowTests.Find<TextBox>(f);
 				shown[0] = box.Text;
 				if (value == null)
-					Click(f, "Cancel");
+					ClickButton(f, "Cancel");
 				else
 				{
 					box.Text = value;
-					Click(f, "OK");
+					ClickButton(f, "OK");
 				}
 			});
 			return shown;
@@ -245,21 +179,21 @@ namespace GARRETRA.EG.SEGuide.Tests
 			WithCube(delegate (MainForm form, MDDBView view)
 			{
 				SelectRow(view, "East");
-				Menu(form, "mnuCubeDrillDown");
+				ClickBarItem(form, "mnuCubeDrillDown");
 				Assert.Equal("Apples Pears|Albany: 6 0|Boston: 10 4", Crosstab(view));
-				Menu(form, "mnuCubeDrillUp");
+				ClickBarItem(form, "mnuCubeDrillUp");
 				Assert.Equal("Apples Pears|East: 16 4|West: 3 7", Crosstab(view));
 
 				SelectRow(view, "East");
-				Menu(form, "mnuCubeExpand");
+				ClickBarItem(form, "mnuCubeExpand");
 				Assert.Equal("Apples Pears|East: 16 4|Albany: 6 0|Boston: 10 4|West: 3 7", Crosstab(view));
 				SelectRow(view, "East");
-				Menu(form, "mnuCubeCollapse");
+				ClickBarItem(form, "mnuCubeCollapse");
 				Assert.Equal("Apples Pears|East: 16 4|West: 3 7", Crosstab(view));
 
-				Menu(form, "mnuCubeExpandAll");
+				ClickBarItem(form, "mnuCubeExpandAll");
 				Assert.Equal("Apples Pears|East: 16 4|Albany: 6 0|Boston: 10 4|West: 3 7|Denver: 0 7|Reno: 3 0", Crosstab(view));
-				Menu(form, "mnuCubeCollapseAll");
+				ClickBarItem(form, "mnuCubeCollapseAll");
 				Assert.Equal("Apples Pears|East: 16 4|West: 3 7", Crosstab(view));
 			});
 		}
@@ -270,15 +204,15 @@ namespace GARRETRA.EG.SEGuide.Tests
 			WithCube(delegate (MainForm form, MDDBView view)
 			{
 				string[] mdx = AnswerInput("MDX", null);
-				Menu(form, "mnuCubeViewMDX");
+				ClickBarItem(form, "mnuCubeViewMDX");
 				Assert.Contains("{[Product].[Apples], [Product].[Pears]} ON COLUMNS", mdx[0]);
 				Assert.Contains("{[Geography].[East], [Geography].[West]} ON ROWS", mdx[0]);
 				Assert.Contains("FROM [Sales]", mdx[0]);
 
-				Menu(form, "mnuCubePivot");
+				ClickBarItem(form, "mnuCubePivot");
 				Assert.Equal("East West|Apples: 16 3|Pears: 4 7", Crosstab(view));
 				mdx = AnswerInput("MDX", null);
-				Menu(form, "mnuCubeViewMDX");
+				ClickBarItem(form, "mnuCubeViewMDX");
 				Assert.Contains("{[Geography].[East], [Geography].[West]} ON COLUMNS", mdx[0]);
 				Assert.Contains("{[Product].[Apples], [Product].[Pears]} ON ROWS", mdx[0]);
 
@@ -288,27 +222,27 @@ namespace GARRETRA.EG.SEGuide.Tests
 					List<ComboBox> boxes = All<ComboBox>(f);
 					boxes.Find(delegate (ComboBox b) { return !b.Items.Contains("(none)") && b.Items.Contains("Geography"); }).SelectedItem = "Geography";
 					boxes.Find(delegate (ComboBox b) { return b.Items.Contains("(none)"); }).SelectedItem = "Product";
-					Click(f, "OK");
+					ClickButton(f, "OK");
 				});
-				Menu(form, "mnuCubeViewDesigner");
+				ClickBarItem(form, "mnuCubeViewDesigner");
 				Assert.Equal("Apples Pears|East: 16 4|West: 3 7", Crosstab(view));
 
 				SelectRow(view, "West");
-				Menu(form, "mnuCubeIsolateMember");
+				ClickBarItem(form, "mnuCubeIsolateMember");
 				Assert.Equal("Apples Pears|West: 3 7", Crosstab(view));
 				SelectRow(view, "West");
-				Menu(form, "mnuCubeIsolateMember");
+				ClickBarItem(form, "mnuCubeIsolateMember");
 				Assert.Equal("Apples Pears|East: 16 4|West: 3 7", Crosstab(view));
 
 				SelectRow(view, "East");
-				Menu(form, "mnuCubeExcludeMember");
+				ClickBarItem(form, "mnuCubeExcludeMember");
 				Assert.Equal("Apples Pears|West: 3 7", Crosstab(view));
 				mdx = AnswerInput("MDX", null);
-				Menu(form, "mnuCubeViewMDX");
+				ClickBarItem(form, "mnuCubeViewMDX");
 				Assert.DoesNotContain("East", mdx[0]);
 
 				AnswerInput("Filter", "Product = 'Apples'");
-				Menu(form, "mnuCubeFilter");
+				ClickBarItem(form, "mnuCubeFilter");
 				Assert.Equal("Apples|West: 3", Crosstab(view));
 			});
 		}
@@ -319,24 +253,24 @@ namespace GARRETRA.EG.SEGuide.Tests
 			WithCube(delegate (MainForm form, MDDBView view)
 			{
 				AnswerInput("Bookmark", "Start");
-				Menu(form, "mnuCubeBookmark");
+				ClickBarItem(form, "mnuCubeBookmark");
 
 				// Create Measure asks for a name, then for its expression.
 				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Create Measure"; }, delegate (Form name)
 				{
 					MainWindowTests.Find<TextBox>(name).Text = "Double";
-					Click(name, "OK");
+					ClickButton(name, "OK");
 					Ui.OnNextDialog(delegate (Form f) { return f.Text == "Create Measure" && f != name; }, delegate (Form f)
 					{
 						MainWindowTests.Find<TextBox>(f).Text = "Sales * 2";
-						Click(f, "OK");
+						ClickButton(f, "OK");
 					});
 				});
-				Menu(form, "mnuCubeCreateMeasure");
+				ClickBarItem(form, "mnuCubeCreateMeasure");
 				Assert.Equal("Apples Pears|East: 32 8|West: 6 14", Crosstab(view));
 
 				// The view manager lists the bookmark; choosing it brings its view back.
-				Menu(form, "mnuCubeViewManager");
+				ClickBarItem(form, "mnuCubeViewManager");
 				ListBox manager = MainWindowTests.Find<ListBox>(view);
 				Assert.True(manager.Visible);
 				Assert.Equal(new object[] { "Start" }, manager.Items.Cast<object>().ToArray());
@@ -346,7 +280,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 
 				Panel graph = MainWindowTests.Find<Panel>(view);
 				Assert.False(graph.Visible);
-				Menu(form, "mnuCubeViewGraph");
+				ClickBarItem(form, "mnuCubeViewGraph");
 				Assert.True(graph.Visible);
 				Idle(form);
 				Assert.True(((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)typeof(MainForm).GetField("mnuCubeViewGraph", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Checked);
@@ -395,7 +329,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Summary Statistics"; }, delegate (Form f)
 				{
 					shown = MainWindowTests.Find<Label>(f).Text;
-					Click(f, "Cancel");
+					ClickButton(f, "Cancel");
 				});
 				MenuPath(form, "Summarize", "Summary Statistics...");
 				Cube cube = (Cube)view.Element;
@@ -412,9 +346,9 @@ namespace GARRETRA.EG.SEGuide.Tests
 						tables.Add(((Element)o).Label);
 					foreach (object o in MainWindowTests.Find<CheckedListBox>(f).Items)
 						columns.Add((string)o);
-					Click(f, "Cancel");
+					ClickButton(f, "Cancel");
 				});
-				Menu(form, "mnuQueryCreateActiveData");
+				ClickBarItem(form, "mnuQueryCreateActiveData");
 				Assert.Equal(new string[] { "Sales(Cubes) slice" }, tables.ToArray());
 				Assert.Equal(new string[] { "Region", "City", "Product", "Sales" }, columns.ToArray());
 			});
@@ -442,7 +376,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Assert.False(up.Enabled);
 				Assert.True(pivot.Enabled);
 
-				Menu(form, "mnuCubeDrillDown");
+				ClickBarItem(form, "mnuCubeDrillDown");
 				SelectRow(view, "Boston");
 				Idle(form);
 				Assert.False(down.Enabled);
@@ -462,9 +396,9 @@ namespace GARRETRA.EG.SEGuide.Tests
 			{
 				Ui.Run(delegate
 				{
-					MainForm form = OpenWithProject();
-					Ui.OnNextDialog(delegate (Form f) { return f is OLAPLoginDialog; }, delegate (Form f) { Click(f, "Cancel"); });
-					Menu(form, "mnuFileOpenOLAPCube");
+					MainForm form = OpenWithNewProject();
+					Ui.OnNextDialog(delegate (Form f) { return f is OLAPLoginDialog; }, delegate (Form f) { ClickButton(f, "Cancel"); });
+					ClickBarItem(form, "mnuFileOpenOLAPCube");
 					Assert.Empty(form.project.GetElementList().OfType<Cube>());
 
 					MDDBView view = OpenCube(form);

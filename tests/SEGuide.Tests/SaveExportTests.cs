@@ -12,6 +12,7 @@ using GARRETRA.EG.SEGuide.Forms;
 using GARRETRA.EG.Utilities;
 using Interop.GARRETRAMetadata;
 using Xunit;
+using static GARRETRA.EG.SEGuide.Tests.Steps;
 
 namespace GARRETRA.EG.SEGuide.Tests
 {
@@ -37,52 +38,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 			try { Directory.Delete(dir, true); } catch (IOException) { }
 		}
 
-		// The pass the message loop makes when it goes idle (start-up, menu states); DoEvents does not make it on Mono.
-		static void Idle(MainForm form)
-		{
-			form.OnApplicationIdle(form, EventArgs.Empty);
-		}
-
-		// Opens the menu path as a user does (each level's Popup runs) and clicks the last item.
-		static void Click(MainForm form, params string[] path)
-		{
-			ToolStripMenuItem item = Menu(form, path);
-			Assert.True(item.Enabled, String.Join(" > ", path) + " is disabled");
-			item.PerformClick();
-		}
-
-		static ToolStripMenuItem Menu(MainForm form, params string[] path)
-		{
-			Idle(form);
-			ToolStripItemCollection items = form.MainMenuStrip.Items;
-			ArrayList opened = new ArrayList();
-			ToolStripMenuItem item = null;
-			string seen = "";
-			for (int n = 0; n < path.Length; n++)
-			{
-				item = null;
-				foreach (ToolStripItem i in items)
-					if (i is ToolStripMenuItem && i.Available && i.Text != null)
-					{
-						seen += "|" + i.Text.Replace("&", "");
-						if (i.Text.Replace("&", "") == path[n])
-							item = (ToolStripMenuItem)i;
-					}
-				if (item == null)
-					break;
-				if (n < path.Length - 1)
-				{
-					item.ShowDropDown();
-					opened.Insert(0, item);
-					items = item.DropDownItems;
-				}
-			}
-			foreach (ToolStripMenuItem o in opened)
-				o.HideDropDown();
-			Assert.True(item != null, "no menu item " + String.Join(" > ", path) + " in " + seen);
-			return item;
-		}
-
 		// The project tree's context menu command on this item.
 		static void TreeCommand(MainForm form, Element element, string command)
 		{
@@ -102,14 +57,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 				list.AddRange(AllControls(c));
 			}
 			return list;
-		}
-
-		static Button ButtonOf(Form f, string text)
-		{
-			foreach (Control c in AllControls(f))
-				if (c is Button && c.Text.Replace("&", "") == text)
-					return (Button)c;
-			return null;
 		}
 
 		// Acts on the next window that opens and matches, from inside its modal loop.
@@ -169,7 +116,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 		// The main window once start-up is done, with a new project (the welcome window's choice).
 		MainForm OpenWindow()
 		{
-			MainForm form = MainWindowTests.OpenMainWindow();
 			Timer guard = new Timer();
 			guard.Interval = 10000;
 			guard.Tick += delegate
@@ -183,9 +129,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 			};
 			guard.Start();
 			answers.Add(guard);
-			Answer(delegate (Form f) { return f is WelcomeForm; }, delegate (Form f) { ButtonOf(f, "New Project").PerformClick(); });
-			Idle(form);
-			return form;
+			return OpenWithNewProject();
 		}
 
 		// Runs the steps in the main window, then closes it; what a failing step leaves open is closed too.
@@ -215,7 +159,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 
 		static CodeTask NewCode(MainForm form, string text)
 		{
-			Click(form, "File", "New", "Code");
+			ClickMenu(form, "File", "New", "Code");
 			CodeTask code = (CodeTask)MainWindowTests.Find<ProjectTreeView>(form).ActiveElement;
 			RichTextBox editor = MainWindowTests.Find<RichTextBox>(form.ActiveMdiChild);
 			editor.Text = text;
@@ -242,7 +186,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 			File.WriteAllText(file, "Make$,Price\nFord,10\nAudi,20\n");
 			AnswerFileDialog("Open", file);
 			Answer(delegate (Form f) { return f is GARRETRA.EG.DataAccess.OpenDialogs.OpenOrImportDataDialog; }, delegate (Form f) { f.DialogResult = DialogResult.OK; });
-			Click(form, "File", "Open", "From My Computer...");
+			ClickMenu(form, "File", "Open", "From My Computer...");
 			foreach (Element e in form.project.GetElementList())
 				if (e is ShortCutToData)
 					return (ShortCutToData)e;
@@ -254,18 +198,18 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Run(delegate (MainForm form)
 			{
-				Assert.False(Menu(form, "File", "Save As...").Enabled);
-				Assert.False(Menu(form, "File", "Export...").Enabled);
+				Assert.False(MenuItem(form, "File", "Save As...").Enabled);
+				Assert.False(MenuItem(form, "File", "Export...").Enabled);
 				CodeTask code = NewCode(form, ThreeLines);
 				// The code filter comes first, so a name without extension gets .garretra.
 				SaveTo(Path.Combine(dir, "c"));
-				Click(form, "File", "Save " + code.Label + " As...");
+				ClickMenu(form, "File", "Save " + code.Label + " As...");
 				string file = Path.Combine(dir, "c.garretra");
 				Assert.Equal(ThreeLines, File.ReadAllText(file));
 				Assert.Equal(file, code.FileName);
 
 				MainWindowTests.Find<RichTextBox>(form.ActiveMdiChild).Text = "%put changed;\n";
-				Click(form, "File", "Save " + code.Label);
+				ClickMenu(form, "File", "Save " + code.Label);
 				Assert.Equal("%put changed;\n", File.ReadAllText(file));
 			});
 		}
@@ -276,10 +220,10 @@ namespace GARRETRA.EG.SEGuide.Tests
 			Run(delegate (MainForm form)
 			{
 				Answer(delegate (Form f) { return f is GARRETRA.EG.DataAccess.OpenDialogs.SDSDialog; }, delegate (Form f) { ((Button)f.AcceptButton).PerformClick(); });
-				Click(form, "File", "New", "Data...");
+				ClickMenu(form, "File", "New", "Data...");
 				Element data = MainWindowTests.Find<ProjectTreeView>(form).ActiveElement;
 				SaveTo(Path.Combine(dir, "copy.gds"));
-				Click(form, "File", "Save " + data.Label + " As...");
+				ClickMenu(form, "File", "Save " + data.Label + " As...");
 				Assert.Equal("", File.ReadAllText(Path.Combine(dir, "copy.gds")).Trim());
 			});
 		}
@@ -291,7 +235,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 			{
 				Log log = OpenLog(form, "NOTE: the log\n");
 				SaveTo(Path.Combine(dir, "l"));
-				Click(form, "File", "Export " + log.Label + "...");
+				ClickMenu(form, "File", "Export " + log.Label + "...");
 				Assert.Equal("NOTE: the log\n", File.ReadAllText(Path.Combine(dir, "l.txt")));
 			});
 		}
@@ -304,7 +248,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				ShortCutToData data = OpenData(form);
 				MainWindowTests.Find<ProjectTreeView>(form).ActiveElement = data;
 				SaveTo(Path.Combine(dir, "a"), "Space Delimited Text (*.txt)");
-				Click(form, "File", "Export " + data.Label + "...");
+				ClickMenu(form, "File", "Export " + data.Label + "...");
 				string[] lines = File.ReadAllLines(Path.Combine(dir, "a.txt"));
 				Assert.Equal(new string[] { "Ford 10", "Audi 20" }, new string[] { lines[lines.Length - 2], lines[lines.Length - 1] });
 			});
@@ -322,7 +266,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					((ExportAllCodeForm)f).Directory = dir;
 					ButtonOf(f, "Export").PerformClick();
 				});
-				Click(form, "File", "Export All Code...");
+				ClickMenu(form, "File", "Export All Code...");
 				Assert.Equal("%put first;", File.ReadAllText(Path.Combine(dir, first.Label + ".garretra")));
 				Assert.Equal("%put second;", File.ReadAllText(Path.Combine(dir, second.Label + ".garretra")));
 				Assert.Equal(2, Directory.GetFiles(dir).Length);
@@ -339,7 +283,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Run(delegate (MainForm form)
 				{
 					OpenLog(form, "NOTE: for Word\n");
-					Click(form, "File", "Send To", "Microsoft Word");
+					ClickMenu(form, "File", "Send To", "Microsoft Word");
 					string record = Path.Combine(dir, "opened.txt");
 					Assert.True(Ui.WaitFor(delegate { return File.Exists(record); }, 10000), "Word was handed nothing");
 					string copy = File.ReadAllText(record).Split('\t')[2];
@@ -362,7 +306,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				{
 					OpenLog(form, "NOTE: for mail\n");
 					Answer(delegate (Form f) { return f.Text == "New Message"; }, delegate (Form f) { ButtonOf(f, "Send").PerformClick(); });
-					Click(form, "File", "Send To", "Mail Recipient...");
+					ClickMenu(form, "File", "Send To", "Mail Recipient...");
 					string sent = Path.Combine(dir, Mapi.MailStore.SentItems);
 					Assert.True(Ui.WaitFor(delegate { return Directory.Exists(sent) && Directory.GetFiles(sent, "*.eml").Length == 1; }, 10000), "no mail was sent");
 					Mapi.MailMessage mail = Mapi.MailMessage.Load(Directory.GetFiles(sent, "*.eml")[0]);
@@ -389,7 +333,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					ShortCutToData data = OpenData(form);
 					TreeCommand(form, data, "Open");
 					MainWindowTests.Find<DataGridView>(form.ActiveMdiChild).Focus();
-					Click(form, "File", "Send To", "Microsoft Excel");
+					ClickMenu(form, "File", "Send To", "Microsoft Excel");
 					string record = Path.Combine(dir, "opened.txt");
 					Assert.True(Ui.WaitFor(delegate { return File.Exists(record); }, 10000), "Excel was handed nothing");
 					Assert.Contains("Audi,20", File.ReadAllText(File.ReadAllText(record).Split('\t')[2]));
@@ -400,7 +344,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 						ButtonOf(f, "OK").PerformClick();
 					});
 					Answer(delegate (Form f) { return f.Text == "New Message"; }, delegate (Form f) { ButtonOf(f, "Send").PerformClick(); });
-					Click(form, "File", "Send To", "Mail Recipient...");
+					ClickMenu(form, "File", "Send To", "Mail Recipient...");
 					string sent = Path.Combine(dir, Mapi.MailStore.SentItems);
 					Assert.True(Ui.WaitFor(delegate { return Directory.Exists(sent) && Directory.GetFiles(sent, "*.eml").Length == 1; }, 10000), "no mail was sent");
 					Mapi.MailMessage mail = Mapi.MailMessage.Load(Directory.GetFiles(sent, "*.eml")[0]);
@@ -438,7 +382,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					ButtonOf(f, "OK").PerformClick();
 					Answer(delegate (Form w) { return w is PublishWizard; }, delegate (Form w) { ButtonOf(w, "OK").PerformClick(); });
 				});
-				Click(form, "File", "Publish...");
+				ClickMenu(form, "File", "Publish...");
 				Assert.Equal(ThreeLines, File.ReadAllText(Path.Combine(dir, "Reports/Publish Project " + form.project.Label + "/" + code.Label + ".garretra")));
 
 				// The code item itself, from the project tree: the action goes under it.
@@ -467,7 +411,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				int items = form.project.GetElementList().Count;
 				ArrayList said = new ArrayList();
 				AnswerMessage("Publish", said);
-				Click(form, "File", "Publish...");
+				ClickMenu(form, "File", "Publish...");
 				Assert.Equal(new object[] { "No publishing channels are available." }, said.ToArray());
 				Assert.Equal(items, form.project.GetElementList().Count);
 			});
@@ -504,7 +448,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 							pages.Add(new Bitmap(((PictureBox)c).Image));
 					f.Close();
 				});
-				Click(form, "File", "Print Preview");
+				ClickMenu(form, "File", "Print Preview");
 				Assert.Single(pages);
 				Assert.Equal(3, InkLines((Bitmap)pages[0]));
 			});
@@ -518,7 +462,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				NewCode(form, ThreeLines);
 				ArrayList said = new ArrayList();
 				AnswerMessage("Error", said);
-				Click(form, "File", "Page Setup...");
+				ClickMenu(form, "File", "Page Setup...");
 				bool asked = false;
 				Answer(delegate (Form f) { return f.GetType().Name == "DialogForm" && f.Text == "Print"; }, delegate (Form f)
 				{
@@ -526,7 +470,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					ButtonOf(f, "OK").PerformClick();
 				});
 				AnswerMessage(form.ActiveMdiChild.Text, said);
-				Click(form, "File", "Print...");
+				ClickMenu(form, "File", "Print...");
 				Assert.True(asked, "no print dialog");
 				Assert.Equal(new object[] { "No printers are installed.", "No printers are installed." }, said.ToArray());
 			});

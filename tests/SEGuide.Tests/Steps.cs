@@ -112,16 +112,26 @@ namespace GARRETRA.EG.SEGuide.Tests
 			return timer;
 		}
 
-		// Closes the main window as the user does; the save prompt, if the project has one, is answered No.
+		// Closes the main window as the user does, answering No to any prompt (save changes, temporary data).
 		public static void CloseMainWindow(MainForm form)
 		{
-			if (form.project != null)
+			using (Answering(delegate (Form f) { return f != form && f.Modal; }, delegate (Form f) { f.DialogResult = DialogResult.No; }))
 			{
-				form.project.SetModified();
-				Ui.OnNextDialog(delegate (Form f) { return f.Modal && f != form; }, delegate (Form f) { f.DialogResult = DialogResult.No; });
+				form.Close();
+				Assert.True(Ui.WaitFor(delegate { return form.IsDisposed; }, 10000), "the main window stays open");
 			}
-			form.Close();
-			Assert.True(Ui.WaitFor(delegate { return form.IsDisposed; }, 10000), "the main window stays open");
+		}
+
+		// Clicks the menu item the main form keeps in this field, as a user would.
+		public static void ClickBarItem(MainForm form, string field)
+		{
+			// The user's click in the document window before using the menu (focus does not come
+			// back to it by itself after a dialog here).
+			Form child = form.ActiveMdiChild;
+			if (child != null && !child.ContainsFocus)
+				(child.ActiveControl ?? child.Controls[0]).Focus();
+			object item = Field<object>(form, field);
+			item.GetType().GetMethod("RaiseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, null);
 		}
 
 		// A private field of the object (or a static one of the type).

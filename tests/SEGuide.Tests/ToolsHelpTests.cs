@@ -14,31 +14,15 @@ using GARRETRA.EG.Utilities;
 using GARRETRA.EG.Utilities.TaskScheduler;
 using Syncfusion.Windows.Forms.Tools;
 using Xunit;
+using static GARRETRA.EG.SEGuide.Tests.Steps;
 
 namespace GARRETRA.EG.SEGuide.Tests
 {
 	public class ToolsHelpTests
 	{
-		static T Field<T>(object o, string name)
-		{
-			Type t = o as Type ?? o.GetType();
-			return (T)t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).GetValue(o is Type ? null : o);
-		}
-
 		static void Call(object o, string method, params object[] args)
 		{
 			o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(o, args);
-		}
-
-		// The main window as App.Startup opens it with these options, after its first idle pass.
-		static MainForm Start(EGOptions options)
-		{
-			MainForm form = MainWindowTests.OpenMainWindow(options);
-			using (OlapTests.Answering(delegate (Form f) { return f is WelcomeForm; }, delegate (Form f) { OlapTests.Click(f, "New Project"); }))
-				OlapTests.Idle(form);
-			if (form.project == null)
-				OlapTests.Menu(form, "mnuNewProject");
-			return form;
 		}
 
 		// A keystroke as the editor gets it: KeyDown (Enter, Tab), then KeyPress, then the
@@ -102,7 +86,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					EGOptions options = new EGOptions();
 					options.Load();
 					options.TabbedDocuments = true;
-					MainForm form = Start(options);
+					MainForm form = OpenWithNewProject(options);
 					Assert.NotNull(MainWindowTests.Find<TabHost>(form));
 					Ui.OnNextDialog(delegate (Form f) { return f is OptionsForm; }, delegate (Form f)
 					{
@@ -110,28 +94,28 @@ namespace GARRETRA.EG.SEGuide.Tests
 						Field<ComboBox>(f, "htmlViewer").SelectedItem = ViewerType.PreferredViewer;
 						Field<TextBox>(f, "htmlViewerPath").Text = "/usr/bin/firefox";
 						Field<CheckBox>(f, "tabbedDocuments").Checked = false;
-						OlapTests.Click(f, "OK");
+						ClickButton(f, "OK");
 					});
-					OlapTests.Menu(form, "mnuToolsOptions");
+					ClickBarItem(form, "mnuToolsOptions");
 					Assert.Null(MainWindowTests.Find<TabHost>(form));
-					OlapTests.CloseMainWindow(form);
+					CloseMainWindow(form);
 
 					options = new EGOptions();
 					options.Load();
 					Assert.Equal(ReplaceMode.ReplaceNone, options.ReplaceResults);
 					Assert.Equal(ViewerType.PreferredViewer, options.HtmlViewer);
 					Assert.Equal("/usr/bin/firefox", options.HtmlPreferredViewerPath);
-					form = Start(options);
+					form = OpenWithNewProject(options);
 					Assert.Null(MainWindowTests.Find<TabHost>(form));
 					object[] shown = null;
 					Ui.OnNextDialog(delegate (Form f) { return f is OptionsForm; }, delegate (Form f)
 					{
 						shown = new object[] { Field<ComboBox>(f, "replaceResults").SelectedItem, Field<ComboBox>(f, "htmlViewer").SelectedItem, Field<CheckBox>(f, "tabbedDocuments").Checked };
-						OlapTests.Click(f, "Cancel");
+						ClickButton(f, "Cancel");
 					});
-					OlapTests.Menu(form, "mnuToolsOptions");
+					ClickBarItem(form, "mnuToolsOptions");
 					Assert.Equal(new object[] { ReplaceMode.ReplaceNone, ViewerType.PreferredViewer, false }, shown);
-					OlapTests.CloseMainWindow(form);
+					CloseMainWindow(form);
 				});
 			}
 			finally
@@ -151,7 +135,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				CheckedListBox list = MainWindowTests.Find<CheckedListBox>(f);
 				for (int i = 0; i < list.Items.Count; i++)
 					list.SetItemChecked(i, labels.Contains(list.Items[i].ToString()));
-				OlapTests.Click(f, button);
+				ClickButton(f, button);
 			});
 		}
 
@@ -160,13 +144,13 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Ui.Run(delegate
 			{
-				MainForm form = OlapTests.OpenWithProject();
-				OlapTests.Menu(form, "mnuNewNote");
-				OlapTests.Menu(form, "mnuNewCode");
+				MainForm form = OpenWithNewProject();
+				ClickBarItem(form, "mnuNewNote");
+				ClickBarItem(form, "mnuNewCode");
 				Element note = Items<Note>(form)[0], code = Items<CodeTask>(form)[0];
 
 				AnswerDocBuilder(new string[] { note.ParentedLabel, code.ParentedLabel }, "OK");
-				OlapTests.Menu(form, "mnuToolsDocBuilder");
+				ClickBarItem(form, "mnuToolsDocBuilder");
 				DocBuilderElement doc = Items<DocBuilderElement>(form).Single();
 				Assert.Equal("Document 1", doc.Label);
 				Assert.Equal(new object[] { note.ID, code.ID }, doc.Items.ToArray());
@@ -182,9 +166,9 @@ namespace GARRETRA.EG.SEGuide.Tests
 
 				// A new document cancelled is dropped without asking.
 				AnswerDocBuilder(new string[0], "Cancel");
-				OlapTests.Menu(form, "mnuToolsDocBuilder");
+				ClickBarItem(form, "mnuToolsDocBuilder");
 				Assert.Single(Items<DocBuilderElement>(form));
-				OlapTests.CloseMainWindow(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -197,16 +181,16 @@ namespace GARRETRA.EG.SEGuide.Tests
 			{
 				Ui.Run(delegate
 				{
-					MainForm form = OlapTests.OpenWithProject();
+					MainForm form = OpenWithNewProject();
 					List<string> listed = null;
 					Ui.OnNextDialog(delegate (Form f) { return f is StyleManager; }, delegate (Form f)
 					{
 						ListBox list = MainWindowTests.Find<ListBox>(f);
 						listed = list.Items.Cast<StyleInfo>().Select(s => s.Name).ToList();
 						list.SelectedIndex = listed.IndexOf("Ocean");
-						OlapTests.Click(f, "OK");
+						ClickButton(f, "OK");
 					});
-					OlapTests.Menu(form, "mnuToolsStyleManager");
+					ClickBarItem(form, "mnuToolsStyleManager");
 					Assert.Equal(new string[] { "Default", "Ocean", "Plain" }, listed.ToArray());
 					EGOptions options = Field<EGOptions>(form, "options");
 					Assert.Equal("Ocean", options.HtmlStyleName);
@@ -218,9 +202,9 @@ namespace GARRETRA.EG.SEGuide.Tests
 					Ui.OnNextDialog(delegate (Form f) { return f is DocBuilderDialog; }, delegate (Form f)
 					{
 						docStyle = Items<DocBuilderElement>(form).Single().Style;
-						OlapTests.Click(f, "Cancel");
+						ClickButton(f, "Cancel");
 					});
-					OlapTests.Menu(form, "mnuToolsDocBuilder");
+					ClickBarItem(form, "mnuToolsDocBuilder");
 					Assert.Equal(options.HtmlStyleUrl, docStyle.URL);
 
 					// View > Style on an HTML window.
@@ -230,10 +214,10 @@ namespace GARRETRA.EG.SEGuide.Tests
 					StylePickerListBox picker = Field<StylePickerListBox>(form, "stylePickerListBox");
 					Assert.True(Ui.WaitFor(delegate { return picker.Items.Count == 3; }, 10000));
 					picker.SelectedIndex = 1;
-					OlapTests.Menu(form, "mnuViewClientStyle");
+					ClickBarItem(form, "mnuViewClientStyle");
 					Assert.EndsWith("Ocean.css", view.StyleReference);
 					Assert.Equal(System.Drawing.ColorTranslator.FromHtml("#eef4fb"), MainWindowTests.Find<RichTextBox>(view).BackColor);
-					OlapTests.CloseMainWindow(form);
+					CloseMainWindow(form);
 				});
 			}
 			finally
@@ -251,9 +235,9 @@ namespace GARRETRA.EG.SEGuide.Tests
 				if (time != null)
 				{
 					MainWindowTests.Find<DateTimePicker>(f).Value = time.Value;
-					OlapTests.Click(f, "Add");
+					ClickButton(f, "Add");
 				}
-				OlapTests.Click(f, "OK");
+				ClickButton(f, "OK");
 			});
 		}
 
@@ -266,11 +250,11 @@ namespace GARRETRA.EG.SEGuide.Tests
 			{
 				Ui.Run(delegate
 				{
-					MainForm form = OlapTests.OpenWithProject();
+					MainForm form = OpenWithNewProject();
 					string appName = new System.Resources.ResourceManager("GARRETRA.EG.SEGuide.Strings", typeof(MainForm).Assembly).GetString("AppName");
 					// Not saved yet: the prompt, cancelled, schedules nothing.
-					Ui.OnNextDialog(delegate (Form f) { return f.Modal && f.Text == appName && f.Controls.OfType<CheckBox>().Any(); }, delegate (Form f) { OlapTests.Click(f, "Cancel"); });
-					OlapTests.Menu(form, "mnuToolsScheduleProject");
+					Ui.OnNextDialog(delegate (Form f) { return f.Modal && f.Text == appName && f.Controls.OfType<CheckBox>().Any(); }, delegate (Form f) { ClickButton(f, "Cancel"); });
+					ClickBarItem(form, "mnuToolsScheduleProject");
 					Assert.Empty(Items<ScheduleElement>(form));
 
 					Assert.True(form.project.SaveAs(file));
@@ -278,13 +262,13 @@ namespace GARRETRA.EG.SEGuide.Tests
 					// No run time: the warning, answered Yes, drops the schedule.
 					Ui.OnNextDialog(delegate (Form f) { return f.Modal && f.Text == appName; }, delegate (Form f) { f.DialogResult = DialogResult.Yes; });
 					AnswerSchedule(null, new List<object>());
-					OlapTests.Menu(form, "mnuToolsScheduleProject");
+					ClickBarItem(form, "mnuToolsScheduleProject");
 					Assert.Empty(Items<ScheduleElement>(form));
 					Assert.False(Scheduler.JobExists(job));
 
 					DateTime at = new DateTime(2031, 5, 4, 3, 2, 0);
 					AnswerSchedule(at, new List<object>());
-					OlapTests.Menu(form, "mnuToolsScheduleProject");
+					ClickBarItem(form, "mnuToolsScheduleProject");
 					ScheduleElement schedule = Items<ScheduleElement>(form).Single();
 					Assert.Equal(job, schedule.Label);
 					Assert.Equal(new DateTime[] { at }, Scheduler.GetRunTimes(job));
@@ -293,7 +277,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					AnswerSchedule(null, shown);
 					OpenFromTree(form, schedule);
 					Assert.Equal(new object[] { at }, shown.ToArray());
-					OlapTests.CloseMainWindow(form);
+					CloseMainWindow(form);
 				});
 			}
 			finally
@@ -309,19 +293,19 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Ui.Run(delegate
 			{
-				MainForm form = OlapTests.OpenWithProject();
-				OlapTests.Menu(form, "barItem22");
+				MainForm form = OpenWithNewProject();
+				ClickBarItem(form, "barItem22");
 				Assert.Equal("Help file: " + OnlineHelp.EGHelpFile + "\r\nContents", HelpShown());
-				OlapTests.Menu(form, "barItem23");
+				ClickBarItem(form, "barItem23");
 				Assert.Contains("SEGTutorial.chm\r\nTutorial: contents", HelpShown());
 
 				string about = null;
 				Ui.OnNextDialog(delegate (Form f) { return f is AboutBox; }, delegate (Form f)
 				{
 					about = MainWindowTests.Find<Label>(f).Text;
-					OlapTests.Click(f, "OK");
+					ClickButton(f, "OK");
 				});
-				OlapTests.Menu(form, "barItem24");
+				ClickBarItem(form, "barItem24");
 				Assert.Contains("Version " + typeof(MainForm).Assembly.GetName().Version, about);
 
 				Send(MainWindowTests.Find<TaskListView>(form), 0x53, Keys.F1);
@@ -354,7 +338,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					string[] items = { "barItem25", "barItem26", "barItem27", "barItem28", "barItem29" };
 					for (int i = 0; i < items.Length; i++)
 					{
-						OlapTests.Menu(form, items[i]);
+						ClickBarItem(form, items[i]);
 						Assert.True(Ui.WaitFor(delegate { return File.Exists(opened) && File.ReadAllLines(opened).Length == i + 1; }, 10000), "the browser was not started");
 					}
 					Assert.Equal(pages, File.ReadAllLines(opened).Select(l => l.Substring(l.IndexOf("http://"))).ToArray());
@@ -364,7 +348,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					Environment.SetEnvironmentVariable("PATH", path);
 					Directory.Delete(launcher, true);
 				}
-				OlapTests.CloseMainWindow(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -378,22 +362,22 @@ namespace GARRETRA.EG.SEGuide.Tests
 				MainForm form = MainWindowTests.OpenMainWindow();
 				EGOptions options = Field<EGOptions>(form, "options");
 				Assert.True(options.ShowTutorialDialog);
-				using (OlapTests.Answering(delegate (Form f) { return f is WelcomeForm; }, delegate (Form f)
+				using (Answering(delegate (Form f) { return f is WelcomeForm; }, delegate (Form f)
 				{
 					MainWindowTests.Find<CheckBox>(f).Checked = true;
-					OlapTests.Click(f, "Tutorial");
+					ClickButton(f, "Tutorial");
 				}))
-					OlapTests.Idle(form);
+					Idle(form);
 				Assert.NotNull(form.project);
 				Assert.Contains("Tutorial: contents", HelpShown());
 				Assert.False(options.ShowTutorialDialog);
-				OlapTests.CloseMainWindow(form);
+				CloseMainWindow(form);
 			});
 		}
 
 		static RichTextBox NewCode(MainForm form)
 		{
-			OlapTests.Menu(form, "mnuNewCode");
+			ClickBarItem(form, "mnuNewCode");
 			RichTextBox editor = MainWindowTests.Find<RichTextBox>(Assert.IsType<EnhancedEditorView>(form.ActiveMdiChild));
 			editor.Focus();
 			return editor;
@@ -404,42 +388,42 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Ui.Run(delegate
 			{
-				MainForm form = OlapTests.OpenWithProject();
+				MainForm form = OpenWithNewProject();
 				RichTextBox editor = NewCode(form);
-				OlapTests.Menu(form, "mnuMacrosRecordNew");
+				ClickBarItem(form, "mnuMacrosRecordNew");
 				Type(editor, "data a;\r");
 				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Record Macro"; }, delegate (Form f)
 				{
 					MainWindowTests.Find<TextBox>(f).Text = "OneLine";
-					OlapTests.Click(f, "OK");
+					ClickButton(f, "OK");
 				});
-				OlapTests.Menu(form, "mnuMacrosRecordStop");
-				OlapTests.Menu(form, "mnuMacrosRunMacros");
+				ClickBarItem(form, "mnuMacrosRecordStop");
+				ClickBarItem(form, "mnuMacrosRunMacros");
 				Assert.Equal("data a;\ndata a;\n", editor.Text);
 
 				// Macros...: the macro is listed and runs from there.
 				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Macros"; }, delegate (Form f)
 				{
 					MainWindowTests.Find<ListBox>(f).SelectedItem = "OneLine";
-					OlapTests.Click(f, "Run");
+					ClickButton(f, "Run");
 				});
-				OlapTests.Menu(form, "mnuMacrosMacros");
+				ClickBarItem(form, "mnuMacrosMacros");
 				Assert.Equal("data a;\ndata a;\ndata a;\n", editor.Text);
 
 				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Add Abbreviation"; }, delegate (Form name)
 				{
 					MainWindowTests.Find<TextBox>(name).Text = "dsn";
-					OlapTests.Click(name, "OK");
+					ClickButton(name, "OK");
 					Ui.OnNextDialog(delegate (Form f) { return f.Text == "Add Abbreviation" && f != name; }, delegate (Form f)
 					{
 						MainWindowTests.Find<TextBox>(f).Text = "data sashelp.class;";
-						OlapTests.Click(f, "OK");
+						ClickButton(f, "OK");
 					});
 				});
-				OlapTests.Menu(form, "mnuCodeAddAbbreviation");
+				ClickBarItem(form, "mnuCodeAddAbbreviation");
 				Type(editor, "dsn\t");
 				Assert.EndsWith("\ndata sashelp.class;", editor.Text);
-				OlapTests.CloseMainWindow(form);
+				CloseMainWindow(form);
 			});
 		}
 
@@ -454,7 +438,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Ui.Run(delegate
 			{
-				MainForm form = OlapTests.OpenWithProject();
+				MainForm form = OpenWithNewProject();
 				RichTextBox editor = NewCode(form);
 				editor.Text = "%put first;\n%put second;\n";
 				CodeTask code = (CodeTask)((EnhancedEditorView)form.ActiveMdiChild).Element;
@@ -464,14 +448,14 @@ namespace GARRETRA.EG.SEGuide.Tests
 				// Run again, replacing the earlier results.
 				editor.Select(0, 12);
 				Log log;
-				using (OlapTests.Answering(delegate (Form f) { return f.Modal && f != form; }, delegate (Form f) { f.DialogResult = DialogResult.Yes; }))
+				using (Answering(delegate (Form f) { return f.Modal && f != form; }, delegate (Form f) { f.DialogResult = DialogResult.Yes; }))
 				{
 					Assert.True(Send(editor, 0x100, Keys.F3));
 					log = WaitForLog(code, 1);
 				}
 				Assert.Contains("first", log.Text);
 				Assert.DoesNotContain("second", log.Text);
-				OlapTests.CloseMainWindow(form);
+				CloseMainWindow(form);
 			});
 		}
 	}
