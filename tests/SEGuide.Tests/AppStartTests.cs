@@ -16,6 +16,11 @@ namespace GARRETRA.EG.SEGuide.Tests
 	{
 		static readonly ResourceManager strings = new ResourceManager("GARRETRA.EG.SEGuide.Strings", typeof(App).Assembly);
 
+		public AppStartTests()
+		{
+			Ui.UseOwnConfigFolder();
+		}
+
 		static Process Start(string args)
 		{
 			ProcessStartInfo psi = new ProcessStartInfo("mono", "SEGuide.exe " + args);

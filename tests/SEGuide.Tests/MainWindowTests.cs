@@ -46,6 +46,9 @@ namespace GARRETRA.EG.SEGuide.Tests
 			if (last != null)
 				Application.Idle -= last.OnApplicationIdle;
 			Ui.Reset();
+			// Nor the pane layout an earlier window saved.
+			foreach (string state in System.IO.Directory.GetFiles(Application.UserAppDataPath, "*.dockstate"))
+				System.IO.File.Delete(state);
 			typeof(MainForm).GetField("bWelcomedAlready", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
 			MainForm form = last = new MainForm(options);
 			form.Show();

@@ -299,27 +299,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 			return tree;
 		}
 
-		// A menu item by its captions (the task menus are built from the add-in registry).
-		static void MenuPath(MainForm form, params string[] path)
-		{
-			ToolStripItemCollection items = form.MainMenuStrip.Items;
-			ToolStripMenuItem found = null, top = null;
-			foreach (string caption in path)
-			{
-				if (found != null)
-					found.ShowDropDown();
-				found = null;
-				foreach (ToolStripItem item in items)
-					if (item is ToolStripMenuItem && item.Available && (item.Text ?? "").Replace("&", "") == caption)
-						found = (ToolStripMenuItem)item;
-				Assert.True(found != null, "no menu item " + caption);
-				top = top ?? found;
-				items = found.DropDownItems;
-			}
-			top.HideDropDown();
-			found.PerformClick();
-		}
-
 		[Fact]
 		public void ATaskOrAQueryOnTheCubeTakesASliceOfIt()
 		{
@@ -331,7 +310,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					shown = MainWindowTests.Find<Label>(f).Text;
 					ClickButton(f, "Cancel");
 				});
-				MenuPath(form, "Summarize", "Summary Statistics...");
+				ClickMenu(form, "Summarize", "Summary Statistics...");
 				Cube cube = (Cube)view.Element;
 				CubeSlice slice = form.project.GetElementList().OfType<CubeSlice>().Single();
 				Assert.Equal(cube.ID, slice.Parent);

@@ -83,13 +83,15 @@ namespace GARRETRA.EG.SEGuide.Tests
 		// The files File > Recent Projects lists, as its popup builds it.
 		static ArrayList RecentProjects(MainForm form)
 		{
+			ToolStripMenuItem file = MenuItem(form, "File");
 			ToolStripMenuItem recent = MenuItem(form, "File", "Recent Projects");
-			MenuItem(form, "File").ShowDropDown();
+			file.ShowDropDown();
 			recent.ShowDropDown();
 			ArrayList files = new ArrayList();
 			foreach (ToolStripItem item in recent.DropDownItems)
 				files.Add(((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)item.Tag).Tag);
-			MenuItem(form, "File").HideDropDown();
+			recent.HideDropDown();
+			file.HideDropDown();
 			return files;
 		}
 

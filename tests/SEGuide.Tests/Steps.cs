@@ -43,6 +43,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 			Idle(form);
 			ToolStripItemCollection items = form.MainMenuStrip.Items;
 			ToolStripMenuItem item = null;
+			System.Collections.ArrayList opened = new System.Collections.ArrayList();
 			try
 			{
 				foreach (string caption in path)
@@ -50,6 +51,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					if (item != null)
 					{
 						item.ShowDropDown();
+						opened.Insert(0, item);
 						items = item.DropDownItems;
 					}
 					item = null;
@@ -61,9 +63,9 @@ namespace GARRETRA.EG.SEGuide.Tests
 			}
 			finally
 			{
-				foreach (ToolStripItem top in form.MainMenuStrip.Items)
-					if (top is ToolStripMenuItem)
-						((ToolStripMenuItem)top).HideDropDown();
+				// The menus close as they opened, the innermost first.
+				foreach (ToolStripMenuItem menu in opened)
+					menu.HideDropDown();
 			}
 			return item;
 		}

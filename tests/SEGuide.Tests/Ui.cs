@@ -81,10 +81,25 @@ namespace GARRETRA.EG.SEGuide.Tests
 			OnNextDialog(delegate (Form f) { return f.Text == caption; }, delegate (Form f) { f.DialogResult = result; });
 		}
 
+		static string configFolder;
+
+		// The program keeps its per-user files (options, recent projects, settings, pane layout) in the
+		// user's configuration folder; a test run keeps them in a folder of its own, which no earlier run
+		// has written to.
+		public static void UseOwnConfigFolder()
+		{
+			if (configFolder != null)
+				return;
+			configFolder = Path.Combine(Path.GetTempPath(), "segtests-config-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(configFolder);
+			Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configFolder);
+		}
+
 		static void Start()
 		{
 			if (thread != null)
 				return;
+			UseOwnConfigFolder();
 			// The program reads SEGMenu.config beside the running exe; under the test host that is
 			// the host's folder.
 			string menuConfig = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "SEGMenu.config");
@@ -93,6 +108,10 @@ namespace GARRETRA.EG.SEGuide.Tests
 			ManualResetEvent ready = new ManualResetEvent(false);
 			thread = new Thread(delegate ()
 			{
+				// As App.Startup does, an exception in a window's message is handled rather than left
+				// to Mono's default, which closes every window. (Mono can hand a menu that is built
+				// after a dialog has closed that dialog as its owner.)
+				Application.ThreadException += delegate (object sender, ThreadExceptionEventArgs e) { Console.Error.WriteLine(e.Exception); };
 				marshal = new Control();
 				marshal.CreateControl();
 				IntPtr handle = marshal.Handle;
