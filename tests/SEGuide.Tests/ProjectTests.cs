@@ -21,46 +21,18 @@ namespace GARRETRA.EG.SEGuide.Tests
 		static readonly ResourceManager strings = new ResourceManager("GARRETRA.EG.SEGuide.Strings", typeof(App).Assembly);
 		static readonly string appName = strings.GetString("AppName");
 
-		static ArrayList answers = new ArrayList();
-
-		// Answers the next window that opens and matches (a modal dialog, from inside its loop)
-		// while the step that should open it runs; StopAnswering ends what went unused.
-		static void Answer(Predicate<Form> match, Action<Form> answer)
-		{
-			Timer timer = new Timer();
-			timer.Interval = 100;
-			timer.Tick += delegate
-			{
-				foreach (Form f in new ArrayList(Application.OpenForms))
-					if (timer.Enabled && f.Visible && match(f))
-					{
-						timer.Stop();
-						answer(f);
-					}
-			};
-			timer.Start();
-			answers.Add(timer);
-		}
-
-		static void StopAnswering()
-		{
-			foreach (Timer timer in answers)
-				timer.Dispose();
-			answers.Clear();
-		}
-
 		// The main window once it is up; the welcome window it shows gets this answer.
 		static MainForm OpenWindow(string welcomeChoice)
 		{
 			MainForm form = MainWindowTests.OpenMainWindow();
-			Answer(delegate (Form f) { return f is WelcomeForm; }, delegate (Form f) { ButtonOf(f, welcomeChoice).PerformClick(); });
+			Ui.OnNextDialog(delegate (Form f) { return f is WelcomeForm; }, delegate (Form f) { ButtonOf(f, welcomeChoice).PerformClick(); });
 			try
 			{
 				Idle(form);
 			}
 			finally
 			{
-				StopAnswering();
+				Ui.Disarm();
 			}
 			return form;
 		}
@@ -76,7 +48,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 			}
 			finally
 			{
-				StopAnswering();
+				Ui.Disarm();
 			}
 		}
 
@@ -111,7 +83,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 		// Answers the next common file dialog (a Form on Mono) with this file, as a user types it.
 		static void AnswerFileDialog(string path, string button)
 		{
-			Answer(delegate (Form f) { return f.GetType().Name == "DialogForm"; }, delegate (Form f)
+			Ui.OnNextDialog(delegate (Form f) { return f.GetType().Name == "DialogForm"; }, delegate (Form f)
 			{
 				FileNameBox(f).Text = path;
 				ButtonOf(f, button).PerformClick();
@@ -121,7 +93,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 		// The "where from" dialog: this computer, or the given choice.
 		static void AnswerWhereFrom(params string[] choice)
 		{
-			Answer(delegate (Form f) { return f is FODSelectorForm; }, delegate (Form f)
+			Ui.OnNextDialog(delegate (Form f) { return f is FODSelectorForm; }, delegate (Form f)
 			{
 				foreach (Control c in f.Controls)
 					if (c is RadioButton && choice.Length > 0 && c.Text == choice[0])
@@ -133,7 +105,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 		// Answers the next server dialog with this server or binder name.
 		static void AnswerServerDialog(string name, string button)
 		{
-			Answer(delegate (Form f) { return f is GARRETRA.EG.DataAccess.OpenDialogs.SDSDialog; }, delegate (Form f)
+			Ui.OnNextDialog(delegate (Form f) { return f is GARRETRA.EG.DataAccess.OpenDialogs.SDSDialog; }, delegate (Form f)
 			{
 				((GARRETRA.EG.DataAccess.OpenDialogs.SDSDialog)f).FileName = name;
 				ButtonOf(f, button).PerformClick();
@@ -143,7 +115,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 		// Answers the next message box of the program and keeps its text.
 		static void AnswerMessage(DialogResult answer, ArrayList texts)
 		{
-			Answer(delegate (Form f) { return f.Text == appName && f.GetType().Name == "MessageBoxForm"; }, delegate (Form f)
+			Ui.OnNextDialog(delegate (Form f) { return f.Text == appName && f.GetType().Name == "MessageBoxForm"; }, delegate (Form f)
 			{
 				texts.Add(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
 				f.DialogResult = answer;
@@ -217,7 +189,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 			}
 			finally
 			{
-				StopAnswering();
+				Ui.Disarm();
 			}
 			Assert.True(Ui.WaitFor(delegate { return form.IsDisposed; }, 10000), "the main window stays open");
 		}
@@ -380,7 +352,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					typeof(MainForm).GetField("bWelcomedAlready", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 
 					ArrayList listed = new ArrayList();
-					Answer(delegate (Form f) { return f is WelcomeForm; }, delegate (Form f)
+					Ui.OnNextDialog(delegate (Form f) { return f is WelcomeForm; }, delegate (Form f)
 					{
 						foreach (object o in MainWindowTests.Find<ListBox>(f).Items)
 							listed.Add(o);
@@ -396,7 +368,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					ListView tasks = MainWindowTests.Find<ListView>(MainWindowTests.Find<TaskListView>(form));
 					Assert.True(Ui.WaitFor(delegate { return tasks.Items.Count > 0; }, 20000), "start-up does not end");
 					Idle(form);
-					StopAnswering();
+					Ui.Disarm();
 					Assert.Equal(new object[] { path }, listed.ToArray());
 					Assert.Equal(path, form.project.FileName);
 					Assert.Equal("Note=kept", Items(form));
@@ -447,7 +419,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 
 		static void AnswerTempData(string button, ArrayList asked)
 		{
-			Answer(delegate (Form f) { return f is TempDataQueryForm; }, delegate (Form f)
+			Ui.OnNextDialog(delegate (Form f) { return f is TempDataQueryForm; }, delegate (Form f)
 			{
 				asked.Add(((TempDataQueryForm)f).TextMessage);
 				ButtonOf(f, button).PerformClick();
@@ -540,13 +512,13 @@ namespace GARRETRA.EG.SEGuide.Tests
 					ClickMenu(form, "Code", "Run on Local");
 					Assert.Equal(1, jobs.ActiveJobCount);
 					ArrayList said = new ArrayList();
-					Answer(delegate (Form f) { return f is StopJobForm; }, delegate (Form f) { ButtonOf(f, "Close").PerformClick(); });
+					Ui.OnNextDialog(delegate (Form f) { return f is StopJobForm; }, delegate (Form f) { ButtonOf(f, "Close").PerformClick(); });
 					AnswerMessage(DialogResult.OK, said);
 					ClickMenu(form, "File", "Close Project");
 					Assert.Equal(new object[] { strings.GetString("CantCloseProjectWhenJobsAreRunning") }, said.ToArray());
 					Assert.NotNull(form.project);
 
-					Answer(delegate (Form f) { return f is StopJobForm; }, delegate (Form f) { ButtonOf(f, "Stop All").PerformClick(); });
+					Ui.OnNextDialog(delegate (Form f) { return f is StopJobForm; }, delegate (Form f) { ButtonOf(f, "Stop All").PerformClick(); });
 					AnswerMessage(DialogResult.No, said);
 					ClickMenu(form, "File", "Close Project");
 					Assert.Equal(0, jobs.ActiveJobCount);
@@ -571,7 +543,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 			{
 				MainForm form = OpenWindow("New Project");
 				ArrayList said = new ArrayList();
-				Answer(delegate (Form f) { return f.Text == appName && MainWindowTests.Find<CheckBox>(f) != null; }, delegate (Form f)
+				Ui.OnNextDialog(delegate (Form f) { return f.Text == appName && MainWindowTests.Find<CheckBox>(f) != null; }, delegate (Form f)
 				{
 					said.Add(MainWindowTests.Find<Label>(f).Text);
 					ButtonOf(f, "OK").PerformClick();
@@ -608,18 +580,18 @@ namespace GARRETRA.EG.SEGuide.Tests
 					ButtonOf(f, "Cancel").PerformClick();
 				};
 				Type(form, form.project.GetAllElementsOfType(ElementType.Note)[0] as Element, "n");
-				Answer(delegate (Form f) { return f is GARRETRA.EG.ProjectElements.Forms.ElementPropForm; }, look);
+				Ui.OnNextDialog(delegate (Form f) { return f is GARRETRA.EG.ProjectElements.Forms.ElementPropForm; }, look);
 				ClickMenu(form, "File", "Properties");
 				Assert.Equal("Properties - Note", shown[0]);
 
 				shown.Clear();
 				ProjectTreeView tree = MainWindowTests.Find<ProjectTreeView>(form);
 				tree.SelectedNode = tree.Nodes[0];
-				Answer(delegate (Form f) { return f is GARRETRA.EG.ProjectElements.Forms.ProjectPropForm; }, look);
+				Ui.OnNextDialog(delegate (Form f) { return f is GARRETRA.EG.ProjectElements.Forms.ProjectPropForm; }, look);
 				foreach (MenuItem item in tree.ContextMenu.MenuItems)
 					if (item.Text == "P&roperties")
 						item.PerformClick();
-				StopAnswering();
+				Ui.Disarm();
 				Assert.Equal("Properties - p", shown[0]);
 				Assert.Contains("File=" + path, (string[])shown.ToArray(typeof(string)));
 				Assert.Contains("Items=1", (string[])shown.ToArray(typeof(string)));

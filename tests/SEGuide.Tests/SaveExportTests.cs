@@ -23,7 +23,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 		static readonly string appName = new System.Resources.ResourceManager("GARRETRA.EG.SEGuide.Strings", typeof(App).Assembly).GetString("AppName");
 		const string ThreeLines = "%put one;\n%put two;\n%put three;\n";
 		readonly string dir = Path.Combine(Path.GetTempPath(), "segsave-" + Guid.NewGuid().ToString("N"));
-		readonly ArrayList answers = new ArrayList();
+		Timer guard;
 		// Dialogs nobody expected; they are closed so that a failing step cannot hang the run.
 		readonly ArrayList unexpected = new ArrayList();
 
@@ -59,35 +59,17 @@ namespace GARRETRA.EG.SEGuide.Tests
 			return list;
 		}
 
-		// Acts on the next window that opens and matches, from inside its modal loop.
-		void Answer(Predicate<Form> match, Action<Form> answer)
-		{
-			Timer timer = new Timer();
-			timer.Interval = 100;
-			timer.Tick += delegate
-			{
-				foreach (Form f in new ArrayList(Application.OpenForms))
-					if (timer.Enabled && f.Visible && match(f))
-					{
-						timer.Stop();
-						answer(f);
-					}
-			};
-			timer.Start();
-			answers.Add(timer);
-		}
-
 		// Answers the location prompt with My Computer, then the file dialog with this file name
 		// (and file type, if given).
 		void SaveTo(string path, params string[] type)
 		{
-			Answer(delegate (Form f) { return f is FODSelectorForm; }, delegate (Form f) { f.DialogResult = DialogResult.OK; });
+			Ui.OnNextDialog(delegate (Form f) { return f is FODSelectorForm; }, delegate (Form f) { f.DialogResult = DialogResult.OK; });
 			AnswerFileDialog("Save", path, type);
 		}
 
 		void AnswerFileDialog(string button, string path, params string[] type)
 		{
-			Answer(delegate (Form f) { return f.GetType().Name == "DialogForm"; }, delegate (Form f)
+			Ui.OnNextDialog(delegate (Form f) { return f.GetType().Name == "DialogForm"; }, delegate (Form f)
 			{
 				foreach (Control c in AllControls(f))
 					if (c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown)
@@ -106,7 +88,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 
 		void AnswerMessage(string caption, ArrayList texts, DialogResult result)
 		{
-			Answer(delegate (Form f) { return f.GetType().Name == "MessageBoxForm" && f.Text == caption; }, delegate (Form f)
+			Ui.OnNextDialog(delegate (Form f) { return f.GetType().Name == "MessageBoxForm" && f.Text == caption; }, delegate (Form f)
 			{
 				texts.Add(f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f));
 				f.DialogResult = result;
@@ -116,7 +98,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 		// The main window once start-up is done, with a new project (the welcome window's choice).
 		MainForm OpenWindow()
 		{
-			Timer guard = new Timer();
+			guard = new Timer();
 			guard.Interval = 10000;
 			guard.Tick += delegate
 			{
@@ -128,7 +110,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 					}
 			};
 			guard.Start();
-			answers.Add(guard);
 			return OpenWithNewProject();
 		}
 
@@ -148,9 +129,8 @@ namespace GARRETRA.EG.SEGuide.Tests
 					AnswerMessage(appName, new ArrayList(), DialogResult.No);
 					form.Close();
 					Ui.WaitFor(delegate { return form.IsDisposed; }, 10000);
-					foreach (Timer timer in answers)
-						timer.Dispose();
-					answers.Clear();
+					guard.Dispose();
+					Ui.Disarm();
 				}
 				Assert.True(form.IsDisposed, "the main window stays open");
 				Assert.Empty(unexpected);
@@ -185,7 +165,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 			string file = Path.Combine(dir, "cars.gds");
 			File.WriteAllText(file, "Make$,Price\nFord,10\nAudi,20\n");
 			AnswerFileDialog("Open", file);
-			Answer(delegate (Form f) { return f is GARRETRA.EG.DataAccess.OpenDialogs.OpenOrImportDataDialog; }, delegate (Form f) { f.DialogResult = DialogResult.OK; });
+			Ui.OnNextDialog(delegate (Form f) { return f is GARRETRA.EG.DataAccess.OpenDialogs.OpenOrImportDataDialog; }, delegate (Form f) { f.DialogResult = DialogResult.OK; });
 			ClickMenu(form, "File", "Open", "From My Computer...");
 			foreach (Element e in form.project.GetElementList())
 				if (e is ShortCutToData)
@@ -219,7 +199,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Run(delegate (MainForm form)
 			{
-				Answer(delegate (Form f) { return f is GARRETRA.EG.DataAccess.OpenDialogs.SDSDialog; }, delegate (Form f) { ((Button)f.AcceptButton).PerformClick(); });
+				Ui.OnNextDialog(delegate (Form f) { return f is GARRETRA.EG.DataAccess.OpenDialogs.SDSDialog; }, delegate (Form f) { ((Button)f.AcceptButton).PerformClick(); });
 				ClickMenu(form, "File", "New", "Data...");
 				Element data = MainWindowTests.Find<ProjectTreeView>(form).ActiveElement;
 				SaveTo(Path.Combine(dir, "copy.gds"));
@@ -261,7 +241,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 			{
 				CodeTask first = NewCode(form, "%put first;");
 				CodeTask second = NewCode(form, "%put second;");
-				Answer(delegate (Form f) { return f is ExportAllCodeForm; }, delegate (Form f)
+				Ui.OnNextDialog(delegate (Form f) { return f is ExportAllCodeForm; }, delegate (Form f)
 				{
 					((ExportAllCodeForm)f).Directory = dir;
 					ButtonOf(f, "Export").PerformClick();
@@ -305,7 +285,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Run(delegate (MainForm form)
 				{
 					OpenLog(form, "NOTE: for mail\n");
-					Answer(delegate (Form f) { return f.Text == "New Message"; }, delegate (Form f) { ButtonOf(f, "Send").PerformClick(); });
+					Ui.OnNextDialog(delegate (Form f) { return f.Text == "New Message"; }, delegate (Form f) { ButtonOf(f, "Send").PerformClick(); });
 					ClickMenu(form, "File", "Send To", "Mail Recipient...");
 					string sent = Path.Combine(dir, Mapi.MailStore.SentItems);
 					Assert.True(Ui.WaitFor(delegate { return Directory.Exists(sent) && Directory.GetFiles(sent, "*.eml").Length == 1; }, 10000), "no mail was sent");
@@ -338,12 +318,12 @@ namespace GARRETRA.EG.SEGuide.Tests
 					Assert.True(Ui.WaitFor(delegate { return File.Exists(record); }, 10000), "Excel was handed nothing");
 					Assert.Contains("Audi,20", File.ReadAllText(File.ReadAllText(record).Split('\t')[2]));
 
-					Answer(delegate (Form f) { return f is SelectFormatDialog; }, delegate (Form f)
+					Ui.OnNextDialog(delegate (Form f) { return f is SelectFormatDialog; }, delegate (Form f)
 					{
 						((SelectFormatDialog)f).SelectedFilterIndex = 1 + Array.IndexOf(((SelectFormatDialog)f).Filter.Split('|'), "Comma Delimited Text (*.csv)") / 2;
 						ButtonOf(f, "OK").PerformClick();
 					});
-					Answer(delegate (Form f) { return f.Text == "New Message"; }, delegate (Form f) { ButtonOf(f, "Send").PerformClick(); });
+					Ui.OnNextDialog(delegate (Form f) { return f.Text == "New Message"; }, delegate (Form f) { ButtonOf(f, "Send").PerformClick(); });
 					ClickMenu(form, "File", "Send To", "Mail Recipient...");
 					string sent = Path.Combine(dir, Mapi.MailStore.SentItems);
 					Assert.True(Ui.WaitFor(delegate { return Directory.Exists(sent) && Directory.GetFiles(sent, "*.eml").Length == 1; }, 10000), "no mail was sent");
@@ -374,19 +354,19 @@ namespace GARRETRA.EG.SEGuide.Tests
 			{
 				CodeTask code = NewCode(form, ThreeLines);
 				// The project: the code item is added to the package in the wizard.
-				Answer(delegate (Form f) { return f is PublishWizard; }, delegate (Form f) { ButtonOf(f, "Add...").PerformClick(); });
-				Answer(delegate (Form f) { return f.Text == "Add Items"; }, delegate (Form f)
+				Ui.OnNextDialog(delegate (Form f) { return f is PublishWizard; }, delegate (Form f) { ButtonOf(f, "Add...").PerformClick(); });
+				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Add Items"; }, delegate (Form f)
 				{
 					CheckedListBox items = MainWindowTests.Find<CheckedListBox>(f);
 					items.SetItemChecked(items.Items.IndexOf(code), true);
 					ButtonOf(f, "OK").PerformClick();
-					Answer(delegate (Form w) { return w is PublishWizard; }, delegate (Form w) { ButtonOf(w, "OK").PerformClick(); });
+					Ui.OnNextDialog(delegate (Form w) { return w is PublishWizard; }, delegate (Form w) { ButtonOf(w, "OK").PerformClick(); });
 				});
 				ClickMenu(form, "File", "Publish...");
 				Assert.Equal(ThreeLines, File.ReadAllText(Path.Combine(dir, "Reports/Publish Project " + form.project.Label + "/" + code.Label + ".garretra")));
 
 				// The code item itself, from the project tree: the action goes under it.
-				Answer(delegate (Form f) { return f is PublishWizard; }, delegate (Form f) { ButtonOf(f, "OK").PerformClick(); });
+				Ui.OnNextDialog(delegate (Form f) { return f is PublishWizard; }, delegate (Form f) { ButtonOf(f, "OK").PerformClick(); });
 				TreeCommand(form, code, "Publish...");
 				Assert.Equal(ThreeLines, File.ReadAllText(Path.Combine(dir, "Reports/Publish " + code.Label + "/" + code.Label + ".garretra")));
 				ArrayList actions = new ArrayList();
@@ -441,7 +421,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 			{
 				NewCode(form, ThreeLines);
 				ArrayList pages = new ArrayList();
-				Answer(delegate (Form f) { return f.Text.StartsWith("Print Preview"); }, delegate (Form f)
+				Ui.OnNextDialog(delegate (Form f) { return f.Text.StartsWith("Print Preview"); }, delegate (Form f)
 				{
 					foreach (Control c in AllControls(f))
 						if (c is PictureBox)
@@ -464,7 +444,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				AnswerMessage("Error", said);
 				ClickMenu(form, "File", "Page Setup...");
 				bool asked = false;
-				Answer(delegate (Form f) { return f.GetType().Name == "DialogForm" && f.Text == "Print"; }, delegate (Form f)
+				Ui.OnNextDialog(delegate (Form f) { return f.GetType().Name == "DialogForm" && f.Text == "Print"; }, delegate (Form f)
 				{
 					asked = true;
 					ButtonOf(f, "OK").PerformClick();

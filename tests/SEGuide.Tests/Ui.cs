@@ -65,12 +65,18 @@ namespace GARRETRA.EG.SEGuide.Tests
 			armed.Add(timer);
 		}
 
-		// Ends the answers an earlier test armed and left unused, and closes the windows it left open.
-		public static void Reset()
+		// Ends the answers armed and left unused.
+		public static void Disarm()
 		{
 			foreach (System.Windows.Forms.Timer timer in armed)
 				timer.Dispose();
 			armed.Clear();
+		}
+
+		// Ends the answers an earlier test armed and left unused, and closes the windows it left open.
+		public static void Reset()
+		{
+			Disarm();
 			foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
 				f.Dispose();
 		}
