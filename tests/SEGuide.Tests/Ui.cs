@@ -12,6 +12,8 @@ namespace GARRETRA.EG.SEGuide.Tests
 	internal static class Ui
 	{
 		static Thread thread;
+		// The first exception a window's message raised during the test.
+		static Exception windowError;
 		static Control marshal;
 		static System.Collections.Generic.List<System.Windows.Forms.Timer> armed = new System.Collections.Generic.List<System.Windows.Forms.Timer>();
 
@@ -21,8 +23,11 @@ namespace GARRETRA.EG.SEGuide.Tests
 			Exception error = null;
 			marshal.Invoke(new MethodInvoker(delegate
 			{
+				windowError = null;
 				try { action(); }
 				catch (Exception ex) { error = ex; }
+				if (error == null)
+					error = windowError;
 			}));
 			if (error != null)
 				throw new Exception("on the UI thread: " + error.Message, error);
@@ -115,9 +120,13 @@ namespace GARRETRA.EG.SEGuide.Tests
 			thread = new Thread(delegate ()
 			{
 				// As App.Startup does, an exception in a window's message is handled rather than left
-				// to Mono's default, which closes every window. (Mono can hand a menu that is built
-				// after a dialog has closed that dialog as its owner.)
-				Application.ThreadException += delegate (object sender, ThreadExceptionEventArgs e) { Console.Error.WriteLine(e.Exception); };
+				// to Mono's default, which closes every window; the test during which it came fails.
+				Application.ThreadException += delegate (object sender, ThreadExceptionEventArgs e)
+				{
+					Console.Error.WriteLine(e.Exception);
+					if (windowError == null)
+						windowError = e.Exception;
+				};
 				marshal = new Control();
 				marshal.CreateControl();
 				IntPtr handle = marshal.Handle;
