@@ -79,13 +79,13 @@ namespace GARRETRA.EG.SEGuide
 				dlgResult = MessageBox.Show(Owner, strPrompt, appName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 				if (dlgResult == DialogResult.Cancel)
 				{
-					se.UserWantsToReplaceResults = SubmitableElement.eReplaceResults.Prompt;
+					se.UserWantsToReplaceResults = SubmitableElement.eReplaceResults.NotSet;
 					return false;
 				}
 				else
 				{
 					// Yes maps to ReplaceAll and No to ReplaceNone; only Cancel blocks the close,
-					// leaving the element in Prompt mode so it asks again next time.
+					// leaving the element not set so it asks again next time.
 					se.UserWantsToReplaceResults = dlgResult == DialogResult.Yes ? SubmitableElement.eReplaceResults.ReplaceAll : SubmitableElement.eReplaceResults.ReplaceNone; 
 				}
 			}

@@ -80,7 +80,7 @@ namespace GARRETRA.EG.Controls
 			ArrayList candidates = new ArrayList();
 			foreach (Element e in project.GetElementList())
 			{
-				if (e != publisher.Owner && e.Type != ElementType.ProcessFlow && !publisher.PackageToPublish.Items.Contains(e))
+				if (e != publisher.Owner && e.Type != ElementType.ProcessFlow && !(e is ShortCutToElement) && !publisher.PackageToPublish.Items.Contains(e))
 				{
 					candidates.Add(e);
 				}

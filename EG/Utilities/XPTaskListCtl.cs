@@ -82,14 +82,18 @@ namespace GARRETRA.EG.Utilities
 				y += 24;
 				foreach (XPTaskLink link in header.Links)
 				{
+					// The icon beside the caption: a LinkLabel's own image and padding draw over its text here.
+					PictureBox icon = new PictureBox();
+					icon.Image = link.Image;
+					icon.SizeMode = PictureBoxSizeMode.CenterImage;
+					icon.SetBounds(mirrored ? width - 16 : 8, y, 20, 20);
+					icon.Anchor = AnchorStyles.Top | (mirrored ? AnchorStyles.Right : AnchorStyles.Left);
+					Controls.Add(icon);
 					LinkLabel linkLabel = new LinkLabel();
 					linkLabel.Text = link.Text;
-					linkLabel.Image = link.Image;
-					linkLabel.ImageAlign = mirrored ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft;
 					linkLabel.TextAlign = mirrored ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft;
-					linkLabel.Padding = mirrored ? new Padding(0, 0, 20, 0) : new Padding(20, 0, 0, 0);
 					linkLabel.LinkBehavior = LinkBehavior.HoverUnderline;
-					linkLabel.SetBounds(8, y, width - 4, 20);
+					linkLabel.SetBounds(mirrored ? 8 : 28, y, width - 24, 20);
 					linkLabel.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 					linkLabel.Tag = link;
 					linkLabel.LinkClicked += new LinkLabelLinkClickedEventHandler(OnLinkClicked);

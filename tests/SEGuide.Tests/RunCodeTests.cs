@@ -287,6 +287,13 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Assert.True(cancelled, "no prompt");
 				Assert.Equal(jobs, MainWindowTests.Find<TaskStatusView>(form).Items.Count);
 				Assert.Equal(2, form.project.GetAllElementsOfType(code.Type).Count);
+				// and the next run asks again.
+				cancelled = false;
+				Ui.OnNextDialog(IsMessageBox, delegate (Form f) { cancelled = true; f.DialogResult = DialogResult.Cancel; });
+				Select(form, code);
+				ClickMenu(form, "Code", "Run on Local");
+				Assert.True(cancelled, "no prompt after Cancel");
+				Assert.Equal(2, form.project.GetAllElementsOfType(code.Type).Count);
 				Close(form);
 			});
 		}

@@ -352,12 +352,15 @@ namespace GARRETRA.EG.SEGuide.Tests
 			Channels("<channel name='Reports' root='Reports'/>");
 			Run(delegate (MainForm form)
 			{
+				ShortCutToData data = OpenData(form);
 				CodeTask code = NewCode(form, ThreeLines);
-				// The project: the code item is added to the package in the wizard.
+				// The project: the code item is added to the package in the wizard; data is listed once, not
+				// again as its shortcut.
 				Ui.OnNextDialog(delegate (Form f) { return f is PublishWizard; }, delegate (Form f) { ButtonOf(f, "Add...").PerformClick(); });
 				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Add Items"; }, delegate (Form f)
 				{
 					CheckedListBox items = MainWindowTests.Find<CheckedListBox>(f);
+					Assert.True(items.Items.Contains(data.ReferenceElement) && !items.Items.Contains(data), "the data is not listed once");
 					items.SetItemChecked(items.Items.IndexOf(code), true);
 					ButtonOf(f, "OK").PerformClick();
 					Ui.OnNextDialog(delegate (Form w) { return w is PublishWizard; }, delegate (Form w) { ButtonOf(w, "OK").PerformClick(); });

@@ -149,7 +149,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				foreach (Control c in MainWindowTests.Find<XPTaskListCtl>(tasks).Controls)
 					if (c is LinkLabel)
 						links[c.Text] = (LinkLabel)c;
-					else
+					else if (!(c is PictureBox))
 						headers.Add(c.Text);
 				Assert.Equal(new string[] { "Create Items", "Add Items", "Data", "Describe", "Graph", "Analyze" }, headers.ToArray());
 				Assert.True(links.ContainsKey("Append Table...") && links.ContainsKey("Summary Statistics"));

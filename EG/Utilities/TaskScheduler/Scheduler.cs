@@ -76,7 +76,7 @@ namespace GARRETRA.EG.Utilities.TaskScheduler
 
 			using (Form form = new Form())
 			{
-				form.Text = "Schedule " + name;
+				form.Text = name;
 				form.FormBorderStyle = FormBorderStyle.FixedDialog;
 				form.MinimizeBox = false;
 				form.MaximizeBox = false;
