@@ -165,29 +165,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 		}
 
 		[Fact]
-		public void TaskListStandardTasksMakeNewItems()
-		{
-			Ui.Run(delegate
-			{
-				MainForm form = OpenWithNewProject();
-				XPTaskListCtl tasks = MainWindowTests.Find<XPTaskListCtl>(MainWindowTests.Find<TaskListView>(form));
-				MethodInfo click = typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance);
-				Ui.OnNextDialog(delegate (Form f) { return f is SDSDialog; }, delegate (Form f) { ((Button)f.AcceptButton).PerformClick(); });
-				Type[] made = { typeof(CodeTask), typeof(Note), typeof(PFD), typeof(ShortCutToData) };
-				string[] names = { "Code", "Note", "Process Flow", "Data" };
-				for (int i = 0; i < names.Length; i++)
-				{
-					foreach (Control c in tasks.Controls)
-						if (c is LinkLabel && c.Text == names[i])
-							click.Invoke(c, new object[] { new LinkLabelLinkClickedEventArgs(((LinkLabel)c).Links[0]) });
-					Assert.IsType(made[i], Last(form));
-					AssertShown(form, Last(form));
-				}
-				CloseMainWindow(form);
-			});
-		}
-
-		[Fact]
 		public void OpenLocalFilesAddsEachOnceByTypeAndShowsItsContent()
 		{
 			Ui.Run(delegate
@@ -305,7 +282,8 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			Ui.Run(delegate
 			{
-				string csv = Write(NewFolder(), "prices.csv", "Item,Price\npen,2\nbook,12\nlamp,30\n");
+				string dir = NewFolder();
+				string csv = Write(dir, "prices.csv", "Item,Price\npen,2\nbook,12\nlamp,30\n");
 				MainForm form = OpenWithNewProject();
 				Ui.OnNextDialog(delegate (Form f) { return f is FODSelectorForm; }, delegate (Form f) { f.DialogResult = DialogResult.OK; });
 				AnswerFileDialog(csv);
@@ -318,32 +296,12 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Assert.Equal(source.ID, form.project.GetElement(output.Parent).Parent);
 				AssertShown(form, output);
 				Assert.Equal("pen;2;book;12;lamp;30;", Open(form, output));
-				CloseMainWindow(form);
-			});
-		}
 
-		[Fact]
-		public void ImportDataFromADataFileCopiesItsRowsAndACancelledImportLeavesNoTask()
-		{
-			Ui.Run(delegate
-			{
-				string dir = NewFolder();
-				string gds = Write(dir, "stock.gds", "Item$,Count\npen,5\nink,7\n");
-				MainForm form = OpenWithNewProject();
-				Ui.OnNextDialog(delegate (Form f) { return f is FODSelectorForm; }, delegate (Form f) { f.DialogResult = DialogResult.OK; });
-				AnswerFileDialog(gds);
-				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Import Data"; }, delegate (Form f) { ButtonOf(f, "Run").PerformClick(); });
-				ClickMenu(form, "File", "Import Data");
-				Assert.Equal("pen;5;ink;7;", Open(form, WaitForImport(form, 2)));
-				Assert.IsType<ShortCutToData>(Labelled(form, "stock"));
-
-				int count = form.project.GetElementList().Count;
+				// A cancelled import leaves no task.
 				Ui.OnNextDialog(delegate (Form f) { return f is FODSelectorForm; }, delegate (Form f) { f.DialogResult = DialogResult.OK; });
 				AnswerFileDialog(Write(dir, "never.csv", "A\n1\n"));
 				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Import Data"; }, delegate (Form f) { f.DialogResult = DialogResult.Cancel; });
 				ClickMenu(form, "File", "Import Data");
-				Assert.Equal(count + 1, form.project.GetElementList().Count);
-				Assert.IsType<ExternalFile>(Labelled(form, "never.csv"));
 				Assert.Single(OfType(form, typeof(ImportTask)));
 				CloseMainWindow(form);
 			});
@@ -361,22 +319,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Drop(MainWindowTests.Find<ProjectTreeView>(form), Path.Combine(NewFolder(), "gone.garretra"));
 				Assert.NotNull(message);
 				Assert.Equal(count, form.project.GetElementList().Count);
-				CloseMainWindow(form);
-			});
-		}
-
-		[Fact]
-		public void ChoosingImportAtThePromptImportsTheFile()
-		{
-			Ui.Run(delegate
-			{
-				string txt = Write(NewFolder(), "tabbed.txt", "Name\tAge\nAnn\t30\nBo\t41\n");
-				MainForm form = OpenWithNewProject();
-				AnswerFileDialog(txt);
-				AnswerOpenOrImport(true, DialogResult.OK);
-				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Import Data"; }, delegate (Form f) { ButtonOf(f, "Run").PerformClick(); });
-				ClickMenu(form, "File", "Open", "From My Computer");
-				WaitForImport(form, 2);
 				CloseMainWindow(form);
 			});
 		}

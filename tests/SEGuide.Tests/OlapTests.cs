@@ -106,27 +106,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 					grid.CurrentCell = r.Cells[0];
 		}
 
-		[Fact]
-		public void FileOpenOlapCubeAddsTheCubeAndItsViewShowsTheTotals()
-		{
-			string folder = UseCubeServer();
-			try
-			{
-				Ui.Run(delegate
-				{
-					MainForm form = OpenWithNewProject();
-					MDDBView view = OpenCube(form);
-					Assert.Equal("Apples Pears|East: 16 4|West: 3 7", Crosstab(view));
-					CloseMainWindow(form);
-				});
-			}
-			finally
-			{
-				MetadataServer.SettingsPath = null;
-				Directory.Delete(folder, true);
-			}
-		}
-
 		// Runs the test on a main window with the cube open in its view.
 		static void WithCube(Action<MainForm, MDDBView> test)
 		{
@@ -178,6 +157,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 		{
 			WithCube(delegate (MainForm form, MDDBView view)
 			{
+				Assert.Equal("Apples Pears|East: 16 4|West: 3 7", Crosstab(view));
 				SelectRow(view, "East");
 				ClickBarItem(form, "mnuCubeDrillDown");
 				Assert.Equal("Apples Pears|Albany: 6 0|Boston: 10 4", Crosstab(view));

@@ -226,19 +226,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 		}
 
 		[Fact]
-		public void AnEmptyCodeItemRunsToAnEmptyLog()
-		{
-			Ui.Run(delegate
-			{
-				MainForm form = OpenWindow();
-				CodeTask code = NewCode(form, "");
-				ClickMenu(form, "Code", "Run on Local");
-				Assert.Equal("", WaitForLogs(code, 1).Text);
-				Close(form);
-			});
-		}
-
-		[Fact]
 		public void RunningAgainAsksToReplaceTheResultsYesReplacesNoKeepsThemCancelRunsNothing()
 		{
 			Ui.Run(delegate

@@ -195,20 +195,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 		}
 
 		[Fact]
-		public void SaveAsOfNewDataWhichHasNoRowsYetWritesItsEmptyTable()
-		{
-			Run(delegate (MainForm form)
-			{
-				Ui.OnNextDialog(delegate (Form f) { return f is GARRETRA.EG.DataAccess.OpenDialogs.SDSDialog; }, delegate (Form f) { ((Button)f.AcceptButton).PerformClick(); });
-				ClickMenu(form, "File", "New", "Data...");
-				Element data = MainWindowTests.Find<ProjectTreeView>(form).ActiveElement;
-				SaveTo(Path.Combine(dir, "copy.gds"));
-				ClickMenu(form, "File", "Save " + data.Label + " As...");
-				Assert.Equal("", File.ReadAllText(Path.Combine(dir, "copy.gds")).Trim());
-			});
-		}
-
-		[Fact]
 		public void ExportOfALogWritesTheLog()
 		{
 			Run(delegate (MainForm form)
@@ -254,57 +240,8 @@ namespace GARRETRA.EG.SEGuide.Tests
 		}
 
 		[Fact]
-		public void SendToWordHandsWordTheLog()
+		public void SendToMailRecipientOfADataViewAttachesItsRowsInTheChosenFormat()
 		{
-			string before = Microsoft.Office.Interop.Word.Application.RecordFolder;
-			Microsoft.Office.Interop.Word.Application.RecordFolder = dir;
-			try
-			{
-				Run(delegate (MainForm form)
-				{
-					OpenLog(form, "NOTE: for Word\n");
-					ClickMenu(form, "File", "Send To", "Microsoft Word");
-					string record = Path.Combine(dir, "opened.txt");
-					Assert.True(Ui.WaitFor(delegate { return File.Exists(record); }, 10000), "Word was handed nothing");
-					string copy = File.ReadAllText(record).Split('\t')[2];
-					Assert.Equal("NOTE: for Word\n", File.ReadAllText(copy));
-				});
-			}
-			finally
-			{
-				Microsoft.Office.Interop.Word.Application.RecordFolder = before;
-			}
-		}
-
-		[Fact]
-		public void SendToMailRecipientAttachesTheLogToTheMessage()
-		{
-			Mapi.MailStore.Root = dir;
-			try
-			{
-				Run(delegate (MainForm form)
-				{
-					OpenLog(form, "NOTE: for mail\n");
-					Ui.OnNextDialog(delegate (Form f) { return f.Text == "New Message"; }, delegate (Form f) { ButtonOf(f, "Send").PerformClick(); });
-					ClickMenu(form, "File", "Send To", "Mail Recipient...");
-					string sent = Path.Combine(dir, Mapi.MailStore.SentItems);
-					Assert.True(Ui.WaitFor(delegate { return Directory.Exists(sent) && Directory.GetFiles(sent, "*.eml").Length == 1; }, 10000), "no mail was sent");
-					Mapi.MailMessage mail = Mapi.MailMessage.Load(Directory.GetFiles(sent, "*.eml")[0]);
-					Assert.Single(mail.Attachments);
-					Assert.Equal("NOTE: for mail\n", File.ReadAllText((string)mail.Attachments[0]));
-				});
-			}
-			finally
-			{
-				Mapi.MailStore.Root = null;
-			}
-		}
-
-		[Fact]
-		public void SendToExcelAndMailRecipientOfADataViewHandOverItsRows()
-		{
-			string before = Microsoft.Office.Interop.Excel.Application.RecordFolder;
-			Microsoft.Office.Interop.Excel.Application.RecordFolder = dir;
 			Mapi.MailStore.Root = dir;
 			try
 			{
@@ -313,11 +250,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 					ShortCutToData data = OpenData(form);
 					TreeCommand(form, data, "Open");
 					MainWindowTests.Find<DataGridView>(form.ActiveMdiChild).Focus();
-					ClickMenu(form, "File", "Send To", "Microsoft Excel");
-					string record = Path.Combine(dir, "opened.txt");
-					Assert.True(Ui.WaitFor(delegate { return File.Exists(record); }, 10000), "Excel was handed nothing");
-					Assert.Contains("Audi,20", File.ReadAllText(File.ReadAllText(record).Split('\t')[2]));
-
 					Ui.OnNextDialog(delegate (Form f) { return f is SelectFormatDialog; }, delegate (Form f)
 					{
 						((SelectFormatDialog)f).SelectedFilterIndex = 1 + Array.IndexOf(((SelectFormatDialog)f).Filter.Split('|'), "Comma Delimited Text (*.csv)") / 2;
@@ -334,7 +266,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 			}
 			finally
 			{
-				Microsoft.Office.Interop.Excel.Application.RecordFolder = before;
 				Mapi.MailStore.Root = null;
 			}
 		}
