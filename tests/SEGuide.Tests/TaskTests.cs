@@ -380,7 +380,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					{
 						Ui.OnNextDialog(delegate (Form g) { return g != f && g.Modal; }, delegate (Form g)
 						{
-							FileName(g).Text = typeof(MainForm).Assembly.Location;
+							FileName(g).Text = typeof(AnalysisTasks.StandInTask).Assembly.Location;
 							ClickButton(g, "Open");
 						});
 						ClickButton(f, "Add...");

@@ -1,3 +1,4 @@
+// Stands in for the analysis tasks of the add-in registry (AddInRegistry.xml), which are separate products.
 using System;
 using System.Drawing;
 using System.Text;
@@ -6,11 +7,10 @@ using System.Windows.Forms;
 using GARRETRA.EG.AddIns;
 using GARRETRA.EG.AddIns.Management;
 
-namespace GARRETRA.EG.SEGuide
+namespace AnalysisTasks
 {
 	/// <summary>
-	/// Stands in for the analysis tasks of the add-in registry, which are separate products: one
-	/// plain dialog serves every task. The statements typed there go into the task's code after
+	/// One plain dialog serves every task. The statements typed there go into the task's code after
 	/// each of its procedures (ProcsUsed). State keeps the input names on its first line and the
 	/// statements after it, so a reloaded task makes the same code.
 	/// </summary>
