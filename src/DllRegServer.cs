@@ -1,14 +1,27 @@
 using System;
-using System.IO;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
 
 namespace GARRETRA.EG.SEGuide
 {
 	/// <summary>
-	/// Registering a COM server (DllRegisterServer/DllUnregisterServer) is a Windows service that
-	/// cannot run here; this stand-in only checks that the file is there.
+	/// Registers or unregisters a COM server file: loads it and calls its exported
+	/// DllRegisterServer or DllUnregisterServer. A file that does not load, an export that is
+	/// missing or fails, and a system without these calls throw.
 	/// </summary>
 	public class DllRegServer
 	{
+		private delegate int ServerEntry();
+
+		[DllImport("kernel32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
+		private static extern IntPtr LoadLibrary(string fileName);
+
+		[DllImport("kernel32.dll", CharSet = CharSet.Ansi, SetLastError = true)]
+		private static extern IntPtr GetProcAddress(IntPtr module, string procName);
+
+		[DllImport("kernel32.dll")]
+		private static extern bool FreeLibrary(IntPtr module);
+
 		private string fullPath;
 
 		public DllRegServer(string fullPath)
@@ -18,19 +31,34 @@ namespace GARRETRA.EG.SEGuide
 
 		public void Register()
 		{
-			CheckFileExists();
+			Call("DllRegisterServer");
 		}
 
 		public void UnRegister()
 		{
-			CheckFileExists();
+			Call("DllUnregisterServer");
 		}
 
-		private void CheckFileExists()
+		private void Call(string entryName)
 		{
-			if (!File.Exists(fullPath))
+			IntPtr module = LoadLibrary(fullPath);
+			if (module == IntPtr.Zero)
 			{
-				throw new FileNotFoundException("COM server file not found.", fullPath);
+				throw new Win32Exception(Marshal.GetLastWin32Error());
+			}
+			try
+			{
+				IntPtr entry = GetProcAddress(module, entryName);
+				if (entry == IntPtr.Zero)
+				{
+					throw new EntryPointNotFoundException(fullPath + " has no " + entryName + ".");
+				}
+				ServerEntry call = (ServerEntry)Marshal.GetDelegateForFunctionPointer(entry, typeof(ServerEntry));
+				Marshal.ThrowExceptionForHR(call());
+			}
+			finally
+			{
+				FreeLibrary(module);
 			}
 		}
 	}
