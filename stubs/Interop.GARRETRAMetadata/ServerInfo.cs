@@ -1,4 +1,6 @@
-// Stands in for a server entry of the GARRETRA metadata server (one <server> line of servers.xml).
+// Stands in for a server entry of the GARRETRA metadata server (one <server> line of servers.xml), and for that server's log-in check.
+using System;
+
 namespace Interop.GARRETRAMetadata
 {
 	public class ServerInfo
@@ -44,6 +46,14 @@ namespace Interop.GARRETRAMetadata
 		public string User
 		{
 			get { return user; }
+		}
+
+		/// <summary>
+		/// The server's log-in check: it takes its account (User), whatever the password.
+		/// </summary>
+		public bool LogIn(string userName, string password)
+		{
+			return string.Compare(userName, user, StringComparison.OrdinalIgnoreCase) == 0;
 		}
 	}
 }

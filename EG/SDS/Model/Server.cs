@@ -43,7 +43,7 @@ namespace GARRETRA.EG.SDS.Model
 			if (user != null && user.Length > 0)
 			{
 				Credential c = CredentialManager.GetCredential(Name, user);
-				if (c == null || string.Compare(c.UserName, user, System.StringComparison.OrdinalIgnoreCase) != 0)
+				if (c == null || !info.LogIn(c.UserName, c.Password))
 				{
 					CredentialManager.Forget(Name);
 					throw new SDSException(eErrorCodes.LoginFailed, "The log-in to server " + Name + " failed.");
