@@ -30,14 +30,12 @@ namespace Interop.GARRETRA
 		private StringBuilder log;
 		private StringBuilder listing;
 		private ArrayList outputs = new ArrayList();
-		private bool hasErrors;
 		private volatile bool cancelled;
 		private Hashtable librefs = new Hashtable(StringComparer.OrdinalIgnoreCase);
 		private Hashtable macros = new Hashtable(StringComparer.OrdinalIgnoreCase);
 		private string[] lines;
 		private int echoed;
 		private string lastDataSet;
-		private bool stop;
 
 		public LanguageService(string serverName)
 		{
@@ -70,11 +68,6 @@ namespace Interop.GARRETRA
 			get { return listing == null ? "" : listing.ToString(); }
 		}
 
-		public bool HasErrors
-		{
-			get { return hasErrors; }
-		}
-
 		public void Cancel()
 		{
 			cancelled = true;
@@ -85,8 +78,6 @@ namespace Interop.GARRETRA
 			log = new StringBuilder();
 			listing = new StringBuilder();
 			outputs.Clear();
-			hasErrors = false;
-			stop = false;
 			echoed = 0;
 			code = code == null ? "" : code.Replace("\r\n", "\n").Replace('\r', '\n');
 			lines = code.Split('\n');
@@ -131,14 +122,10 @@ namespace Interop.GARRETRA
 				}
 				else
 				{
-					Error("ERROR 180-322: Statement is not valid or it is used out of proper order.");
-				}
-				if (stop)
-				{
-					break;
+					Error("ERROR: " + kw.ToUpperInvariant() + " is not a statement this server runs outside a DATA or PROC step.");
 				}
 			}
-			if (!cancelled && !stop)
+			if (!cancelled)
 			{
 				RunStep(step);
 			}
@@ -165,7 +152,6 @@ namespace Interop.GARRETRA
 
 		private void Error(string text)
 		{
-			hasErrors = true;
 			Note(text);
 		}
 
@@ -315,9 +301,6 @@ namespace Interop.GARRETRA
 				case "ods":
 				case "goptions":
 				case "filename":
-					return true;
-				case "endsas":
-					stop = true;
 					return true;
 			}
 			return false;

@@ -263,20 +263,6 @@ namespace Interop.GARRETRAMetadata
 			return clsid != null && deniedTasks.Contains(clsid.Trim('{', '}').ToUpperInvariant());
 		}
 
-		public string[] Libraries(string server)
-		{
-			ServerInfo s = RequireServer(server);
-			ArrayList libs = new ArrayList();
-			foreach (string name in Names(s.Root, null, true))
-			{
-				if (IsLibref(name))
-				{
-					libs.Add(name);
-				}
-			}
-			return (string[])libs.ToArray(typeof(string));
-		}
-
 		/// <summary>
 		/// The folder of a library; an existing folder is matched without regard to case, a new
 		/// one is named in capitals.
@@ -286,11 +272,6 @@ namespace Interop.GARRETRAMetadata
 			ServerInfo s = RequireServer(server);
 			string found = FindEntry(s.Root, library, true);
 			return found != null ? found : Path.Combine(s.Root, library.ToUpperInvariant());
-		}
-
-		public string[] Members(string server, string library)
-		{
-			return Names(LibraryPath(server, library), DataFileExtension, false);
 		}
 
 		public string MemberPath(string server, string library, string member)

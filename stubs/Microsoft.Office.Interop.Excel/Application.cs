@@ -49,10 +49,5 @@ namespace Microsoft.Office.Interop.Excel
 				visible = value;
 			}
 		}
-
-		public void Quit()
-		{
-			workbooks.Close();
-		}
 	}
 }

@@ -3,29 +3,8 @@ namespace Microsoft.Office.Interop.Excel
 {
 	public class Workbook
 	{
-		private string name;
-		private string fullName;
-
-		internal Workbook(string name, string fullName)
+		internal Workbook()
 		{
-			this.name = name;
-			this.fullName = fullName;
-		}
-
-		public string Name
-		{
-			get
-			{
-				return name;
-			}
-		}
-
-		public string FullName
-		{
-			get
-			{
-				return fullName;
-			}
 		}
 	}
 }

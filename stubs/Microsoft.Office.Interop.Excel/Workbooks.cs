@@ -1,22 +1,11 @@
 // Stands in for Excel's Workbooks collection (Microsoft.Office.Interop.Excel.Workbooks): Open records the file it is handed.
 using System;
-using System.Collections;
 using System.IO;
 
 namespace Microsoft.Office.Interop.Excel
 {
 	public class Workbooks
 	{
-		private ArrayList list = new ArrayList();
-
-		public int Count
-		{
-			get
-			{
-				return list.Count;
-			}
-		}
-
 		/// <summary>
 		/// title is the name the caller gives the file (the item's label); it is kept with the copy.
 		/// </summary>
@@ -32,14 +21,7 @@ namespace Microsoft.Office.Interop.Excel
 			File.AppendAllText(Path.Combine(Application.RecordFolder, "opened.txt"),
 				DateTime.Now.ToString("s") + "\t" + Path.GetFullPath(fileName) + "\t" + copy + "\t" + title + Environment.NewLine);
 
-			Workbook book = new Workbook(title, Path.GetFullPath(fileName));
-			list.Add(book);
-			return book;
-		}
-
-		internal void Close()
-		{
-			list.Clear();
+			return new Workbook();
 		}
 	}
 }

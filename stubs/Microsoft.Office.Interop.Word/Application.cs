@@ -49,10 +49,5 @@ namespace Microsoft.Office.Interop.Word
 				visible = value;
 			}
 		}
-
-		public void Quit()
-		{
-			documents.Close();
-		}
 	}
 }

@@ -3,29 +3,8 @@ namespace Microsoft.Office.Interop.Word
 {
 	public class Document
 	{
-		private string name;
-		private string fullName;
-
-		internal Document(string name, string fullName)
+		internal Document()
 		{
-			this.name = name;
-			this.fullName = fullName;
-		}
-
-		public string Name
-		{
-			get
-			{
-				return name;
-			}
-		}
-
-		public string FullName
-		{
-			get
-			{
-				return fullName;
-			}
 		}
 	}
 }

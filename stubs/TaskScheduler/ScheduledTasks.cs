@@ -55,16 +55,6 @@ namespace TaskScheduler
 			}
 		}
 
-		public string[] GetTaskNames()
-		{
-			ArrayList names = new ArrayList();
-			foreach (XmlElement task in doc.DocumentElement.SelectNodes("Task"))
-			{
-				names.Add(task.GetAttribute("Name"));
-			}
-			return (string[])names.ToArray(typeof(string));
-		}
-
 		/// <summary>
 		/// Null when there is no task of that name.
 		/// </summary>

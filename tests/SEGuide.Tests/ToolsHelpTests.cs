@@ -416,13 +416,13 @@ namespace GARRETRA.EG.SEGuide.Tests
 					ClickButton(name, "OK");
 					Ui.OnNextDialog(delegate (Form f) { return f.Text == "Add Abbreviation" && f != name; }, delegate (Form f)
 					{
-						MainWindowTests.Find<TextBox>(f).Text = "data sashelp.class;";
+						MainWindowTests.Find<TextBox>(f).Text = "data work.cars;";
 						ClickButton(f, "OK");
 					});
 				});
 				ClickBarItem(form, "mnuCodeAddAbbreviation");
 				Type(editor, "dsn\t");
-				Assert.EndsWith("\ndata sashelp.class;", editor.Text);
+				Assert.EndsWith("\ndata work.cars;", editor.Text);
 				CloseMainWindow(form);
 			});
 		}
