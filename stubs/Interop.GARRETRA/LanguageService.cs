@@ -265,7 +265,7 @@ namespace Interop.GARRETRA
 				object v = macros[m.Groups[1].Value];
 				if (v == null)
 				{
-					Note("WARNING: Apparent symbolic reference " + m.Groups[1].Value.ToUpperInvariant() + " not resolved.");
+					Note("WARNING: No macro variable " + m.Groups[1].Value.ToUpperInvariant() + " is defined; the reference stays as written.");
 					return m.Value;
 				}
 				return (string)v;
@@ -318,13 +318,13 @@ namespace Interop.GARRETRA
 			string rest = m.Groups[2].Value.Trim();
 			if (libref.Length > 8)
 			{
-				Error("ERROR: Libref " + libref + " exceeds 8 characters.");
+				Error("ERROR: The library name " + libref + " is longer than 8 characters.");
 				return;
 			}
 			if (string.Compare(rest, "clear", StringComparison.OrdinalIgnoreCase) == 0)
 			{
 				librefs.Remove(libref);
-				Note("NOTE: Libref " + libref + " has been deassigned.");
+				Note("NOTE: Library " + libref + " is cleared.");
 				return;
 			}
 			Match p = Regex.Match(rest, "['\"](.*)['\"]");
@@ -344,8 +344,7 @@ namespace Interop.GARRETRA
 				return;
 			}
 			librefs[libref] = path;
-			Note("NOTE: Libref " + libref + " was successfully assigned as follows:");
-			Note("      Physical Name: " + path);
+			Note("NOTE: Library " + libref + " is the folder " + path + ".");
 		}
 
 		private void RunStep(ArrayList step)
@@ -436,7 +435,7 @@ namespace Interop.GARRETRA
 				outputs.Add(openName);
 			}
 			lastDataSet = reference;
-			Note("NOTE: The data set " + display + " has " + table.Rows.Count + " observations and " + table.Columns.Count + " variables.");
+			Note("NOTE: " + display + " written: " + table.Rows.Count + " rows, " + table.Columns.Count + " columns.");
 		}
 
 		/// <summary>
@@ -568,7 +567,7 @@ namespace Interop.GARRETRA
 						}
 						rows.Add(pdv);
 					}
-					Note("NOTE: There were " + t.Rows.Count + " observations read from the data set " + display + ".");
+					Note("NOTE: " + display + " read: " + t.Rows.Count + " rows.");
 				}
 			}
 			else if (inputVars.Count > 0)
@@ -598,7 +597,7 @@ namespace Interop.GARRETRA
 						}
 						rows.Add(pdv);
 					}
-					Note("NOTE: " + rows.Count + " records were read from the in-stream data lines.");
+					Note("NOTE: In-stream data read: " + rows.Count + " rows.");
 				}
 			}
 			else
@@ -640,7 +639,7 @@ namespace Interop.GARRETRA
 					WriteDataSet(name, KeepDrop(table, (string)outOptions[k]));
 				}
 			}
-			Note("NOTE: DATA statement used.");
+			Note("NOTE: DATA step done.");
 		}
 
 		private static object PdvValue(DataRow r, DataColumn c)
@@ -825,12 +824,12 @@ namespace Interop.GARRETRA
 			if (proc == "SQL")
 			{
 				RunSql(step);
-				Note("NOTE: PROCEDURE SQL used.");
+				Note("NOTE: PROC SQL done.");
 				return;
 			}
 			if (proc != "PRINT" && proc != "SORT" && proc != "MEANS" && proc != "FREQ" && proc != "CONTENTS")
 			{
-				Error("ERROR: Procedure " + proc + " not found.");
+				Error("ERROR: This server has no procedure " + proc + ".");
 				return;
 			}
 			if (dataRef == null)
@@ -839,12 +838,12 @@ namespace Interop.GARRETRA
 			}
 			if (dataRef == null)
 			{
-				Error("ERROR: There is no default input data set (_LAST_ is _NULL_).");
+				Error("ERROR: No DATA= given and no data set made before it to read.");
 				return;
 			}
 			string display;
 			DataTable table = ReadDataSet(dataRef, out display);
-			Note("NOTE: There were " + table.Rows.Count + " observations read from the data set " + display + ".");
+			Note("NOTE: " + display + " read: " + table.Rows.Count + " rows.");
 			switch (proc)
 			{
 				case "PRINT":
@@ -853,7 +852,7 @@ namespace Interop.GARRETRA
 				case "SORT":
 					if (by == null)
 					{
-						Error("ERROR: No BY statement was specified for PROC SORT.");
+						Error("ERROR: PROC SORT needs a BY statement.");
 						return;
 					}
 					WriteDataSet(outRef != null ? outRef : dataRef, Sort(table, by));
@@ -874,7 +873,7 @@ namespace Interop.GARRETRA
 					listing.Append('\n');
 					break;
 			}
-			Note("NOTE: PROCEDURE " + proc + " used.");
+			Note("NOTE: PROC " + proc + " done.");
 		}
 
 		/// <summary>
@@ -894,7 +893,7 @@ namespace Interop.GARRETRA
 			string path = bar < 0 ? file : file.Substring(0, bar);
 			if (!File.Exists(path))
 			{
-				Error("ERROR: Physical file does not exist, " + path + ".");
+				Error("ERROR: The file " + path + " does not exist.");
 				return;
 			}
 			string ext = Path.GetExtension(path).ToLowerInvariant();
@@ -914,9 +913,9 @@ namespace Interop.GARRETRA
 				bool csv = dbms != null ? dbms.ToUpperInvariant() == "CSV" : ext == ".csv" || text.Split('\n')[0].IndexOf('\t') < 0;
 				table = DataFile.Parse(text, csv ? ',' : '\t');
 			}
-			Note("NOTE: " + table.Rows.Count + " records were read from the infile \"" + path + "\".");
+			Note("NOTE: \"" + path + "\" read: " + table.Rows.Count + " rows.");
 			WriteDataSet(outRef, table);
-			Note("NOTE: PROCEDURE IMPORT used.");
+			Note("NOTE: PROC IMPORT done.");
 		}
 
 		private static string Option(string text, string name)

@@ -302,7 +302,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				editor.Select(editor.GetFirstCharIndexFromLine(1), editor.GetFirstCharIndexFromLine(3) - editor.GetFirstCharIndexFromLine(1));
 				editor.Focus();
 				ClickMenu(form, "Code", "Run Selection");
-				Assert.Equal("1     %put hello &who;\nWARNING: Apparent symbolic reference WHO not resolved.\nhello &who\n2     %put goodbye;\ngoodbye\n",
+				Assert.Equal("1     %put hello &who;\nWARNING: No macro variable WHO is defined; the reference stays as written.\nhello &who\n2     %put goodbye;\ngoodbye\n",
 					WaitForLogs(code, 1).Text);
 				Assert.Equal(ThreeLines, code.SubmitString);
 				Close(form);
@@ -326,7 +326,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				tree.SelectedNode = FindNode(tree.Nodes, pfd);
 				ClickContextMenu(tree, "Run");
 				Assert.Contains("first", WaitForLogs(first, 1).Text);
-				Assert.Contains("WORK.CARS has 2 observations", WaitForLogs(second, 1).Text);
+				Assert.Contains("WORK.CARS written: 2 rows", WaitForLogs(second, 1).Text);
 				Assert.Empty(Logs(outside));
 				OutputData output = null;
 				foreach (Element e in second.GetChildren())

@@ -188,7 +188,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				EGTask task = Items<EGTask>(form)[0];
 				Log log = WaitForChild<Log>(task);
 				Assert.Contains("PROC MEANS DATA=MYLIB.CLASS;", log.Text);
-				Assert.Contains("3 observations read", log.Text);
+				Assert.Contains("read: 3 rows", log.Text);
 				ODSResult result = WaitForChild<ODSResult>(task);
 				Assert.Matches(@"Age\s+3\s+13\.6666667", result.GetText());
 
@@ -249,7 +249,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				EGTask task = Items<EGTask>(form).Find(delegate (EGTask t) { return !(t is ImportTask); });
 				Log log = WaitForChild<Log>(task);
 				Assert.Contains("PROC MEANS DATA=WORK.AGES;", log.Text);
-				Assert.Contains("2 observations read", log.Text);
+				Assert.Contains("read: 2 rows", log.Text);
 			});
 		}
 
