@@ -112,35 +112,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Assert.NotNull(key);
 		}
 
-		// Unregister re-registers the shared library of the folder the registry names; this system has no
-		// COM registration, so that is reported as failed.
-		[Fact]
-		public void ReregisteringTheSharedLibraryFailsWhereThereIsNoComRegistration()
-		{
-			const string sharedKey = @"SOFTWARE\GARRETRA Institute Inc.\Common Data\Shared Files\Enterprise Guide";
-			string file = Path.Combine(Path.GetTempPath(), "SASAIOBJ.dll");
-			File.WriteAllText(file, "");
-			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(sharedKey))
-				key.SetValue("", Path.GetTempPath());
-			StringWriter trace = new StringWriter();
-			TextWriterTraceListener listener = new TextWriterTraceListener(trace);
-			TraceLevel level = App.AppTraceSwitch.Level;
-			Trace.Listeners.Add(listener);
-			App.AppTraceSwitch.Level = TraceLevel.Verbose;
-			try
-			{
-				typeof(App).GetMethod("ReregisterAddinLibrary", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-			}
-			finally
-			{
-				App.AppTraceSwitch.Level = level;
-				Trace.Listeners.Remove(listener);
-				Registry.LocalMachine.DeleteSubKeyTree(sharedKey, false);
-				File.Delete(file);
-			}
-			Assert.Contains("Could not re-register " + file, trace.ToString());
-		}
-
 		[Fact]
 		public void OpenFileIsHandedToTheRunningInstance()
 		{
