@@ -828,7 +828,11 @@ namespace GARRETRA.EG.SEGuide
             try
             {
                 // Only an access error is caught and shown; other exceptions reach the caller
-                // after the cursor is restored.
+                // after the cursor is restored. The element's open view first hands over its
+                // edits (a data view writes its rows to the data's file).
+                ElementView view = FindElementViewEx(e);
+                if (view != null)
+                    view.Flush();
                 ret = savableElement.Save();
             }
             catch (System.UnauthorizedAccessException ex)

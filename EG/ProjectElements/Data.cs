@@ -261,10 +261,10 @@ namespace GARRETRA.EG.ProjectElements
 
 		#region ISaveable, IExportable
 
-		// Edited rows are written by the data view.
+		// Edited rows are written by the data view, which the main window flushes before Save.
 		public bool CanSave
 		{
-			get { return false; }
+			get { return true; }
 		}
 
 		public bool Save()

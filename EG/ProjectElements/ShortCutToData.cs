@@ -35,12 +35,12 @@ namespace GARRETRA.EG.ProjectElements
 
 		public bool CanSave
 		{
-			get { return false; }
+			get { return Data != null && Data.CanSave; }
 		}
 
 		public bool Save()
 		{
-			return true;
+			return Data == null || Data.Save();
 		}
 
 		public bool CanSaveAs

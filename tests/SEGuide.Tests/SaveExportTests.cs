@@ -209,6 +209,24 @@ namespace GARRETRA.EG.SEGuide.Tests
 		}
 
 		[Fact]
+		public void SaveOfAnEditedDataGridWritesItsRowsToItsFile()
+		{
+			Run(delegate (MainForm form)
+			{
+				ShortCutToData data = OpenData(form);
+				DataGridView grid = MainWindowTests.Find<DataGridView>(form.ActiveMdiChild);
+				grid.Focus();
+				ClickMenu(form, "Data", "Read-only");
+				grid.Rows[0].Cells[0].Value = "Fiat";
+				ClickMenu(form, "Data", "Rows", "Append");
+				grid.Rows[2].Cells[0].Value = "Saab";
+				grid.Rows[2].Cells[1].Value = 30.0;
+				ClickMenu(form, "File", "Save " + data.Label);
+				Assert.Equal("Make$,Price\nFiat,10\nAudi,20\nSaab,30\n", File.ReadAllText(Path.Combine(dir, "cars.gds")));
+			});
+		}
+
+		[Fact]
 		public void ExportOfALogWritesTheLog()
 		{
 			Run(delegate (MainForm form)
