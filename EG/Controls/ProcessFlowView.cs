@@ -10,7 +10,7 @@ namespace GARRETRA.EG.Controls
 	/// The process-flow pane: a choice of the project's process flows and the list of the
 	/// elements of the chosen one with their links. It follows the project's events.
 	/// </summary>
-	public class ProcessFlowView : UserControl
+	public class ProcessFlowView : UserControl, GARRETRA.EG.Utilities.IEditCommands
 	{
 		private ComboBox flowCombo;
 		private ProcessView processView;
@@ -637,6 +637,39 @@ namespace GARRETRA.EG.Controls
 				project.DeleteItem(el);
 			}
 		}
+
+		#region IEditCommands
+		// The Edit menu's Delete and File > Properties act on the selected item as its context menu does.
+		public bool CanUndo { get { return false; } }
+		public bool CanRedo { get { return false; } }
+		public bool CanCut { get { return false; } }
+		public bool CanCopy { get { return false; } }
+		public bool CanPaste { get { return false; } }
+		public bool CanDelete { get { return processView.SelectedElement != null; } }
+		public bool CanSelectAll { get { return false; } }
+		public bool CanFind { get { return false; } }
+		public bool CanReplace { get { return false; } }
+		public bool CanShowProperties { get { return processView.SelectedElement != null; } }
+
+		public void Undo() { }
+		public void Redo() { }
+		public void Cut() { }
+		public void Copy() { }
+		public void Paste() { }
+		public void SelectAll() { }
+		public void Find() { }
+		public void Replace() { }
+
+		public void Delete()
+		{
+			OnMenuDelete(this, EventArgs.Empty);
+		}
+
+		public void ShowProperties()
+		{
+			OnMenuCommand(mnuProperties, EventArgs.Empty);
+		}
+		#endregion
 
 		private void OnMenuNew(object sender, EventArgs e)
 		{

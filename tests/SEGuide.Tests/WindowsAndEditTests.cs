@@ -378,6 +378,51 @@ namespace GARRETRA.EG.SEGuide.Tests
 		}
 
 		[Fact]
+		public void EditDeleteAndFilePropertiesActOnTheItemSelectedInTreeOrFlow()
+		{
+			Ui.Run(delegate
+			{
+				string folder = NewFolder();
+				MainForm form = OpenWithNewProject();
+				Element notes = Add(form, TextFile(folder, "notes.txt", "some text"));
+				Element other = Add(form, TextFile(folder, "other.txt", "more text"));
+				ProjectTreeView tree = Field<ProjectTreeView>(form, "prjTreeView");
+				ListView items = MainWindowTests.Find<ListView>(Field<ProcessFlowView>(form, "pcsFlowView"));
+				List<string> shown = new List<string>();
+				Action<Form> look = delegate (Form f) { shown.Add(f.Text); f.DialogResult = DialogResult.Cancel; };
+				Action<Form> delete = delegate (Form f) { shown.Add("asked to delete"); f.DialogResult = DialogResult.OK; };
+
+				ClickMenu(form, "View", "Project Explorer");
+				tree.SelectedNode = tree.Nodes[0];
+				Assert.False(IsEnabled(form, "Edit", "Delete"));
+				tree.SelectedNode = NodeOf(tree.Nodes, "notes.txt");
+				Ui.OnNextDialog(delegate (Form f) { return f is GARRETRA.EG.ProjectElements.Forms.ElementPropForm; }, look);
+				ClickMenu(form, "File", "Properties");
+				// Focus does not come back to the tree by itself after a dialog here: the user's click.
+				tree.Focus();
+				Ui.OnNextDialog(delegate (Form f) { return f is DeleteItemsDlg; }, delete);
+				ClickMenu(form, "Edit", "Delete");
+				Assert.Null(form.project.GetElement(notes.ID));
+				Assert.Null(NodeOf(tree.Nodes, "notes.txt"));
+
+				ClickMenu(form, "View", "Process Flow");
+				Assert.Single(items.Items);
+				items.Items[0].Selected = true;
+				items.Focus();
+				Ui.OnNextDialog(delegate (Form f) { return f is GARRETRA.EG.ProjectElements.Forms.ElementPropForm; }, look);
+				ClickMenu(form, "File", "Properties");
+				items.Focus();
+				Ui.OnNextDialog(delegate (Form f) { return f is DeleteItemsDlg; }, delete);
+				ClickMenu(form, "Edit", "Delete");
+				Assert.Null(form.project.GetElement(other.ID));
+				Assert.Empty(items.Items);
+				Assert.Null(NodeOf(tree.Nodes, "other.txt"));
+				Assert.Equal(new string[] { "Properties - notes.txt", "asked to delete", "Properties - other.txt", "asked to delete" }, shown.ToArray());
+				CloseMainWindow(form);
+			});
+		}
+
+		[Fact]
 		public void DataMenuHidesShowsInsertsAndTogglesReadOnlyOnTheGrid()
 		{
 			Ui.Run(delegate

@@ -11,7 +11,7 @@ namespace GARRETRA.EG.Controls.EGProjectTreeView
 	/// The project tree: the project, its process flows and items, each result under the item
 	/// that made it. It is rebuilt from the project's events and raises TreeViewEvent.
 	/// </summary>
-	public class ProjectTreeView : TreeView
+	public class ProjectTreeView : TreeView, IEditCommands
 	{
 		public delegate void TreeViewEventHandler(object sender, ref EGTreeViewEventArgs args);
 
@@ -514,5 +514,38 @@ namespace GARRETRA.EG.Controls.EGProjectTreeView
 				project.DeleteItem(el);
 			}
 		}
+
+		#region IEditCommands
+		// The Edit menu's Delete and File > Properties act on the selected item as its context menu does.
+		public bool CanUndo { get { return false; } }
+		public bool CanRedo { get { return false; } }
+		public bool CanCut { get { return false; } }
+		public bool CanCopy { get { return false; } }
+		public bool CanPaste { get { return false; } }
+		public bool CanDelete { get { return SelectedElement != null && !(SelectedElement is ProjectCollection); } }
+		public bool CanSelectAll { get { return false; } }
+		public bool CanFind { get { return false; } }
+		public bool CanReplace { get { return false; } }
+		public bool CanShowProperties { get { return SelectedElement != null; } }
+
+		public void Undo() { }
+		public void Redo() { }
+		public void Cut() { }
+		public void Copy() { }
+		public void Paste() { }
+		public void SelectAll() { }
+		public void Find() { }
+		public void Replace() { }
+
+		public void Delete()
+		{
+			OnMenuDelete(this, EventArgs.Empty);
+		}
+
+		public void ShowProperties()
+		{
+			OnMenuCommand(mnuProperties, EventArgs.Empty);
+		}
+		#endregion
 	}
 }
