@@ -366,6 +366,32 @@ namespace GARRETRA.EG.SEGuide.Tests
 		}
 
 		[Fact]
+		public void DataWhoseFileIsGoneSaysSoInsteadOfOpening()
+		{
+			Ui.Run(delegate
+			{
+				string cars = Write(NewFolder(), "cars.gds", "Make$,Price\nFord,10\n");
+				MainForm form = OpenWithNewProject();
+				AnswerFileDialog(cars);
+				AnswerOpenOrImport(false, DialogResult.OK);
+				ClickMenu(form, "File", "Open", "From My Computer");
+				ClickMenu(form, "Window", "Close All");
+				File.Delete(cars);
+				string message = null;
+				Ui.OnNextDialog(delegate (Form f) { return f.GetType().Name == "MessageBoxForm"; }, delegate (Form f)
+				{
+					message = (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+					f.DialogResult = DialogResult.OK;
+				});
+				Flow(form).ProcessView.RaiseFlowEvent(ProcessFlowEventType.ViewOutput, Labelled(form, "cars"), null);
+				Assert.StartsWith("The data \"cars\" can't be read", message);
+				Assert.Contains(cars, message);
+				Assert.Empty(form.MdiChildren);
+				CloseMainWindow(form);
+			});
+		}
+
+		[Fact]
 		public void ChoosingImportAtThePromptImportsTheFile()
 		{
 			Ui.Run(delegate
