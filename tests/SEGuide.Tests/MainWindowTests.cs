@@ -51,6 +51,9 @@ namespace GARRETRA.EG.SEGuide.Tests
 				System.IO.File.Delete(state);
 			typeof(MainForm).GetField("bWelcomedAlready", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
 			MainForm form = last = new MainForm(options);
+			// A window closed before its first idle pass does not make it (its start-up, the welcome
+			// window) after it is gone.
+			form.Disposed += delegate { Application.Idle -= form.OnApplicationIdle; };
 			form.Show();
 			ListView tasksByName = Find<ListView>(Find<TaskListView>(form));
 			Assert.True(Ui.WaitFor(delegate { return tasksByName.Items.Count > 0; }, 20000), "the task list stays empty");
