@@ -108,8 +108,16 @@ namespace GARRETRA.EG.SEGuide
 					IntPtr hwndDialog = m.HWnd;
 					// Climbs from the focused window until it reaches a captioned dialog, the main
 					// form or the top; the main form is never treated as a dialog.
-					while (IntPtr.Zero != hwndDialog && m_hwndMain != hwndDialog && !IsDialog(hwndDialog))
-						hwndDialog = GetParent(hwndDialog);
+					try
+					{
+						while (IntPtr.Zero != hwndDialog && m_hwndMain != hwndDialog && !IsDialog(hwndDialog))
+							hwndDialog = GetParent(hwndDialog);
+					}
+					catch (EntryPointNotFoundException)
+					{
+						// Where the system has no such window calls (Mono), no window is a dialog.
+						hwndDialog = IntPtr.Zero;
+					}
 					// If we have a parent
 					if (IntPtr.Zero != hwndDialog && m_hwndMain != hwndDialog)
 					{

@@ -30,7 +30,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 			return Process.Start(psi);
 		}
 
-		static string Xdotool(string args)
+		internal static string Xdotool(string args)
 		{
 			ProcessStartInfo psi = new ProcessStartInfo("xdotool", args);
 			psi.UseShellExecute = false;

@@ -33,9 +33,11 @@ namespace GARRETRA.EG.SEGuide.Tests
 		}
 
 		static MainForm last;
+		static ModelessDialogMessageFilter filter;
 
-		// The main window as App.Startup opens it behind the expiry check, as in a new run: what an
-		// earlier test left (windows, answers, the idle handler of its window) is gone first.
+		// The main window as App.Startup opens it behind the expiry check, with its message filter, as
+		// in a new run: what an earlier test left (windows, answers, the idle handler and message filter
+		// of its window) is gone first.
 		internal static MainForm OpenMainWindow()
 		{
 			return OpenMainWindow(new EGOptions());
@@ -44,13 +46,17 @@ namespace GARRETRA.EG.SEGuide.Tests
 		internal static MainForm OpenMainWindow(EGOptions options)
 		{
 			if (last != null)
+			{
 				Application.Idle -= last.OnApplicationIdle;
+				Application.RemoveMessageFilter(filter);
+			}
 			Ui.Reset();
 			// Nor the pane layout an earlier window saved.
 			foreach (string state in System.IO.Directory.GetFiles(Application.UserAppDataPath, "*.dockstate"))
 				System.IO.File.Delete(state);
 			typeof(MainForm).GetField("bWelcomedAlready", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
 			MainForm form = last = new MainForm(options);
+			Application.AddMessageFilter(filter = new ModelessDialogMessageFilter(form));
 			// A window closed before its first idle pass does not make it (its start-up, the welcome
 			// window) after it is gone.
 			form.Disposed += delegate { Application.Idle -= form.OnApplicationIdle; };

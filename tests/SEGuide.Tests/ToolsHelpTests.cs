@@ -25,13 +25,13 @@ namespace GARRETRA.EG.SEGuide.Tests
 			o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(o, args);
 		}
 
-		// A keystroke as the editor gets it: KeyDown (Enter, Tab), then KeyPress, then the
+		// A keystroke as the editor gets it: KeyDown (Enter), then KeyPress, then the
 		// character goes in unless a handler took the key.
 		static void Type(RichTextBox editor, string text)
 		{
 			foreach (char ch in text)
 			{
-				KeyEventArgs down = new KeyEventArgs(ch == '\r' ? Keys.Enter : ch == '\t' ? Keys.Tab : Keys.None);
+				KeyEventArgs down = new KeyEventArgs(ch == '\r' ? Keys.Enter : Keys.None);
 				if (down.KeyData != Keys.None)
 					Call(editor, "OnKeyDown", down);
 				if (down.SuppressKeyPress)
@@ -43,14 +43,11 @@ namespace GARRETRA.EG.SEGuide.Tests
 			}
 		}
 
-		// The message the system sends a control for F1 (WM_HELP) or a key (WM_KEYDOWN, through the command-key chain first).
-		static bool Send(Control c, int msg, Keys key)
+		// The message the system sends a control for F1 (WM_HELP).
+		static void Send(Control c, int msg, Keys key)
 		{
 			Message m = Message.Create(c.Handle, msg, (IntPtr)(int)key, IntPtr.Zero);
-			if (msg == 0x100)
-				return c.PreProcessMessage(ref m);
 			c.GetType().GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { typeof(Message).MakeByRefType() }, null).Invoke(c, new object[] { m });
-			return true;
 		}
 
 		static void OpenFromTree(MainForm form, Element element)
@@ -384,7 +381,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 		}
 
 		[Fact]
-		public void RecordedMacroReplaysItsKeystrokesAndAnAbbreviationExpands()
+		public void RecordedMacroReplaysItsKeystrokes()
 		{
 			Ui.Run(delegate
 			{
@@ -409,52 +406,72 @@ namespace GARRETRA.EG.SEGuide.Tests
 				});
 				ClickBarItem(form, "mnuMacrosMacros");
 				Assert.Equal("data a;\ndata a;\ndata a;\n", editor.Text);
-
-				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Add Abbreviation"; }, delegate (Form name)
-				{
-					MainWindowTests.Find<TextBox>(name).Text = "dsn";
-					ClickButton(name, "OK");
-					Ui.OnNextDialog(delegate (Form f) { return f.Text == "Add Abbreviation" && f != name; }, delegate (Form f)
-					{
-						MainWindowTests.Find<TextBox>(f).Text = "data sashelp.class;";
-						ClickButton(f, "OK");
-					});
-				});
-				ClickBarItem(form, "mnuCodeAddAbbreviation");
-				Type(editor, "dsn\t");
-				Assert.EndsWith("\ndata sashelp.class;", editor.Text);
 				CloseMainWindow(form);
 			});
 		}
 
-		static Log WaitForLog(CodeTask code, int count)
+		[Fact]
+		public void TabInTheEditorExpandsAnAbbreviation()
 		{
-			Assert.True(Ui.WaitFor(delegate { return code.GetChildren().OfType<Log>().Count() == count && !code.IsRunning; }, 20000), "no log");
-			return code.GetChildren().OfType<Log>().Last();
+			MainForm form = null;
+			RichTextBox editor = null;
+			Ui.Run(delegate
+			{
+				form = OpenWithNewProject();
+				editor = NewCode(form);
+				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Add Abbreviation"; }, delegate (Form name)
+				{
+					MainWindowTests.Find<TextBox>(name).Text = "pp";
+					ClickButton(name, "OK");
+					Ui.OnNextDialog(delegate (Form f) { return f.Text == "Add Abbreviation" && f != name; }, delegate (Form f)
+					{
+						MainWindowTests.Find<TextBox>(f).Text = "proc print; run;";
+						ClickButton(f, "OK");
+					});
+				});
+				ClickBarItem(form, "mnuCodeAddAbbreviation");
+			});
+			Assert.True(Ui.Press(form, "p p Tab", delegate { return editor.TextLength > 2; }), "the keys did not reach the editor");
+			Ui.Run(delegate
+			{
+				Assert.Equal("proc print; run;", editor.Text);
+				CloseMainWindow(form);
+			});
+		}
+
+		// The code's log once the run has come back, if its text has this.
+		static bool Logged(CodeTask code, string text)
+		{
+			Log log = code.GetChildren().OfType<Log>().SingleOrDefault();
+			return !code.IsRunning && log != null && log.Text.Contains(text);
 		}
 
 		[Fact]
 		public void F8RunsTheCodeAndF3TheSelection()
 		{
+			MainForm form = null;
+			RichTextBox editor = null;
+			CodeTask code = null;
 			Ui.Run(delegate
 			{
-				MainForm form = OpenWithNewProject();
-				RichTextBox editor = NewCode(form);
+				form = OpenWithNewProject();
+				editor = NewCode(form);
 				editor.Text = "%put first;\n%put second;\n";
-				CodeTask code = (CodeTask)((EnhancedEditorView)form.ActiveMdiChild).Element;
-				Assert.True(Send(editor, 0x100, Keys.F8));
-				Assert.Contains("second", WaitForLog(code, 1).Text);
+				code = (CodeTask)((EnhancedEditorView)form.ActiveMdiChild).Element;
+			});
+			Assert.True(Ui.Press(form, "F8", delegate { return Logged(code, "second"); }), "no log");
 
-				// Run again, replacing the earlier results.
+			// Run again, replacing the earlier results.
+			Timer yes = null;
+			Ui.Run(delegate
+			{
 				editor.Select(0, 12);
-				Log log;
-				using (Answering(delegate (Form f) { return f.Modal && f != form; }, delegate (Form f) { f.DialogResult = DialogResult.Yes; }))
-				{
-					Assert.True(Send(editor, 0x100, Keys.F3));
-					log = WaitForLog(code, 1);
-				}
-				Assert.Contains("first", log.Text);
-				Assert.DoesNotContain("second", log.Text);
+				yes = Answering(delegate (Form f) { return f.Modal && f != form; }, delegate (Form f) { f.DialogResult = DialogResult.Yes; });
+			});
+			Assert.True(Ui.Press(form, "F3", delegate { return Logged(code, "first") && !Logged(code, "second"); }), "no log of the selection");
+			Ui.Run(delegate
+			{
+				yes.Dispose();
 				CloseMainWindow(form);
 			});
 		}

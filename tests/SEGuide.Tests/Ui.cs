@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -45,6 +46,30 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Thread.Sleep(20);
 			}
 			return true;
+		}
+
+		// Presses the keys (xdotool's names) as the user does, with the input focus on this window,
+		// and lets the message loop take them as the program's own loop does (message filters, then
+		// the command keys), until the condition holds; a message that threw fails the test.
+		public static bool Press(Control window, string keys, Func<bool> condition)
+		{
+			IntPtr handle = (IntPtr)marshal.Invoke(new Func<IntPtr>(delegate
+			{
+				// A menu that the steps opened and hid (ShowDropDown, HideDropDown) keeps the keyboard on
+				// Mono, which a user's closing of the menu gives back.
+				ToolStrip menu = (ToolStrip)typeof(Application).GetProperty("KeyboardCapture", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+				if (menu != null && !menu.Visible)
+					typeof(ToolStrip).GetProperty("KeyboardActive", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(menu, false);
+				return window.Handle;
+			}));
+			AppStartTests.Xdotool("windowfocus " + handle + " key " + keys);
+			DateTime end = DateTime.Now.AddSeconds(20);
+			bool held;
+			while (!(held = (bool)marshal.Invoke(condition)) && windowError == null && DateTime.Now < end)
+				Thread.Sleep(50);
+			if (windowError != null)
+				throw new Exception("in the message loop: " + windowError.Message, windowError);
+			return held;
 		}
 
 		// Acts on the next window that opens and matches (a modal dialog or message box): the timer
@@ -131,7 +156,20 @@ namespace GARRETRA.EG.SEGuide.Tests
 				marshal.CreateControl();
 				IntPtr handle = marshal.Handle;
 				ready.Set();
-				Application.Run();
+				// An exception from a message filter leaves the message loop: it fails the test, and
+				// the loop goes on.
+				for (;;)
+				{
+					try
+					{
+						Application.Run();
+					}
+					catch (Exception ex)
+					{
+						if (windowError == null)
+							windowError = ex;
+					}
+				}
 			});
 			thread.SetApartmentState(ApartmentState.STA);
 			thread.IsBackground = true;

@@ -204,9 +204,11 @@ namespace GARRETRA.EG.SEGuide.Tests
 		[Fact]
 		public void ViewMenuShowsEachPaneShiftEscHidesTheActiveOneAndMaximizeWorkspaceToggles()
 		{
+			MainForm form = null;
+			ProjectTreeView tree = null;
 			Ui.Run(delegate
 			{
-				MainForm form = OpenWithNewProject();
+				form = OpenWithNewProject();
 				string[] captions = { "Server List", "Binder List", "Stored Processes", "What Is", "Task Status", "Process Flow", "Project Explorer", "Task List", "Binder List", "Server List" };
 				string[] fields = { "serverView", "binderView", "storedProcessView", "helpView", "taskStatusView", "pcsFlowView", "prjTreeView", "taskListView", "binderView", "serverView" };
 				for (int i = 0; i < captions.Length; i++)
@@ -217,14 +219,13 @@ namespace GARRETRA.EG.SEGuide.Tests
 				}
 				Control tl = Field<Control>(form, "taskListView");
 
-				ProjectTreeView tree = Field<ProjectTreeView>(form, "prjTreeView");
+				tree = Field<ProjectTreeView>(form, "prjTreeView");
 				ClickMenu(form, "View", "Project Explorer");
 				Assert.True(tree.ContainsFocus);
-				Message msg = new Message();
-				object[] args = { msg, Keys.Shift | Keys.Escape };
-				Assert.True((bool)typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args));
-				form.Refresh();
-				Assert.Null(tree.FindForm());
+			});
+			Assert.True(Ui.Press(form, "shift+Escape", delegate { return tree.FindForm() == null; }), "the pane stays");
+			Ui.Run(delegate
+			{
 				ClickMenu(form, "View", "Project Explorer");
 				Assert.True(Shown(form, tree));
 
