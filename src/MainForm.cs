@@ -432,10 +432,13 @@ namespace GARRETRA.EG.SEGuide
 			Application.ApplicationExit += new EventHandler(OnApplicationExit);
 			dockingManager.NewDockStateEndLoad += new EventHandler(OnNewDockStateEndLoad);
 			HelpRequested += new HelpEventHandler(OnHelpRequested);
-			// F1 on a pane asks for the pane's own topic (the form alone would only see itself).
+			// F1 on a pane asks for the pane's own topic (the form alone would only see itself). Mono
+			// hands the request to the focused control alone, not on to its parents: the controls in a
+			// pane ask for the pane's topic too.
 			foreach (Control pane in new Control[] { prjTreeView, pcsFlowView, taskListView, taskStatusView, serverView, binderView, storedProcessView })
 			{
 				pane.HelpRequested += new HelpEventHandler(OnHelpRequested);
+				PassHelpToPane(pane, pane);
 			}
 			taskListView.LostFocus += new EventHandler(OnTaskListViewLostFocus);
 			serverView.HandleCreated += new EventHandler(HandleSdsViewHandleCreated);
@@ -449,6 +452,15 @@ namespace GARRETRA.EG.SEGuide
 			App.mainform = this;
 			workerThread = new Thread(new ThreadStart(StartupStuff));
 			workerThread.Start();
+		}
+
+		private void PassHelpToPane(Control pane, Control parent)
+		{
+			foreach (Control inner in parent.Controls)
+			{
+				inner.HelpRequested += delegate (object sender, HelpEventArgs e) { OnHelpRequested(pane, e); };
+				PassHelpToPane(pane, inner);
+			}
 		}
 
 		private TaskListView.StandardTaskEntry StdTask(Guid guid, string nameKey, EGCommonImages.IMAGEID image)

@@ -43,10 +43,10 @@ namespace GARRETRA.EG.SEGuide.Tests
 			}
 		}
 
-		// The message the system sends a control for F1 (WM_HELP).
-		static void Send(Control c, int msg, Keys key)
+		// The message the system sends a window for F1 (WM_HELP).
+		static void SendHelp(Control c)
 		{
-			Message m = Message.Create(c.Handle, msg, (IntPtr)(int)key, IntPtr.Zero);
+			Message m = Message.Create(c.Handle, 0x53, IntPtr.Zero, IntPtr.Zero);
 			c.GetType().GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { typeof(Message).MakeByRefType() }, null).Invoke(c, new object[] { m });
 		}
 
@@ -62,13 +62,28 @@ namespace GARRETRA.EG.SEGuide.Tests
 			return form.project.GetElementList().OfType<T>().ToList();
 		}
 
+		static Form HelpViewer()
+		{
+			return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Help" && f.Visible);
+		}
+
 		// What the help stand-in shows, and the viewer closed.
 		static string HelpShown()
 		{
-			Form viewer = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Help" && f.Visible);
+			Form viewer = HelpViewer();
 			Assert.NotNull(viewer);
 			string text = MainWindowTests.Find<TextBox>(viewer).Text;
 			viewer.Close();
+			return text;
+		}
+
+		// F1 pressed in the pane that View > pane puts the focus in: the help shown.
+		static string F1(MainForm form, string pane)
+		{
+			Ui.Run(delegate { ClickMenu(form, "View", pane); });
+			Assert.True(Ui.Press(form, "F1", delegate { return HelpViewer() != null; }), "no help");
+			string text = null;
+			Ui.Run(delegate { text = HelpShown(); });
 			return text;
 		}
 
@@ -288,9 +303,10 @@ namespace GARRETRA.EG.SEGuide.Tests
 		[Fact]
 		public void HelpTopicsTutorialAboutWebPagesAndF1OnAPane()
 		{
+			MainForm form = null;
 			Ui.Run(delegate
 			{
-				MainForm form = OpenWithNewProject();
+				form = OpenWithNewProject();
 				ClickBarItem(form, "barItem22");
 				Assert.Equal("Help file: " + OnlineHelp.EGHelpFile + "\r\nContents", HelpShown());
 				ClickBarItem(form, "barItem23");
@@ -305,11 +321,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				ClickBarItem(form, "barItem24");
 				Assert.Contains("Version " + typeof(MainForm).Assembly.GetName().Version, about);
 
-				Send(MainWindowTests.Find<TaskListView>(form), 0x53, Keys.F1);
-				Assert.EndsWith("Topic 1003: LogView", HelpShown());
-				Send(MainWindowTests.Find<ProjectTreeView>(form), 0x53, Keys.F1);
-				Assert.EndsWith("Topic 1001: ProjectTreeView", HelpShown());
-				Send(form, 0x53, Keys.F1);
+				SendHelp(form);
 				Assert.EndsWith("Topic 1000: Topics", HelpShown());
 
 				// The web-page items go to the system's launcher. Mono's shell execute starts a URL as a program
@@ -345,8 +357,10 @@ namespace GARRETRA.EG.SEGuide.Tests
 					Environment.SetEnvironmentVariable("PATH", path);
 					Directory.Delete(launcher, true);
 				}
-				CloseMainWindow(form);
 			});
+			Assert.EndsWith("Topic 1003: LogView", F1(form, "Task List"));
+			Assert.EndsWith("Topic 1001: ProjectTreeView", F1(form, "Project Explorer"));
+			Ui.Run(delegate { CloseMainWindow(form); });
 		}
 
 		[Fact]
