@@ -669,6 +669,10 @@ namespace GARRETRA.EG.SEGuide
 
 					if (settings.MainFormWindowState == FormWindowState.Normal)
 					{
+						// The saved place and size stand: no default start position moves the window and no
+						// scaling to the font (AutoScaleBaseSize) widens it when it loads.
+						base.StartPosition = FormStartPosition.Manual;
+						base.AutoScale = false;
 						base.Size      = new  System.Drawing.Size(settings.MainFormWidth, settings.MainFormHeight);
 						base.Location  = new  System.Drawing.Point(settings.MainFormLeft, settings.MainFormTop);
 					}

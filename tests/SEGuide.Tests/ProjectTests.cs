@@ -349,8 +349,11 @@ namespace GARRETRA.EG.SEGuide.Tests
 						Assert.True(File.Exists(EGEnvironment.ApplicationDataFolder + @"\" + name), name);
 					// The next start is a new process: nothing kept in memory, the welcome window not yet shown.
 					ProjectCollection.TaskInfo = null;
-					typeof(MainForm).GetField("bWelcomedAlready", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 
+					// The window comes back where and as large as it was left.
+					form = MainWindowTests.OpenMainWindow();
+					Assert.Equal(FormWindowState.Normal, form.WindowState);
+					Assert.Equal(new System.Drawing.Rectangle(40, 30, 900, 700), form.Bounds);
 					ArrayList listed = new ArrayList();
 					Ui.OnNextDialog(delegate (Form f) { return f is WelcomeForm; }, delegate (Form f)
 					{
@@ -360,13 +363,6 @@ namespace GARRETRA.EG.SEGuide.Tests
 						AnswerFileDialog(path, "Open");
 						ButtonOf(f, "Open Project...").PerformClick();
 					});
-					// The window is placed as it was left before it is shown (then Mono's placement and scaling apply).
-					form = new MainForm(new EGOptions());
-					Assert.Equal(FormWindowState.Normal, form.WindowState);
-					Assert.Equal(new System.Drawing.Rectangle(40, 30, 900, 700), form.Bounds);
-					form.Show();
-					ListView tasks = MainWindowTests.Find<ListView>(MainWindowTests.Find<TaskListView>(form));
-					Assert.True(Ui.WaitFor(delegate { return tasks.Items.Count > 0; }, 20000), "start-up does not end");
 					Idle(form);
 					Ui.Disarm();
 					Assert.Equal(new object[] { path }, listed.ToArray());
