@@ -25,13 +25,13 @@ namespace GARRETRA.EG.SEGuide.Tests
 			o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, args.Select(a => a.GetType()).ToArray(), null).Invoke(o, args);
 		}
 
-		// A keystroke as the editor gets it: KeyDown (Enter, Tab), then KeyPress, then the
+		// A keystroke as the editor gets it: KeyDown (Enter), then KeyPress, then the
 		// character goes in unless a handler took the key.
 		static void Type(RichTextBox editor, string text)
 		{
 			foreach (char ch in text)
 			{
-				KeyEventArgs down = new KeyEventArgs(ch == '\r' ? Keys.Enter : ch == '\t' ? Keys.Tab : Keys.None);
+				KeyEventArgs down = new KeyEventArgs(ch == '\r' ? Keys.Enter : Keys.None);
 				if (down.KeyData != Keys.None)
 					Call(editor, "OnKeyDown", down);
 				if (down.SuppressKeyPress)
@@ -43,14 +43,11 @@ namespace GARRETRA.EG.SEGuide.Tests
 			}
 		}
 
-		// The message the system sends a control for F1 (WM_HELP) or a key (WM_KEYDOWN, through the command-key chain first).
-		static bool Send(Control c, int msg, Keys key)
+		// The message the system sends a window for F1 (WM_HELP).
+		static void SendHelp(Control c)
 		{
-			Message m = Message.Create(c.Handle, msg, (IntPtr)(int)key, IntPtr.Zero);
-			if (msg == 0x100)
-				return c.PreProcessMessage(ref m);
+			Message m = Message.Create(c.Handle, 0x53, IntPtr.Zero, IntPtr.Zero);
 			c.GetType().GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance, null, new Type[] { typeof(Message).MakeByRefType() }, null).Invoke(c, new object[] { m });
-			return true;
 		}
 
 		static void OpenFromTree(MainForm form, Element element)
@@ -65,13 +62,28 @@ namespace GARRETRA.EG.SEGuide.Tests
 			return form.project.GetElementList().OfType<T>().ToList();
 		}
 
+		static Form HelpViewer()
+		{
+			return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Help" && f.Visible);
+		}
+
 		// What the help stand-in shows, and the viewer closed.
 		static string HelpShown()
 		{
-			Form viewer = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Help" && f.Visible);
+			Form viewer = HelpViewer();
 			Assert.NotNull(viewer);
 			string text = MainWindowTests.Find<TextBox>(viewer).Text;
 			viewer.Close();
+			return text;
+		}
+
+		// F1 pressed in the pane that View > pane puts the focus in: the help shown.
+		static string F1(MainForm form, string pane)
+		{
+			Ui.Run(delegate { ClickMenu(form, "View", pane); });
+			Assert.True(Ui.Press(form, "F1", delegate { return HelpViewer() != null; }), "no help");
+			string text = null;
+			Ui.Run(delegate { text = HelpShown(); });
 			return text;
 		}
 
@@ -291,9 +303,10 @@ namespace GARRETRA.EG.SEGuide.Tests
 		[Fact]
 		public void HelpTopicsTutorialAboutWebPagesAndF1OnAPane()
 		{
+			MainForm form = null;
 			Ui.Run(delegate
 			{
-				MainForm form = OpenWithNewProject();
+				form = OpenWithNewProject();
 				ClickBarItem(form, "barItem22");
 				Assert.Equal("Help file: " + OnlineHelp.EGHelpFile + "\r\nContents", HelpShown());
 				ClickBarItem(form, "barItem23");
@@ -308,11 +321,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				ClickBarItem(form, "barItem24");
 				Assert.Contains("Version " + typeof(MainForm).Assembly.GetName().Version, about);
 
-				Send(MainWindowTests.Find<TaskListView>(form), 0x53, Keys.F1);
-				Assert.EndsWith("Topic 1003: LogView", HelpShown());
-				Send(MainWindowTests.Find<ProjectTreeView>(form), 0x53, Keys.F1);
-				Assert.EndsWith("Topic 1001: ProjectTreeView", HelpShown());
-				Send(form, 0x53, Keys.F1);
+				SendHelp(form);
 				Assert.EndsWith("Topic 1000: Topics", HelpShown());
 
 				// The web-page items go to the system's launcher. Mono's shell execute starts a URL as a program
@@ -348,8 +357,10 @@ namespace GARRETRA.EG.SEGuide.Tests
 					Environment.SetEnvironmentVariable("PATH", path);
 					Directory.Delete(launcher, true);
 				}
-				CloseMainWindow(form);
 			});
+			Assert.EndsWith("Topic 1003: LogView", F1(form, "Task List"));
+			Assert.EndsWith("Topic 1001: ProjectTreeView", F1(form, "Project Explorer"));
+			Ui.Run(delegate { CloseMainWindow(form); });
 		}
 
 		[Fact]
@@ -384,7 +395,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 		}
 
 		[Fact]
-		public void RecordedMacroReplaysItsKeystrokesAndAnAbbreviationExpands()
+		public void RecordedMacroReplaysItsKeystrokes()
 		{
 			Ui.Run(delegate
 			{
@@ -409,52 +420,72 @@ namespace GARRETRA.EG.SEGuide.Tests
 				});
 				ClickBarItem(form, "mnuMacrosMacros");
 				Assert.Equal("data a;\ndata a;\ndata a;\n", editor.Text);
-
-				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Add Abbreviation"; }, delegate (Form name)
-				{
-					MainWindowTests.Find<TextBox>(name).Text = "dsn";
-					ClickButton(name, "OK");
-					Ui.OnNextDialog(delegate (Form f) { return f.Text == "Add Abbreviation" && f != name; }, delegate (Form f)
-					{
-						MainWindowTests.Find<TextBox>(f).Text = "data work.cars;";
-						ClickButton(f, "OK");
-					});
-				});
-				ClickBarItem(form, "mnuCodeAddAbbreviation");
-				Type(editor, "dsn\t");
-				Assert.EndsWith("\ndata work.cars;", editor.Text);
 				CloseMainWindow(form);
 			});
 		}
 
-		static Log WaitForLog(CodeTask code, int count)
+		[Fact]
+		public void TabInTheEditorExpandsAnAbbreviation()
 		{
-			Assert.True(Ui.WaitFor(delegate { return code.GetChildren().OfType<Log>().Count() == count && !code.IsRunning; }, 20000), "no log");
-			return code.GetChildren().OfType<Log>().Last();
+			MainForm form = null;
+			RichTextBox editor = null;
+			Ui.Run(delegate
+			{
+				form = OpenWithNewProject();
+				editor = NewCode(form);
+				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Add Abbreviation"; }, delegate (Form name)
+				{
+					MainWindowTests.Find<TextBox>(name).Text = "pp";
+					ClickButton(name, "OK");
+					Ui.OnNextDialog(delegate (Form f) { return f.Text == "Add Abbreviation" && f != name; }, delegate (Form f)
+					{
+						MainWindowTests.Find<TextBox>(f).Text = "proc print; run;";
+						ClickButton(f, "OK");
+					});
+				});
+				ClickBarItem(form, "mnuCodeAddAbbreviation");
+			});
+			Assert.True(Ui.Press(form, "p p Tab", delegate { return editor.TextLength > 2; }), "the keys did not reach the editor");
+			Ui.Run(delegate
+			{
+				Assert.Equal("proc print; run;", editor.Text);
+				CloseMainWindow(form);
+			});
+		}
+
+		// The code's log once the run has come back, if its text has this.
+		static bool Logged(CodeTask code, string text)
+		{
+			Log log = code.GetChildren().OfType<Log>().SingleOrDefault();
+			return !code.IsRunning && log != null && log.Text.Contains(text);
 		}
 
 		[Fact]
 		public void F8RunsTheCodeAndF3TheSelection()
 		{
+			MainForm form = null;
+			RichTextBox editor = null;
+			CodeTask code = null;
 			Ui.Run(delegate
 			{
-				MainForm form = OpenWithNewProject();
-				RichTextBox editor = NewCode(form);
+				form = OpenWithNewProject();
+				editor = NewCode(form);
 				editor.Text = "%put first;\n%put second;\n";
-				CodeTask code = (CodeTask)((EnhancedEditorView)form.ActiveMdiChild).Element;
-				Assert.True(Send(editor, 0x100, Keys.F8));
-				Assert.Contains("second", WaitForLog(code, 1).Text);
+				code = (CodeTask)((EnhancedEditorView)form.ActiveMdiChild).Element;
+			});
+			Assert.True(Ui.Press(form, "F8", delegate { return Logged(code, "second"); }), "no log");
 
-				// Run again, replacing the earlier results.
+			// Run again, replacing the earlier results.
+			Timer yes = null;
+			Ui.Run(delegate
+			{
 				editor.Select(0, 12);
-				Log log;
-				using (Answering(delegate (Form f) { return f.Modal && f != form; }, delegate (Form f) { f.DialogResult = DialogResult.Yes; }))
-				{
-					Assert.True(Send(editor, 0x100, Keys.F3));
-					log = WaitForLog(code, 1);
-				}
-				Assert.Contains("first", log.Text);
-				Assert.DoesNotContain("second", log.Text);
+				yes = Answering(delegate (Form f) { return f.Modal && f != form; }, delegate (Form f) { f.DialogResult = DialogResult.Yes; });
+			});
+			Assert.True(Ui.Press(form, "F3", delegate { return Logged(code, "first") && !Logged(code, "second"); }), "no log of the selection");
+			Ui.Run(delegate
+			{
+				yes.Dispose();
 				CloseMainWindow(form);
 			});
 		}
