@@ -236,16 +236,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				ClickBarItem(form, "mnuCubeBookmark");
 
 				// Create Measure asks for a name, then for its expression.
-				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Create Measure"; }, delegate (Form name)
-				{
-					MainWindowTests.Find<TextBox>(name).Text = "Double";
-					ClickButton(name, "OK");
-					Ui.OnNextDialog(delegate (Form f) { return f.Text == "Create Measure" && f != name; }, delegate (Form f)
-					{
-						MainWindowTests.Find<TextBox>(f).Text = "Sales * 2";
-						ClickButton(f, "OK");
-					});
-				});
+				AnswerNameThenText("Create Measure", "Double", "Sales * 2");
 				ClickBarItem(form, "mnuCubeCreateMeasure");
 				Assert.Equal("Apples Pears|East: 32 8|West: 6 14", Crosstab(view));
 

@@ -99,6 +99,21 @@ namespace GARRETRA.EG.SEGuide.Tests
 			Application.DoEvents();
 		}
 
+		// Answers a two-step input with this caption: the name in the first window, then the text in the next.
+		public static void AnswerNameThenText(string caption, string name, string text)
+		{
+			Ui.OnNextDialog(delegate (Form f) { return f.Text == caption; }, delegate (Form first)
+			{
+				MainWindowTests.Find<TextBox>(first).Text = name;
+				ClickButton(first, "OK");
+				Ui.OnNextDialog(delegate (Form f) { return f.Text == caption && f != first; }, delegate (Form f)
+				{
+					MainWindowTests.Find<TextBox>(f).Text = text;
+					ClickButton(f, "OK");
+				});
+			});
+		}
+
 		// Acts on each window that opens and matches, until the returned timer is disposed.
 		public static Timer Answering(Predicate<Form> match, Action<Form> answer)
 		{

@@ -433,16 +433,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 			{
 				form = OpenWithNewProject();
 				editor = NewCode(form);
-				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Add Abbreviation"; }, delegate (Form name)
-				{
-					MainWindowTests.Find<TextBox>(name).Text = "pp";
-					ClickButton(name, "OK");
-					Ui.OnNextDialog(delegate (Form f) { return f.Text == "Add Abbreviation" && f != name; }, delegate (Form f)
-					{
-						MainWindowTests.Find<TextBox>(f).Text = "proc print; run;";
-						ClickButton(f, "OK");
-					});
-				});
+				AnswerNameThenText("Add Abbreviation", "pp", "proc print; run;");
 				ClickBarItem(form, "mnuCodeAddAbbreviation");
 			});
 			Assert.True(Ui.Press(form, "p p Tab", delegate { return editor.TextLength > 2; }), "the keys did not reach the editor");
