@@ -957,6 +957,10 @@ namespace GARRETRA.EG.SEGuide
                 {
                     try
                     {
+                        // As with Save, the open view first hands over its edits.
+                        ElementView view = FindElementViewEx(e);
+                        if (view != null)
+                            view.Flush();
                         ret = savableElement.SaveAs(result);
                     }
                     catch (ElementException ex)

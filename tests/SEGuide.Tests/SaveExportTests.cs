@@ -209,6 +209,10 @@ namespace GARRETRA.EG.SEGuide.Tests
 				grid.Rows[2].Cells[1].Value = 30.0;
 				ClickMenu(form, "File", "Save " + data.Label);
 				Assert.Equal("Make$,Price\nFiat,10\nAudi,20\nSaab,30\n", File.ReadAllText(Path.Combine(dir, "cars.gds")));
+				grid.Rows[1].Cells[0].Value = "Opel";
+				SaveTo(Path.Combine(dir, "cars2"));
+				ClickMenu(form, "File", "Save " + data.Label + " As...");
+				Assert.Equal("Make$,Price\nFiat,10\nOpel,20\nSaab,30\n", File.ReadAllText(Path.Combine(dir, "cars2.gds")));
 			});
 		}
 
