@@ -46,6 +46,8 @@ namespace GARRETRA.EG.ProjectElementViews
 		private OlapCube cube;
 		private DataTable facts;
 		private ArrayList measures = new ArrayList();
+		// One row: a cell's sums of the cube's measures, and the computed measures worked out from them.
+		private DataTable cell = new DataTable();
 		private int measure;
 		private string filter = string.Empty;
 		private Axis rows;
@@ -82,6 +84,11 @@ namespace GARRETRA.EG.ProjectElementViews
 			}
 			facts = cube.Facts.Copy();
 			measures.AddRange(cube.Measures);
+			foreach (string m in cube.Measures)
+			{
+				cell.Columns.Add(m, typeof(double));
+			}
+			cell.Rows.Add(cell.NewRow());
 			rows = new Axis(0);
 			cols = new Axis(cube.Dimensions.Length > 1 ? 1 : -1);
 
@@ -197,23 +204,42 @@ namespace GARRETRA.EG.ProjectElementViews
 			get { return (string)measures[measure]; }
 		}
 
+		// The cube's measures are summed over the cell's facts; a computed measure is worked out
+		// from those sums. A cell with no facts holds 0.
 		private double Sum(DataRow[] data, string[] rowPath, string[] colPath)
 		{
-			double sum = 0;
+			double[] sums = new double[cube.Measures.Length];
+			bool any = false;
 			string[] rowLevels = rows.Dim < 0 ? null : Levels(rows.Dim);
 			string[] colLevels = cols.Dim < 0 ? null : Levels(cols.Dim);
 			foreach (DataRow row in data)
 			{
 				if ((rowLevels == null || Matches(row, rowLevels, rowPath)) && (colLevels == null || Matches(row, colLevels, colPath)))
 				{
-					object v = row[MeasureName];
-					if (v != DBNull.Value)
+					any = true;
+					for (int m = 0; m < sums.Length; m++)
 					{
-						sum += Convert.ToDouble(v, CultureInfo.InvariantCulture);
+						object v = row[cube.Measures[m]];
+						if (v != DBNull.Value)
+						{
+							sums[m] += Convert.ToDouble(v, CultureInfo.InvariantCulture);
+						}
 					}
 				}
 			}
-			return sum;
+			if (measure < sums.Length)
+			{
+				return sums[measure];
+			}
+			if (!any)
+			{
+				return 0;
+			}
+			for (int m = 0; m < sums.Length; m++)
+			{
+				cell.Rows[0][m] = sums[m];
+			}
+			return Convert.ToDouble(cell.Rows[0][MeasureName], CultureInfo.InvariantCulture);
 		}
 
 		private DataRow[] FilteredFacts()
@@ -661,7 +687,7 @@ namespace GARRETRA.EG.ProjectElementViews
 			ViewInputDialog.Ask(this, "MDX", "The query for this view:", Mdx, true);
 		}
 
-		// A measure computed from the others, e.g. Sales - Cost.
+		// A measure computed from the others, e.g. Sales - Cost or Revenue / Units.
 		public void CreateMeasure()
 		{
 			string name = ViewInputDialog.Ask(this, "Create Measure", "Name of the new measure:", "Measure" + (measures.Count + 1));
@@ -682,6 +708,7 @@ namespace GARRETRA.EG.ProjectElementViews
 			}
 			try
 			{
+				cell.Columns.Add(name, typeof(double), expression.Trim());
 				facts.Columns.Add(name, typeof(double), expression.Trim());
 			}
 			catch (Exception e)

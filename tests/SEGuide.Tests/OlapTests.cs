@@ -21,13 +21,14 @@ namespace GARRETRA.EG.SEGuide.Tests
 			"dimension Geography: Region, City\n" +
 			"dimension Product: Product\n" +
 			"measure Sales\n" +
+			"measure Units\n" +
 			"data\n" +
-			"Region,City,Product,Sales\n" +
-			"East,Boston,Apples,10\n" +
-			"East,Boston,Pears,4\n" +
-			"East,Albany,Apples,6\n" +
-			"West,Denver,Pears,7\n" +
-			"West,Reno,Apples,3\n";
+			"Region,City,Product,Sales,Units\n" +
+			"East,Boston,Apples,10,4\n" +
+			"East,Boston,Pears,4,2\n" +
+			"East,Albany,Apples,6,4\n" +
+			"West,Denver,Pears,7,7\n" +
+			"West,Reno,Apples,3,3\n";
 
 		// A server of its own (settings file and root folder) holding the cube "Sales".
 		static string UseCubeServer()
@@ -239,6 +240,12 @@ namespace GARRETRA.EG.SEGuide.Tests
 				AnswerNameThenText("Create Measure", "Double", "Sales * 2");
 				ClickBarItem(form, "mnuCubeCreateMeasure");
 				Assert.Equal("Apples Pears|East: 32 8|West: 6 14", Crosstab(view));
+				// A ratio is worked out from the cell's sums (16 / 8), drilled or not; a cell with no facts holds 0.
+				AnswerNameThenText("Create Measure", "Price", "Sales / Units");
+				ClickBarItem(form, "mnuCubeCreateMeasure");
+				SelectRow(view, "East");
+				ClickBarItem(form, "mnuCubeExpand");
+				Assert.Equal("Apples Pears|East: 2 2|Albany: 1.5 0|Boston: 2.5 2|West: 1 1", Crosstab(view));
 
 				// The view manager lists the bookmark; choosing it brings its view back.
 				ClickBarItem(form, "mnuCubeViewManager");
@@ -300,7 +307,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				});
 				ClickBarItem(form, "mnuQueryCreateActiveData");
 				Assert.Equal(new string[] { "Sales(Cubes) slice" }, tables.ToArray());
-				Assert.Equal(new string[] { "Region", "City", "Product", "Sales" }, columns.ToArray());
+				Assert.Equal(new string[] { "Region", "City", "Product", "Sales", "Units" }, columns.ToArray());
 			});
 		}
 
