@@ -77,10 +77,19 @@ namespace GARRETRA.EG.Controls
 			{
 				return null;
 			}
+			// Packaged already: the items, and what a packaged shortcut points to.
+			ArrayList packaged = new ArrayList(publisher.PackageToPublish.Items);
+			foreach (Element e in publisher.PackageToPublish.Items)
+			{
+				if (e is ShortCutToElement)
+				{
+					packaged.Add(((ShortCutToElement)e).ReferenceElement);
+				}
+			}
 			ArrayList candidates = new ArrayList();
 			foreach (Element e in project.GetElementList())
 			{
-				if (e != publisher.Owner && e.Type != ElementType.ProcessFlow && !(e is ShortCutToElement) && !publisher.PackageToPublish.Items.Contains(e))
+				if (e != publisher.Owner && e.Type != ElementType.ProcessFlow && !(e is ShortCutToElement) && !packaged.Contains(e))
 				{
 					candidates.Add(e);
 				}

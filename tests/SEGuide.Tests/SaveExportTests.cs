@@ -334,6 +334,16 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Assert.Equal(code.ID, action.Parent);
 				Assert.Equal("Reports", action.thePublisher.Channel);
 				Assert.Contains("1 of 1 items published.", ((Log)action.GetChildren()[0]).Text);
+
+				// The data's shortcut from the tree: the data it points to is not offered again.
+				Ui.OnNextDialog(delegate (Form f) { return f is PublishWizard; }, delegate (Form f) { ButtonOf(f, "Add...").PerformClick(); });
+				Ui.OnNextDialog(delegate (Form f) { return f.Text == "Add Items"; }, delegate (Form f)
+				{
+					Assert.False(MainWindowTests.Find<CheckedListBox>(f).Items.Contains(data.ReferenceElement), "the data is offered again");
+					ButtonOf(f, "Cancel").PerformClick();
+					Ui.OnNextDialog(delegate (Form w) { return w is PublishWizard; }, delegate (Form w) { ButtonOf(w, "Cancel").PerformClick(); });
+				});
+				TreeCommand(form, data, "Publish...");
 			});
 		}
 
