@@ -29,6 +29,10 @@ namespace GARRETRA.EG.SEGuide.Tests
 				catch (Exception ex) { error = ex; }
 				if (error == null)
 					error = windowError;
+				// Mono's drawing library can free memory twice when the finalizer thread deletes fonts
+				// while this thread draws: the run's garbage is finalized here, with this thread waiting.
+				GC.Collect();
+				GC.WaitForPendingFinalizers();
 			}));
 			if (error != null)
 				throw new Exception("on the UI thread: " + error.Message, error);
