@@ -265,10 +265,11 @@ namespace GARRETRA.EG.SEGuide
 					string[] versblocks = version.Split(new char[] { '.' }, 3);
 					if (versblocks.GetLength(0) > 2)
 					{
-						// Both parts are compared separately, so "10.50.1" fails because its minor
-						// part is below 100. Convert.ToInt32 throws on a piece that is not a
+						// Version 9.100 or later: any major part above 9, or 9 with a minor part
+						// of at least 100. Convert.ToInt32 throws on a piece that is not a
 						// number, and nothing here catches it.
-						if (Convert.ToInt32(versblocks[0]) >= 9 && Convert.ToInt32(versblocks[1]) >= 100)
+						int major = Convert.ToInt32(versblocks[0]);
+						if (major > 9 || major == 9 && Convert.ToInt32(versblocks[1]) >= 100)
 							bvalid = true;
 					}
 				}
@@ -579,7 +580,7 @@ namespace GARRETRA.EG.SEGuide
 			IWin32Window owningWindow = null;
 			if (mainform != null && mainform.IsHandleCreated)
 			{
-				if (!mainform.IsHandleCreated)
+				if (mainform.IsHandleCreated)
 				{
 					owningWindow = mainform;
 				}
@@ -869,6 +870,7 @@ namespace GARRETRA.EG.SEGuide
 						// once it is up.
 						if (dmr.SendToFirstMember((int)eMessages.OpenFile, setting.value))
 						{
+							dmr.Dispose();
 							Application.Exit();
 							bRet = false;
 							break;				// don't want to run the app because there was a command-line switch
@@ -990,6 +992,7 @@ namespace GARRETRA.EG.SEGuide
 						Trace.WriteLine("Error getting process moules", AppTraceSwitch.DisplayName);
 						Trace.WriteLine(exMods.ToString(), AppTraceSwitch.DisplayName);
 					}
+					p.Dispose();
 
 					Trace.WriteLine("", AppTraceSwitch.DisplayName);
 					Trace.WriteLine(".NET environment", AppTraceSwitch.DisplayName);
@@ -1429,8 +1432,8 @@ namespace GARRETRA.EG.SEGuide
 			}
 
 			/// <summary>
-			/// This is a plain suffix test that ignores case. "notes.thtml" matches "html", and
-			/// "x.htm" fails for "html" but passes for "htm", which IsHtmlFile checks first.
+			/// The extension after the last dot, ignoring case. "notes.thtml" does not match "html",
+			/// and "x.htm" fails for "html" but passes for "htm", which IsHtmlFile checks first.
 			/// </summary>
 			public static bool FileHasExtension(string fileName, string extension)
 			{
@@ -1441,7 +1444,7 @@ namespace GARRETRA.EG.SEGuide
 
 				string upperName = fileName.ToUpper();
 				string upperExt = extension.ToUpper();
-				if (upperName.EndsWith(upperExt))
+				if (upperName.EndsWith("." + upperExt))
 				{
 					return true;
 				}

@@ -40,7 +40,7 @@ namespace GARRETRA.EG.SEGuide
 				{
 					if (rk != null)
 					{
-						regCodeBase = ( rk != null ) ? (string)rk.GetValue(null) : String.Empty;
+						regCodeBase = ( rk != null ) ? (string)rk.GetValue(null, String.Empty) : String.Empty;
 						if (regCodeBase != String.Empty)
 						{
 							FileInfo f = new FileInfo(regCodeBase);
@@ -70,7 +70,7 @@ namespace GARRETRA.EG.SEGuide
 				{
 					if (rk != null)
 					{
-						regCodeBase = (rk != null) ? (string)rk.GetValue(null) : String.Empty;
+						regCodeBase = (rk != null) ? (string)rk.GetValue(null, String.Empty) : String.Empty;
 						if (regCodeBase != String.Empty)
 						{
 							FileInfo f = new FileInfo(regCodeBase);

@@ -73,7 +73,7 @@ namespace GARRETRA.EG.SEGuide
 				throw new ArgumentNullException("onClickEventHandler");
 			}
 
-			if(onClickEventHandler == null)
+			if(onSelectEventHandler == null)
 			{
 				throw new ArgumentNullException("onSelectEventHandler");
 			}
@@ -127,7 +127,7 @@ namespace GARRETRA.EG.SEGuide
 					{
 						ParentBarItem newParent = new ParentBarItem();
 
-						if(child.Attributes.Count > 0)
+						if(child.Attributes["NAME"] != null)
 						{
 							// if the XmlNode has a name attribute
 							// use it for the text on the new parent
@@ -259,6 +259,13 @@ namespace GARRETRA.EG.SEGuide
 				foreach(BarItem item in deleteList)
 				{
 					list.Remove(item);
+				}
+
+				// A run of separators at the end, [A, -, -], loses only its last one in a pass,
+				// so the list is scanned again until nothing is removed.
+				if(deleteList.Count > 0)
+				{
+					RemoveSeparators(list);
 				}
 			}
 		}
@@ -476,6 +483,8 @@ namespace GARRETRA.EG.SEGuide
 					}
 				}
             
+				// A task the user may not run left its slot empty.
+				items = Array.FindAll(items, delegate(BarItem b) { return b != null; });
 				if(items.Length > 0)
 				{
 					barManager.Items.AddRange(items);

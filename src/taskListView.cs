@@ -201,13 +201,13 @@ namespace GARRETRA.EG.SEGuide
 							header = tasksByCategoryList.AddHeader(cn);
 
 							// The extra data tasks go first under the Data header, before any
-							// registry task in it. Unlike the icons below, these bitmaps are not
-							// tracked for disposal.
+							// registry task in it. Like the icons below, these bitmaps are freed by
+							// Clear or Dispose.
 							if (category.ToLower().CompareTo(dataStr.ToLower()) == 0)
 							{
 								foreach (StandardTaskEntry stde in additionalDataTasks)
 								{
-									tasksByCategoryList.AddLink(header, stde.name, stde.icon.ToBitmap(), stde.guid);
+									tasksByCategoryList.AddLink(header, stde.name, tasksByCategoryImagesToDispose.AddImage(stde.icon.ToBitmap()), stde.guid);
 								}
 							}
 						}
@@ -432,6 +432,7 @@ namespace GARRETRA.EG.SEGuide
 			// and 32 * 4 = 128, and the remainder is dropped.
 			tasksByNameList.Columns[0].Width = tasksByNameList.Width / 10 * 6;
 			tasksByNameList.Columns[1].Width = tasksByNameList.Width / 10 * 4;
+			base.OnLoad(e);
 		}
 
 		protected override void Dispose( bool disposing )

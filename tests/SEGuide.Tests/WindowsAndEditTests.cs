@@ -517,6 +517,23 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Assert.Contains(Path.Combine(folder, "report.pdf"), File.ReadAllText(opened));
 				Assert.Single(form.MdiChildren);
 
+				// The internal viewer asks first when the PDF control's key names no file.
+				string key = @"SOFTWARE\Classes\CLSID\{CA8A9780-280D-11CF-A24D-444553540000}";
+				Microsoft.Win32.Registry.LocalMachine.CreateSubKey(key + @"\InprocServer32").Close();
+				Field<EGOptions>(form, "options").PdfViewer = ViewerType.InternalViewer;
+				bool asked = false;
+				Answer(Field<string>(form, "appName"), delegate (Form f) { asked = true; f.DialogResult = DialogResult.No; });
+				try
+				{
+					TreeCommand(form, "report.pdf", "Open");
+				}
+				finally
+				{
+					Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(key, false);
+				}
+				Assert.True(asked, "no question about the missing PDF viewer");
+				Assert.Single(form.MdiChildren);
+
 				Add(form, TextFile(folder, "letter.rtf", "{\\rtf1\\ansi Hello letter\\par}"));
 				TreeCommand(form, "letter.rtf", "Open");
 				OfficeDocView letter = Assert.IsType<OfficeDocView>(form.ActiveMdiChild);
