@@ -113,14 +113,14 @@ namespace GARRETRA.EG.SEGuide
                                     System.Diagnostics.Trace.WriteLine(e2.ToString());
                                     e2 = e2.InnerException;
                                 }
+                                // No mail goes out with a file that was never written.
+                                return;
                             }
                             finally
                             {
                                 this.Cursor = curs;
                             }
 
-                            // The mail is still sent after a failed export, so the attachment path
-                            // may point to a file that was never written.
                             StringCollection toParams = new StringCollection();
                             toParams.Add(tempFilename);
                             StringCollection emptyList = new StringCollection();
@@ -284,6 +284,8 @@ namespace GARRETRA.EG.SEGuide
                         // This is a shortcut and the link to the underling data node is broken.
                         // Ignore the node. Not fatal and although I don't know if it can happen it could.
                         // There should not be short cuts to temporary data in the repository.
+                        tempData.RemoveAt(0);
+                        continue;
                     }
 
                     // Starts as Cancel so that an item which is not temporary never takes any of

@@ -303,9 +303,8 @@ namespace GARRETRA.EG.SEGuide
 			
 				if(bindings != null)
 				{
-					// Each binding may expand to several elements; every one of them is written to
-					// slot j, so the slot holds the last element.
-					dataElements = new ICanBeInputData[bindings.Length];
+					// Each binding may expand to several elements; every one of them is returned.
+					ArrayList found = new ArrayList();
 					for(int j=0; j < bindings.Length; j++)
 					{
 						ArrayList bindingElements = GetDataElementsFromOpenName(bindings[j]);
@@ -342,9 +341,10 @@ namespace GARRETRA.EG.SEGuide
 								}
 							}
 
-                            dataElements[j] = el as ICanBeInputData;
+                            found.Add(el as ICanBeInputData);
 						}
 					}
+					dataElements = (ICanBeInputData[])found.ToArray(typeof(ICanBeInputData));
 				}
 			return dataElements;
 		}
@@ -716,6 +716,9 @@ namespace GARRETRA.EG.SEGuide
 				{
 					if(dlg != null)
 						dlg.Dispose();
+					// The BeginTask of an existing task above is ended on every path.
+					if(!bAddToProject)
+						at.EndTask();
 				}
 			}
 		}

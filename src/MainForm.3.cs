@@ -279,7 +279,7 @@ namespace GARRETRA.EG.SEGuide
 				// file name.
 				filePath = openName.ToString();
 			}
-			Cursor previousCursor = Cursor.Current;
+			Cursor previousCursor = this.Cursor;
 			try
 			{
 				this.Cursor = Cursors.WaitCursor;

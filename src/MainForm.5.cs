@@ -393,6 +393,8 @@ namespace GARRETRA.EG.SEGuide
 
 			Element element = null;
             ArrayList elements = GetDataElementsFromOpenName(on);
+            // The caller's choice holds for every item; the flag itself is set for the return.
+            bool bThrowEx = bAlreadyInProjectThrowEx;
 
 
             // When several sheets were chosen, only the last element added is returned.
@@ -422,7 +424,7 @@ namespace GARRETRA.EG.SEGuide
                                 {
                                     if (ex.Type == ElementExceptionType.AlreadyMember)
                                     {
-                                        if (bAlreadyInProjectThrowEx)
+                                        if (bThrowEx)
                                         {
                                             // The rethrow is caught by the outer handler just
                                             // below, which shows the "data exists" message instead

@@ -133,6 +133,9 @@ namespace GARRETRA.EG.SEGuide
                                 try
                                 {
                                     foundShortCut = project.AddData(rawData, false, this.activeContainer);
+                                    // createInput marks that this call added the shortcut, so a
+                                    // cancelled task also removes the input it created.
+                                    createInput = true;
                                 }
                                 catch (ElementException eex)
                                 {
@@ -145,9 +148,6 @@ namespace GARRETRA.EG.SEGuide
                                     else
                                         throw eex;
                                 }
-                                // createInput marks that this call added the shortcut, so a
-                                // cancelled task also removes the input it created.
-                                createInput = true;
                             }
                             if (foundShortCut != null)
                                 inputData = foundShortCut;

@@ -327,6 +327,8 @@ namespace GARRETRA.EG.SEGuide
                      panel.ImageList.Images[tpa.ImageIndex] = tempImage.ToBitmap();
                      panel.Invalidate();
                      panel.Update();
+                     tempImage.Dispose();
+                     icon.Dispose();
                    }
                 }
             }

@@ -588,7 +588,7 @@ namespace GARRETRA.EG.SEGuide
                     break;
 
                 case TreeViewEventType.CreateProcessFlow:
-                    OpenNewProject();
+                    AddNewProcessFlow();
                     break;
 
                 case TreeViewEventType.ActiveElementChanged:

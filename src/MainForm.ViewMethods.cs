@@ -590,12 +590,16 @@ namespace GARRETRA.EG.SEGuide
 							// gets its own copy, and the tab's slot in the shared image list is
 							// replaced in place. Invalidate followed by Update repaints the tab
 							// strip immediately rather than on the next paint cycle.
-							Icon tabIcon = new Icon((Icon)elementIcon.Clone(), 16, 16);
+							Icon elementClone = (Icon)elementIcon.Clone();
+							Icon tabIcon = new Icon(elementClone, 16, 16);
 							Syncfusion.Windows.Forms.Tools.MDITabPanel mdiTabPanel = tabbedMDIManager.GetTabHostFromForm(view).MDITabPanel;
 							Syncfusion.Windows.Forms.Tools.TabPageAdv tabPage = mdiTabPanel.GetTabPageAdvFromForm(view);
 							mdiTabPanel.ImageList.Images[tabPage.ImageIndex] = tabIcon.ToBitmap();
 							mdiTabPanel.Invalidate();
 							mdiTabPanel.Update();
+							tabIcon.Dispose();
+							elementClone.Dispose();
+							elementIcon.Dispose();
 						}
 					}
 				}

@@ -293,7 +293,7 @@ namespace GARRETRA.EG.SEGuide {
         }
 
         private void OnShowFAQWebPage(object sender, System.EventArgs e) {
-            System.Diagnostics.Process.Start("http://www.analytics-vendor.example/eguide");
+            System.Diagnostics.Process.Start("http://www.analytics-vendor.example/service/techsup/faq");
         }
 
         private void OnShowFeedBackWebPage(object sender, System.EventArgs e) {
@@ -389,12 +389,13 @@ namespace GARRETRA.EG.SEGuide {
                                            App.AppTraceSwitch.DisplayName);
                     }
                 }
-                // Save is only ever enabled here, never disabled. Once set, it stays enabled after
-                // selecting an element that cannot be saved, until a None-type element is
-                // selected.
                 if (enableSaveMenu) {
                     mnuFileSave.Enabled = true;
                     mnuFileSave.Text = string.Format(resStrings.GetString("FileSave.EnabledText"), el.Label);
+                }
+                else {
+                    mnuFileSave.Enabled = false;
+                    mnuFileSave.Text = resStrings.GetString("FileSave.DisabledText");
                 }
 
                 if (isaveable != null && isaveable.CanSaveAs) {
@@ -881,15 +882,6 @@ namespace GARRETRA.EG.SEGuide {
                 return;
             }
 
-            // Stop the background worker before any project or job teardown. Abort raises
-            // ThreadAbortException in it with SHUTDOWN_WORKER_MSG as state, and Join blocks until
-            // it has finished unwinding. That way no worker code is still touching the project or
-            // docking windows when they are closed and disposed below.
-            if (workerThread.IsAlive) {
-                workerThread.Abort(SHUTDOWN_WORKER_MSG);
-                workerThread.Join();
-            }
-
             if (e.Cancel && !Validate()) {
                 e.Cancel = false;
             }
@@ -901,13 +893,14 @@ namespace GARRETRA.EG.SEGuide {
                 e.Cancel = true;
             }
             else if (jobManager != null && jobManager.ActiveJobCount > 0) {
-                StopJobForm stopForm;
-                stopForm = new StopJobForm(jobManager);
-                // The job count is read again after StopJobForm is constructed. Any job still
-                // active then keeps the window open, because closing would dispose UI that job
-                // events still post to.
-                if (jobManager.ActiveJobCount > 0) {
-                    e.Cancel = true;
+                using (StopJobForm stopForm = new StopJobForm(jobManager)) {
+                    stopForm.ShowDialog();
+                    // The job count is read again after the user has closed StopJobForm. Any job
+                    // still active then keeps the window open, because closing would dispose UI
+                    // that job events still post to.
+                    if (jobManager.ActiveJobCount > 0) {
+                        e.Cancel = true;
+                    }
                 }
             }
 
@@ -919,6 +912,16 @@ namespace GARRETRA.EG.SEGuide {
 
                 // if the form will close then we need to save some parameters
                 if (!e.Cancel) {
+                    // Stop the background worker once nothing can cancel the close, so a cancelled
+                    // close leaves it running. Abort raises ThreadAbortException in it with
+                    // SHUTDOWN_WORKER_MSG as state, and Join blocks until it has finished
+                    // unwinding. That way no worker code is still touching the docking windows
+                    // when they are disposed below.
+                    if (workerThread.IsAlive) {
+                        workerThread.Abort(SHUTDOWN_WORKER_MSG);
+                        workerThread.Join();
+                    }
+
                     // We're not going to be reused so dispose of everything.
                     Hide();
                     // Restore the normal layout before the docking windows are disposed. Once the

@@ -191,6 +191,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				MainWindowTests.Find<RichTextBox>(form.ActiveMdiChild).Text = "%put changed;\n";
 				ClickMenu(form, "File", "Save " + code.Label);
 				Assert.Equal("%put changed;\n", File.ReadAllText(file));
+				Assert.False(MenuItem(form, "File", "Save").Enabled);
 			});
 		}
 

@@ -10,6 +10,7 @@ using System.Xml;
 using GARRETRA.EG.AddIns.Management;
 using GARRETRA.EG.Controls.EGProjectTreeView;
 using GARRETRA.EG.DataAccess.DmBridgeToCom;
+using GARRETRA.EG.DataAccess.OpenDialogs;
 using GARRETRA.EG.ProjectElements;
 using GARRETRA.EG.ProjectElements.Forms;
 using GARRETRA.EG.Utilities;
@@ -216,10 +217,22 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Assert.True(asked, "the task did not ask for its input data");
 				Assert.Empty(Items<EGTask>(form));
 
-				OpenData(form, "CLASS");
+				Element data = OpenData(form, "CLASS");
 				Ui.OnNextDialog(delegate (Form f) { return f.Text == "One-Way Frequencies"; }, delegate (Form f) { ClickButton(f, "Cancel"); });
 				ClickMenu(form, "Summarize", "One-Way Frequencies...");
 				Assert.Empty(Items<EGTask>(form));
+
+				// On output data of a data set the project already holds, the task takes the project's
+				// shortcut to it, and a cancelled task leaves that shortcut in the project.
+				ClickMenu(form, "File", "New", "Code");
+				CodeTask code = Items<CodeTask>(form)[0];
+				MainWindowTests.Find<TextBoxBase>(form.ActiveMdiChild).Text = "data mylib.class; set mylib.class; run;";
+				ClickMenu(form, "Code", "Run on Local");
+				OutputData output = WaitForChild<OutputData>(code);
+				Assert.True(Ui.WaitFor(delegate { return typeof(MainForm).GetField("activeData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form) == output; }, 5000));
+				Ui.OnNextDialog(delegate (Form f) { return f.Text == "One-Way Frequencies"; }, delegate (Form f) { ClickButton(f, "Cancel"); });
+				ClickMenu(form, "Summarize", "One-Way Frequencies...");
+				Assert.True(form.project.ContainsElement(data), "the cancelled task took the data's shortcut out of the project");
 			});
 		}
 
@@ -309,6 +322,15 @@ namespace GARRETRA.EG.SEGuide.Tests
 			});
 		}
 
+		static void OpenFromTree(MainForm form, Element element)
+		{
+			ProjectTreeView tree = MainWindowTests.Find<ProjectTreeView>(form);
+			tree.ActiveElement = element;
+			foreach (MenuItem item in tree.ContextMenu.MenuItems)
+				if (item.Text == "&Open")
+					item.PerformClick();
+		}
+
 		[Fact]
 		public void ExistingQueryTakesMoreDataFromTheProjectThroughItsAddDataCallback()
 		{
@@ -329,11 +351,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 					shownTables = MainWindowTests.Find<ListBox>(f).Items.Count;
 					ClickButton(f, "Save");
 				});
-				ProjectTreeView tree = MainWindowTests.Find<ProjectTreeView>(form);
-				tree.ActiveElement = query;
-				foreach (MenuItem item in tree.ContextMenu.MenuItems)
-					if (item.Text == "&Open")
-						item.PerformClick();
+				OpenFromTree(form, query);
 				Assert.Equal(2, shownTables);
 				Assert.Equal(2, query.InputData.Count);
 				Assert.Contains("FROM MYLIB.CLASS t1, MYLIB.MORE t2", query.SubmitString);
@@ -364,6 +382,33 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Assert.Equal(5, rows.Rows.Count);
 				Assert.Equal("Ann", rows.Rows[0]["Name"]);
 				Assert.Equal("Eve", rows.Rows[4]["Name"]);
+
+				// Reopened, it takes a table of a database file and keeps it when saved; reopened again
+				// and cancelled, it goes back to what was saved.
+				string db = Path.Combine(root, "shop.db");
+				File.WriteAllText(db, "[STOCK]\nName$,Age\nPen,5\n");
+				Ui.OnNextDialog(delegate (Form f) { return f is AppendPanelStack; }, delegate (Form f)
+				{
+					AnswerAddData("My Computer", null);
+					Ui.OnNextDialog(delegate (Form g) { return g.GetType().FullName.StartsWith("System.Windows.Forms.CommonDialog"); }, delegate (Form g)
+					{
+						FileName(g).Text = db;
+						ClickButton(g, "Open");
+					});
+					Ui.OnNextDialog(delegate (Form g) { return g is SheetSelector; }, delegate (Form g)
+					{
+						MainWindowTests.Find<ListBox>(g).SetSelected(0, true);
+						ClickButton(g, "OK");
+					});
+					ClickButton(f, "Add...");
+					Ui.OnNextDialog(delegate (Form m) { return m.GetType().Name == "MessageBoxForm"; }, delegate (Form m) { m.DialogResult = DialogResult.Yes; });
+					ClickButton(f, "Save");
+				});
+				OpenFromTree(form, task);
+				Assert.Equal(3, task.InputData.Count);
+				Ui.OnNextDialog(delegate (Form f) { return f is AppendPanelStack; }, delegate (Form f) { ClickButton(f, "Cancel"); });
+				OpenFromTree(form, task);
+				Assert.Equal(3, task.InputData.Count);
 			});
 		}
 

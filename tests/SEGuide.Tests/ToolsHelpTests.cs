@@ -327,7 +327,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				// The web-page items go to the system's launcher. Mono's shell execute starts a URL as a program
 				// found on PATH (its xdg-open branch starts nothing), so a stand-in browser that keeps the address
 				// is put there under each address, one folder each, the last first (one address is a folder of another).
-				string[] pages = { "http://www.analytics-vendor.example/eguide", "http://www.analytics-vendor.example/ts", "http://www.analytics-vendor.example/eguide",
+				string[] pages = { "http://www.analytics-vendor.example/eguide", "http://www.analytics-vendor.example/ts", "http://www.analytics-vendor.example/service/techsup/faq",
 					"http://www.analytics-vendor.example/service/techsup/faq", "http://www.analytics-vendor.example" };
 				string launcher = Path.Combine(Path.GetTempPath(), "launcher" + Guid.NewGuid().ToString("N"));
 				string opened = Path.Combine(launcher, "opened.txt");

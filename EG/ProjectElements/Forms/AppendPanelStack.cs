@@ -95,7 +95,7 @@ namespace GARRETRA.EG.ProjectElements.Forms
 				return;
 			}
 			QueryBuilder.AddDataHow how = QueryBuilder.AddDataHow.Prompt;
-			ICanBeInputData[] added = addDataCallBack(this, true, true, false, ref how);
+			ICanBeInputData[] added = addDataCallBack(this, true, true, true, ref how);
 			if (added == null)
 			{
 				return;

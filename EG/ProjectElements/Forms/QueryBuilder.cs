@@ -256,7 +256,7 @@ namespace GARRETRA.EG.ProjectElements.Forms
 				return;
 			}
 			AddDataHow how = AddDataHow.Prompt;
-			ICanBeInputData[] added = addData(this, true, true, false, ref how);
+			ICanBeInputData[] added = addData(this, true, true, true, ref how);
 			if (added == null)
 			{
 				return;
