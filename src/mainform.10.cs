@@ -87,6 +87,9 @@ namespace GARRETRA.EG.SEGuide {
 
                     try {
                         newShortCut = project.AddData(activeTable, false, activeData.Container);
+                        // Remember the shortcut added for this query, so it can be told apart
+                        // from data the user already had.
+                        lstOfNewDataAddedToQuery.Add(newShortCut);
                     }
                     catch (ElementException e) {
                         // if the table is already in the project, we're ok, and can reuse it.
@@ -98,9 +101,6 @@ namespace GARRETRA.EG.SEGuide {
 
                     activeData = newShortCut;
                 };
-                // Remember the data added for this query, whether a slice or a shortcut, so it can
-                // be told apart from data the user already had.
-                lstOfNewDataAddedToQuery.Add(activeData);
             }
 
 

@@ -233,6 +233,9 @@ namespace GARRETRA.EG.SEGuide.Tests
 				Ui.OnNextDialog(delegate (Form f) { return f.Text == "One-Way Frequencies"; }, delegate (Form f) { ClickButton(f, "Cancel"); });
 				ClickMenu(form, "Summarize", "One-Way Frequencies...");
 				Assert.True(form.project.ContainsElement(data), "the cancelled task took the data's shortcut out of the project");
+				Ui.OnNextDialog(delegate (Form f) { return f is QueryBuilder; }, delegate (Form f) { ClickButton(f, "Cancel"); });
+				ClickMenu(form, "Data", "Filter and Query...");
+				Assert.True(form.project.ContainsElement(data), "the cancelled query took the data's shortcut out of the project");
 			});
 		}
 
