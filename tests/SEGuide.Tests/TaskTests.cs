@@ -113,8 +113,13 @@ namespace GARRETRA.EG.SEGuide.Tests
 			bool exists = false;
 			Element data = form.AddExistingData(new OpenName("garretra://Local/MYLIB/" + member), ref exists, false);
 			form.OnApplicationIdle(form, EventArgs.Empty);
-			Assert.Same(data, typeof(MainForm).GetField("activeData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+			Assert.Same(data, ActiveData(form));
 			return data;
+		}
+
+		static object ActiveData(MainForm form)
+		{
+			return typeof(MainForm).GetField("activeData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 		}
 
 		static List<T> Items<T>(MainForm form) where T : Element
@@ -229,7 +234,7 @@ namespace GARRETRA.EG.SEGuide.Tests
 				MainWindowTests.Find<TextBoxBase>(form.ActiveMdiChild).Text = "data mylib.class; set mylib.class; run;";
 				ClickMenu(form, "Code", "Run on Local");
 				OutputData output = WaitForChild<OutputData>(code);
-				Assert.True(Ui.WaitFor(delegate { return typeof(MainForm).GetField("activeData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form) == output; }, 5000));
+				Assert.True(Ui.WaitFor(delegate { return ActiveData(form) == output; }, 5000));
 				Ui.OnNextDialog(delegate (Form f) { return f.Text == "One-Way Frequencies"; }, delegate (Form f) { ClickButton(f, "Cancel"); });
 				ClickMenu(form, "Summarize", "One-Way Frequencies...");
 				Assert.True(form.project.ContainsElement(data), "the cancelled task took the data's shortcut out of the project");
