@@ -125,9 +125,7 @@ namespace GARRETRA.EG.SEGuide
 			{
 				if (AppTraceSwitch.TraceInfo)
 				{
-					EGEnvironment egEnv = new EGEnvironment();
-					string egEnvText = egEnv.ToString();
-                    Trace.WriteLine(egEnvText, AppTraceSwitch.DisplayName);
+					Trace.WriteLine(new EGEnvironment().ToString(), AppTraceSwitch.DisplayName);
 				}
 			}
 			catch (Exception exEgEnv)
@@ -181,8 +179,7 @@ namespace GARRETRA.EG.SEGuide
 				if (yesDispatchEditorMessages)
 				{
 					// Setup modeless dialog message dispatcher.
-					IMessageFilter imessageFilter = new ModelessDialogMessageFilter(form1);
-					Application.AddMessageFilter(imessageFilter);
+					Application.AddMessageFilter(new ModelessDialogMessageFilter(form1));
 					Trace.WriteLineIf(AppTraceSwitch.TraceVerbose, "Enhanced editor message filter is enabled.", AppTraceSwitch.DisplayName);
 					
 				}
@@ -727,8 +724,7 @@ namespace GARRETRA.EG.SEGuide
 							// Names are compared without regard to case.
 							if (string.Compare(valname, optvalname, true) == 0)
 							{
-								Setting s = new Setting(opt, val);
-								result.Add(s);
+								result.Add(new Setting(opt, val));
 
 								break;
 							}
@@ -737,8 +733,7 @@ namespace GARRETRA.EG.SEGuide
 
 							if (string.Compare(valname, optvalname, true) == 0)
 							{
-								Setting s = new Setting(opt, val);
-								result.Add(s);
+								result.Add(new Setting(opt, val));
 
 								break;
 							}
@@ -748,8 +743,7 @@ namespace GARRETRA.EG.SEGuide
 					}
 					else
 					{
-						Setting s = new Setting(null, arg);
-						result.Add(s);
+						result.Add(new Setting(null, arg));
 					}	
 				}
 			}
@@ -1088,7 +1082,7 @@ namespace GARRETRA.EG.SEGuide
 		internal class Util
 		{
 			/// <summary>
-			/// Shortcut names in the DM namespace are resolved to their target before the type
+			/// Shortcut names in the MetaServer namespace are resolved to their target before the type
 			/// checks run. The first matching check in this order wins, and Auto means no type was
 			/// recognized.
 			/// </summary>
@@ -1314,8 +1308,8 @@ namespace GARRETRA.EG.SEGuide
 
 				bool isvalid = false;
 
-				// Database namespaces always count as data. DM items count when they are datasets
-				// or tables, and DM and file-system files count only if DmBridge says so.
+				// Database namespaces always count as data. MetaServer items count when they are datasets
+				// or tables, and MetaServer and local files count only if DmBridge says so.
 				switch (OpenName.GetNamespace(fileName))
 				{
 					case OpenName.eNamespace.PostgreSQL:

@@ -181,7 +181,7 @@ namespace GARRETRA.EG.SEGuide
 													// The bitmap is tracked by _menuImagesToDispose so
 													// that it is released in Dispose, after the icon
 													// itself is freed by the using block.
-													_menuImageList.Images.Add(_menuImagesToDispose.AddImage((Image)(Bitmap.FromHicon(icon.Handle))));
+													_menuImageList.Images.Add(_menuImagesToDispose.AddImage(Bitmap.FromHicon(icon.Handle)));
 													item.ImageList = _menuImageList;
 													// The icon was just appended, so its index is the
 													// last one: the third icon added gets index 2.
@@ -342,23 +342,23 @@ namespace GARRETRA.EG.SEGuide
 						XmlAttribute attName = child.Attributes["NAME"];
 						if(attName != null)
 						{
-							string case_attName = attName.Value;
+							string menuName = attName.Value;
 							// The comparison is case-sensitive. Items under any other NAME are
 							// registered with barManager but are not placed in any of the exposed
 							// menus.
-							if(case_attName.CompareTo("Graph") == 0)
+							if(menuName.CompareTo("Graph") == 0)
 							{
 								mnuGraph.Items.AddRange(items);
 							}
-							else if(case_attName.CompareTo("Summarize") == 0)
+							else if(menuName.CompareTo("Summarize") == 0)
 							{
 								mnuSummarize.Items.AddRange(items);
 							}
-							else if(case_attName.CompareTo("Data") == 0)
+							else if(menuName.CompareTo("Data") == 0)
 							{
 								mnuData.Items.AddRange(items);
 							}
-							else if(case_attName.CompareTo("Analyze") == 0)
+							else if(menuName.CompareTo("Analyze") == 0)
 							{
 								mnuAnalyze.Items.AddRange(items);
 							}
@@ -476,7 +476,7 @@ namespace GARRETRA.EG.SEGuide
 						{
 							if(icon != null)
 							{
-								_addinImageList.Images.Add(_addinImagesToDispose.AddImage((Image)(Bitmap.FromHicon(icon.Handle))));
+								_addinImageList.Images.Add(_addinImagesToDispose.AddImage(Bitmap.FromHicon(icon.Handle)));
 								item.ImageIndex = _addinImageList.Images.Count - 1;
 							}
 						}

@@ -197,8 +197,7 @@ namespace GARRETRA.EG.SEGuide
 
 						if (header == null)
 						{
-							string cn = cultureInfo.TaskCategory;
-							header = tasksByCategoryList.AddHeader(cn);
+							header = tasksByCategoryList.AddHeader(cultureInfo.TaskCategory);
 
 							// The extra data tasks go first under the Data header, before any
 							// registry task in it. Like the icons below, these bitmaps are freed by
@@ -232,7 +231,7 @@ namespace GARRETRA.EG.SEGuide
 								tasksByCategoryList.AddLink(header,
 									cultureInfo.FriendlyName,
 									i,
-									(object)new Guid(task.Clsid));
+									new Guid(task.Clsid));
 							}
 							finally
 							{
