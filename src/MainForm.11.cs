@@ -300,7 +300,7 @@ namespace GARRETRA.EG.SEGuide
 
 		protected ElementView FindElementViewEx(ProjectElements.Element e)
 		{
-			ProjectElements.Element e2 = e;
+			ProjectElements.Element target = e;
 			// Output data is matched through its dataset. Output not yet created has no view to
 			// find. Shortcuts match their target. Doc builders never have a view.
 			if (e is OutputData)
@@ -310,11 +310,11 @@ namespace GARRETRA.EG.SEGuide
 				{
 					return null;
 				}
-				e2 = od.DataSet;
+				target = od.DataSet;
 			}
 			else if (e is ShortCutToData)
 			{
-				e2 = ((ShortCutToData)e).ReferenceElement;
+				target = ((ShortCutToData)e).ReferenceElement;
 			}
 			else if (e is DocBuilderElement)
 			{
@@ -328,17 +328,17 @@ namespace GARRETRA.EG.SEGuide
 					ElementView view = child as ElementView;
 					if (view != null)
 					{
-						ProjectElements.Element e3 = view.Element;
+						ProjectElements.Element viewElement = view.Element;
 						if (view.Element.Type == ElementType.OutputData)
 						{
-							e3 = ((ProjectElements.OutputData)view.Element).DataSet;
+							viewElement = ((ProjectElements.OutputData)view.Element).DataSet;
 						}
 						// Data views match on the same underlying data even when the view holds a
 						// different element. Other elements match only by reference.
-						if (e2.Type == ElementType.Data && e3.Type == ElementType.Data)
+						if (target.Type == ElementType.Data && viewElement.Type == ElementType.Data)
 						{
-							Data d1 = e2 as Data;
-							Data d2 = e3 as Data;
+							Data d1 = target as Data;
+							Data d2 = viewElement as Data;
 							if (d1.IsSameData(d2))
 							{
 								return view;
@@ -358,15 +358,15 @@ namespace GARRETRA.EG.SEGuide
 					ElementView view2 = child2 as ElementView;
 					if (view2 != null)
 					{
-						ProjectElements.Element e4 = view2.Element;
+						ProjectElements.Element viewElement = view2.Element;
 						if (view2.Element.Type == ElementType.OutputData)
 						{
-							e4 = ((ProjectElements.OutputData)view2.Element).DataSet;
+							viewElement = ((ProjectElements.OutputData)view2.Element).DataSet;
 						}
-						if (e2.Type == ElementType.Data && e4.Type == ElementType.Data)
+						if (target.Type == ElementType.Data && viewElement.Type == ElementType.Data)
 						{
-							Data d3 = e2 as Data;
-							Data d4 = e4 as Data;
+							Data d3 = target as Data;
+							Data d4 = viewElement as Data;
 							if (d3.IsSameData(d4))
 							{
 								return view2;

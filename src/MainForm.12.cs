@@ -891,10 +891,7 @@ namespace GARRETRA.EG.SEGuide
             // without blocking the raiser, and then re-enters this method there.
             if (this.InvokeRequired)
             {
-                JobServerExceptionEventHandler i
-                    = new JobServerExceptionEventHandler(JobManagerServerSessionReset);
-                object[] o = new object[]{sender, e};
-                this.BeginInvoke(i, o);
+                this.BeginInvoke(new JobServerExceptionEventHandler(JobManagerServerSessionReset), new object[]{sender, e});
                 return;
             }
 
@@ -917,9 +914,7 @@ namespace GARRETRA.EG.SEGuide
         {
             if (this.InvokeRequired)
             {
-                JobMessageEventHandler jmeh = new JobMessageEventHandler(JobManagerJobError);
-                object[] o = new object[]{sender, e};
-                this.BeginInvoke(jmeh, o);
+                this.BeginInvoke(new JobMessageEventHandler(JobManagerJobError), new object[]{sender, e});
                 return;
             }
 

@@ -42,7 +42,7 @@ namespace GARRETRA.EG.SEGuide
 		/// key makes its bool or int cast throw, and separator indexes must match each AddRange
 		/// list.
 		/// </summary>
-		private void InitializeComponentPart2()
+		private void InitializeFileAndEditMenus()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(MainForm));
 			// 

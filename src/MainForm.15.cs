@@ -34,19 +34,19 @@ namespace GARRETRA.EG.SEGuide
         /// cast throw at startup. Separator positions also come from resources and index into the
         /// Items arrays, so reordering an AddRange needs matching resource changes.
         /// </summary>
-        private void InitializeComponentPart3()
+        private void InitializeViewCodeAndDataMenus()
         {
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(MainForm));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)toolbarListBarItem1).IsRecentlyUsedItem = ((bool)(resources.GetObject("toolbarListBarItem1.IsRecentlyUsedItem")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)toolbarListBarItem1).PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("toolbarListBarItem1.PaintStyle")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.ParentBarItem)toolbarListBarItem1).ParentStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.ParentBarItemStyle)(resources.GetObject("toolbarListBarItem1.ParentStyle")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)toolbarListBarItem1).Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("toolbarListBarItem1.Shortcut")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)toolbarListBarItem1).ShortcutText = resources.GetString("toolbarListBarItem1.ShortcutText");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)toolbarListBarItem1).Text = resources.GetString("toolbarListBarItem1.Text");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)toolbarListBarItem1).Tooltip = resources.GetString("toolbarListBarItem1.Tooltip");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.ParentBarItem)toolbarListBarItem1).UsePartialMenus = ((bool)(resources.GetObject("toolbarListBarItem1.UsePartialMenus")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)toolbarListBarItem1).Visible = ((bool)(resources.GetObject("toolbarListBarItem1.Visible")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)toolbarListBarItem1).Selected += new System.EventHandler(OnMenuItemSelected);
+            toolbarListBarItem1.IsRecentlyUsedItem = ((bool)(resources.GetObject("toolbarListBarItem1.IsRecentlyUsedItem")));
+            toolbarListBarItem1.PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("toolbarListBarItem1.PaintStyle")));
+            toolbarListBarItem1.ParentStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.ParentBarItemStyle)(resources.GetObject("toolbarListBarItem1.ParentStyle")));
+            toolbarListBarItem1.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("toolbarListBarItem1.Shortcut")));
+            toolbarListBarItem1.ShortcutText = resources.GetString("toolbarListBarItem1.ShortcutText");
+            toolbarListBarItem1.Text = resources.GetString("toolbarListBarItem1.Text");
+            toolbarListBarItem1.Tooltip = resources.GetString("toolbarListBarItem1.Tooltip");
+            toolbarListBarItem1.UsePartialMenus = ((bool)(resources.GetObject("toolbarListBarItem1.UsePartialMenus")));
+            toolbarListBarItem1.Visible = ((bool)(resources.GetObject("toolbarListBarItem1.Visible")));
+            toolbarListBarItem1.Selected += new System.EventHandler(OnMenuItemSelected);
             //
             // mnuViewMaximizeContentView
             //
@@ -202,12 +202,12 @@ namespace GARRETRA.EG.SEGuide
             mnuViewHelpView.Click += new System.EventHandler(OnShowHelpView);
             mnuViewHelpView.Selected += new System.EventHandler(OnMenuItemSelected);
 
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCode).CategoryIndex = 4;
+            mnuCode.CategoryIndex = 4;
             mnuCode.CloseOnClick = ((bool)(resources.GetObject("mnuCode.CloseOnClick")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCode).Enabled = ((bool)(resources.GetObject("mnuCode.Enabled")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCode).ID = "Code";
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCode).ImageIndex = ((int)(resources.GetObject("mnuCode.ImageIndex")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCode).IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuCode.IsRecentlyUsedItem")));
+            mnuCode.Enabled = ((bool)(resources.GetObject("mnuCode.Enabled")));
+            mnuCode.ID = "Code";
+            mnuCode.ImageIndex = ((int)(resources.GetObject("mnuCode.ImageIndex")));
+            mnuCode.IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuCode.IsRecentlyUsedItem")));
             mnuCode.Items.AddRange(new Syncfusion.Windows.Forms.Tools.XPMenus.BarItem[] {
             this.mnuCodeRun,
             this.mnuCodeRunSelection,
@@ -215,18 +215,18 @@ namespace GARRETRA.EG.SEGuide
             this.mnuCodeSelectServer,
             this.mnuCodeEditorMacros,
             this.mnuCodeAddAbbreviation});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCode).PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuCode.PaintStyle")));
+            mnuCode.PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuCode.PaintStyle")));
             mnuCode.ParentStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.ParentBarItemStyle)(resources.GetObject("mnuCode.ParentStyle")));
             mnuCode.SeparatorIndices.AddRange(new int[] {
             ((int)(resources.GetObject("mnuCode.SeparatorIndices.SeparatorIndices"))),
             ((int)(resources.GetObject("mnuCode.SeparatorIndices.SeparatorIndices1")))});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCode).Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuCode.Shortcut")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCode).ShortcutText = resources.GetString("mnuCode.ShortcutText");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCode).Text = resources.GetString("mnuCode.Text");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCode).Tooltip = resources.GetString("mnuCode.Tooltip");
+            mnuCode.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuCode.Shortcut")));
+            mnuCode.ShortcutText = resources.GetString("mnuCode.ShortcutText");
+            mnuCode.Text = resources.GetString("mnuCode.Text");
+            mnuCode.Tooltip = resources.GetString("mnuCode.Tooltip");
             mnuCode.UsePartialMenus = ((bool)(resources.GetObject("mnuCode.UsePartialMenus")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCode).Visible = ((bool)(resources.GetObject("mnuCode.Visible")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCode).Selected += new System.EventHandler(this.OnMenuItemSelected);
+            mnuCode.Visible = ((bool)(resources.GetObject("mnuCode.Visible")));
+            mnuCode.Selected += new System.EventHandler(this.OnMenuItemSelected);
             //
             // mnuCodeRun
             //
@@ -298,28 +298,28 @@ namespace GARRETRA.EG.SEGuide
             //
             // mnuCodeEditorMacros
             //
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCodeEditorMacros).CategoryIndex = 11;
+            mnuCodeEditorMacros.CategoryIndex = 11;
             mnuCodeEditorMacros.CloseOnClick = ((bool)(resources.GetObject("mnuCodeEditorMacros.CloseOnClick")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCodeEditorMacros).Enabled = ((bool)(resources.GetObject("mnuCodeEditorMacros.Enabled")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCodeEditorMacros).ID = "EditorMacros";
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCodeEditorMacros).ImageIndex = ((int)(resources.GetObject("mnuCodeEditorMacros.ImageIndex")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCodeEditorMacros).IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuCodeEditorMacros.IsRecentlyUsedItem")));
+            mnuCodeEditorMacros.Enabled = ((bool)(resources.GetObject("mnuCodeEditorMacros.Enabled")));
+            mnuCodeEditorMacros.ID = "EditorMacros";
+            mnuCodeEditorMacros.ImageIndex = ((int)(resources.GetObject("mnuCodeEditorMacros.ImageIndex")));
+            mnuCodeEditorMacros.IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuCodeEditorMacros.IsRecentlyUsedItem")));
             mnuCodeEditorMacros.Items.AddRange(new Syncfusion.Windows.Forms.Tools.XPMenus.BarItem[] {
             this.mnuMacrosRecordNew,
             this.mnuMacrosRecordStop,
             this.mnuMacrosRunMacros,
             this.mnuMacrosMacros});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCodeEditorMacros).PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuCodeEditorMacros.PaintStyle")));
+            mnuCodeEditorMacros.PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuCodeEditorMacros.PaintStyle")));
             mnuCodeEditorMacros.ParentStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.ParentBarItemStyle)(resources.GetObject("mnuCodeEditorMacros.ParentStyle")));
             mnuCodeEditorMacros.SeparatorIndices.AddRange(new int[] {
             ((int)(resources.GetObject("mnuCodeEditorMacros.SeparatorIndices.SeparatorIndices")))});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCodeEditorMacros).Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuCodeEditorMacros.Shortcut")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCodeEditorMacros).ShortcutText = resources.GetString("mnuCodeEditorMacros.ShortcutText");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCodeEditorMacros).Text = resources.GetString("mnuCodeEditorMacros.Text");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCodeEditorMacros).Tooltip = resources.GetString("mnuCodeEditorMacros.Tooltip");
+            mnuCodeEditorMacros.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuCodeEditorMacros.Shortcut")));
+            mnuCodeEditorMacros.ShortcutText = resources.GetString("mnuCodeEditorMacros.ShortcutText");
+            mnuCodeEditorMacros.Text = resources.GetString("mnuCodeEditorMacros.Text");
+            mnuCodeEditorMacros.Tooltip = resources.GetString("mnuCodeEditorMacros.Tooltip");
             mnuCodeEditorMacros.UsePartialMenus = ((bool)(resources.GetObject("mnuCodeEditorMacros.UsePartialMenus")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCodeEditorMacros).Visible = ((bool)(resources.GetObject("mnuCodeEditorMacros.Visible")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuCodeEditorMacros).Selected += new System.EventHandler(this.OnMenuItemSelected);
+            mnuCodeEditorMacros.Visible = ((bool)(resources.GetObject("mnuCodeEditorMacros.Visible")));
+            mnuCodeEditorMacros.Selected += new System.EventHandler(this.OnMenuItemSelected);
             //
             // mnuMacrosRecordNew
             //
@@ -403,12 +403,12 @@ namespace GARRETRA.EG.SEGuide
             //
             // mnuData
             //
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuData).CategoryIndex = 3;
+            mnuData.CategoryIndex = 3;
             mnuData.CloseOnClick = ((bool)(resources.GetObject("mnuData.CloseOnClick")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuData).Enabled = ((bool)(resources.GetObject("mnuData.Enabled")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuData).ID = "Data";
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuData).ImageIndex = ((int)(resources.GetObject("mnuData.ImageIndex")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuData).IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuData.IsRecentlyUsedItem")));
+            mnuData.Enabled = ((bool)(resources.GetObject("mnuData.Enabled")));
+            mnuData.ID = "Data";
+            mnuData.ImageIndex = ((int)(resources.GetObject("mnuData.ImageIndex")));
+            mnuData.IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuData.IsRecentlyUsedItem")));
             mnuData.Items.AddRange(new Syncfusion.Windows.Forms.Tools.XPMenus.BarItem[] {
             this.mnuDataReadOnly,
             this.mnuQueryCreateActiveData,
@@ -416,19 +416,19 @@ namespace GARRETRA.EG.SEGuide
             this.mnuDataRows,
             this.mnuDataColumns,
             this.mnuDataAppendTable});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuData).PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuData.PaintStyle")));
+            mnuData.PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuData.PaintStyle")));
             mnuData.ParentStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.ParentBarItemStyle)(resources.GetObject("mnuData.ParentStyle")));
             mnuData.SeparatorIndices.AddRange(new int[] {
             ((int)(resources.GetObject("mnuData.SeparatorIndices.SeparatorIndices"))),
             ((int)(resources.GetObject("mnuData.SeparatorIndices.SeparatorIndices1"))),
             ((int)(resources.GetObject("mnuData.SeparatorIndices.SeparatorIndices2")))});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuData).Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuData.Shortcut")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuData).ShortcutText = resources.GetString("mnuData.ShortcutText");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuData).Text = resources.GetString("mnuData.Text");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuData).Tooltip = resources.GetString("mnuData.Tooltip");
+            mnuData.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuData.Shortcut")));
+            mnuData.ShortcutText = resources.GetString("mnuData.ShortcutText");
+            mnuData.Text = resources.GetString("mnuData.Text");
+            mnuData.Tooltip = resources.GetString("mnuData.Tooltip");
             mnuData.UsePartialMenus = ((bool)(resources.GetObject("mnuData.UsePartialMenus")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuData).Visible = ((bool)(resources.GetObject("mnuData.Visible")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuData).Selected += new System.EventHandler(this.OnMenuItemSelected);
+            mnuData.Visible = ((bool)(resources.GetObject("mnuData.Visible")));
+            mnuData.Selected += new System.EventHandler(this.OnMenuItemSelected);
             //
             // mnuDataReadOnly
             //
@@ -480,12 +480,12 @@ namespace GARRETRA.EG.SEGuide
             //
             // mnuDataRows
             //
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataRows).CategoryIndex = 9;
+            mnuDataRows.CategoryIndex = 9;
             mnuDataRows.CloseOnClick = ((bool)(resources.GetObject("mnuDataRows.CloseOnClick")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataRows).Enabled = ((bool)(resources.GetObject("mnuDataRows.Enabled")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataRows).ID = "Rows";
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataRows).ImageIndex = ((int)(resources.GetObject("mnuDataRows.ImageIndex")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataRows).IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuDataRows.IsRecentlyUsedItem")));
+            mnuDataRows.Enabled = ((bool)(resources.GetObject("mnuDataRows.Enabled")));
+            mnuDataRows.ID = "Rows";
+            mnuDataRows.ImageIndex = ((int)(resources.GetObject("mnuDataRows.ImageIndex")));
+            mnuDataRows.IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuDataRows.IsRecentlyUsedItem")));
             mnuDataRows.Items.AddRange(new Syncfusion.Windows.Forms.Tools.XPMenus.BarItem[] {
             this.mnuRowsInsert,
             this.mnuRowsAppend,
@@ -494,18 +494,18 @@ namespace GARRETRA.EG.SEGuide
             this.mnuRowsHold,
             this.mnuRowsFree,
             this.mnuRowsHeight});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataRows).PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuDataRows.PaintStyle")));
+            mnuDataRows.PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuDataRows.PaintStyle")));
             mnuDataRows.ParentStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.ParentBarItemStyle)(resources.GetObject("mnuDataRows.ParentStyle")));
             mnuDataRows.SeparatorIndices.AddRange(new int[] {
             ((int)(resources.GetObject("mnuDataRows.SeparatorIndices.SeparatorIndices"))),
             ((int)(resources.GetObject("mnuDataRows.SeparatorIndices.SeparatorIndices1")))});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataRows).Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuDataRows.Shortcut")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataRows).ShortcutText = resources.GetString("mnuDataRows.ShortcutText");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataRows).Text = resources.GetString("mnuDataRows.Text");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataRows).Tooltip = resources.GetString("mnuDataRows.Tooltip");
+            mnuDataRows.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuDataRows.Shortcut")));
+            mnuDataRows.ShortcutText = resources.GetString("mnuDataRows.ShortcutText");
+            mnuDataRows.Text = resources.GetString("mnuDataRows.Text");
+            mnuDataRows.Tooltip = resources.GetString("mnuDataRows.Tooltip");
             mnuDataRows.UsePartialMenus = ((bool)(resources.GetObject("mnuDataRows.UsePartialMenus")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataRows).Visible = ((bool)(resources.GetObject("mnuDataRows.Visible")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataRows).Selected += new System.EventHandler(this.OnMenuItemSelected);
+            mnuDataRows.Visible = ((bool)(resources.GetObject("mnuDataRows.Visible")));
+            mnuDataRows.Selected += new System.EventHandler(this.OnMenuItemSelected);
             //
             // mnuRowsInsert
             //
@@ -621,12 +621,12 @@ namespace GARRETRA.EG.SEGuide
             //
             // mnuDataColumns
             //
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataColumns).CategoryIndex = 10;
+            mnuDataColumns.CategoryIndex = 10;
             mnuDataColumns.CloseOnClick = ((bool)(resources.GetObject("mnuDataColumns.CloseOnClick")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataColumns).Enabled = ((bool)(resources.GetObject("mnuDataColumns.Enabled")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataColumns).ID = "Columns";
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataColumns).ImageIndex = ((int)(resources.GetObject("mnuDataColumns.ImageIndex")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataColumns).IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuDataColumns.IsRecentlyUsedItem")));
+            mnuDataColumns.Enabled = ((bool)(resources.GetObject("mnuDataColumns.Enabled")));
+            mnuDataColumns.ID = "Columns";
+            mnuDataColumns.ImageIndex = ((int)(resources.GetObject("mnuDataColumns.ImageIndex")));
+            mnuDataColumns.IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuDataColumns.IsRecentlyUsedItem")));
             mnuDataColumns.Items.AddRange(new Syncfusion.Windows.Forms.Tools.XPMenus.BarItem[] {
             this.mnuColumnsInsert,
             this.mnuColumnsHide,
@@ -634,18 +634,18 @@ namespace GARRETRA.EG.SEGuide
             this.mnuColumnsHold,
             this.mnuColumnsFree,
             this.mnuColumnsWidth});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataColumns).PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuDataColumns.PaintStyle")));
+            mnuDataColumns.PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuDataColumns.PaintStyle")));
             mnuDataColumns.ParentStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.ParentBarItemStyle)(resources.GetObject("mnuDataColumns.ParentStyle")));
             mnuDataColumns.SeparatorIndices.AddRange(new int[] {
             ((int)(resources.GetObject("mnuDataColumns.SeparatorIndices.SeparatorIndices"))),
             ((int)(resources.GetObject("mnuDataColumns.SeparatorIndices.SeparatorIndices1")))});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataColumns).Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuDataColumns.Shortcut")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataColumns).ShortcutText = resources.GetString("mnuDataColumns.ShortcutText");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataColumns).Text = resources.GetString("mnuDataColumns.Text");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataColumns).Tooltip = resources.GetString("mnuDataColumns.Tooltip");
+            mnuDataColumns.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuDataColumns.Shortcut")));
+            mnuDataColumns.ShortcutText = resources.GetString("mnuDataColumns.ShortcutText");
+            mnuDataColumns.Text = resources.GetString("mnuDataColumns.Text");
+            mnuDataColumns.Tooltip = resources.GetString("mnuDataColumns.Tooltip");
             mnuDataColumns.UsePartialMenus = ((bool)(resources.GetObject("mnuDataColumns.UsePartialMenus")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataColumns).Visible = ((bool)(resources.GetObject("mnuDataColumns.Visible")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuDataColumns).Selected += new System.EventHandler(this.OnMenuItemSelected);
+            mnuDataColumns.Visible = ((bool)(resources.GetObject("mnuDataColumns.Visible")));
+            mnuDataColumns.Selected += new System.EventHandler(this.OnMenuItemSelected);
             //
             // mnuColumnsInsert
             //
@@ -762,9 +762,9 @@ namespace GARRETRA.EG.SEGuide
             //
             // mnuSummarize
             //
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuSummarize).CategoryIndex = 16;
+            mnuSummarize.CategoryIndex = 16;
             mnuSummarize.CloseOnClick = ((bool)(resources.GetObject("mnuSummarize.CloseOnClick")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)mnuSummarize).Customizable = false;
+            mnuSummarize.Customizable = false;
         }
     }
 }

@@ -11,69 +11,69 @@ namespace GARRETRA.EG.SEGuide
 		/// <summary>
 		/// Every setting comes from resources; a missing bool or int key throws when unboxed.
 		/// </summary>
-		private void InitializeComponentPart4()
+		private void InitializeSummarizeToHelpMenus()
 		{
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(MainForm));
             // 
             // mnuSummarize
             // 
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuSummarize)).Enabled = ((bool)(resources.GetObject("mnuSummarize.Enabled")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuSummarize)).ID = "Summarize";
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuSummarize)).ImageIndex = ((int)(resources.GetObject("mnuSummarize.ImageIndex")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuSummarize)).IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuSummarize.IsRecentlyUsedItem")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuSummarize)).PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuSummarize.PaintStyle")));
+            this.mnuSummarize.Enabled = ((bool)(resources.GetObject("mnuSummarize.Enabled")));
+            this.mnuSummarize.ID = "Summarize";
+            this.mnuSummarize.ImageIndex = ((int)(resources.GetObject("mnuSummarize.ImageIndex")));
+            this.mnuSummarize.IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuSummarize.IsRecentlyUsedItem")));
+            this.mnuSummarize.PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuSummarize.PaintStyle")));
             this.mnuSummarize.ParentStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.ParentBarItemStyle)(resources.GetObject("mnuSummarize.ParentStyle")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuSummarize)).Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuSummarize.Shortcut")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuSummarize)).ShortcutText = resources.GetString("mnuSummarize.ShortcutText");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuSummarize)).Text = resources.GetString("mnuSummarize.Text");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuSummarize)).Tooltip = resources.GetString("mnuSummarize.Tooltip");
+            this.mnuSummarize.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuSummarize.Shortcut")));
+            this.mnuSummarize.ShortcutText = resources.GetString("mnuSummarize.ShortcutText");
+            this.mnuSummarize.Text = resources.GetString("mnuSummarize.Text");
+            this.mnuSummarize.Tooltip = resources.GetString("mnuSummarize.Tooltip");
             this.mnuSummarize.UsePartialMenus = ((bool)(resources.GetObject("mnuSummarize.UsePartialMenus")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuSummarize)).Visible = ((bool)(resources.GetObject("mnuSummarize.Visible")));
+            this.mnuSummarize.Visible = ((bool)(resources.GetObject("mnuSummarize.Visible")));
             // 
             // mnuGraph
             // 
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuGraph)).CategoryIndex = 15;
+            this.mnuGraph.CategoryIndex = 15;
             this.mnuGraph.CloseOnClick = ((bool)(resources.GetObject("mnuGraph.CloseOnClick")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuGraph)).Customizable = false;
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuGraph)).Enabled = ((bool)(resources.GetObject("mnuGraph.Enabled")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuGraph)).ID = "Graph_1";
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuGraph)).ImageIndex = ((int)(resources.GetObject("mnuGraph.ImageIndex")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuGraph)).IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuGraph.IsRecentlyUsedItem")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuGraph)).PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuGraph.PaintStyle")));
+            this.mnuGraph.Customizable = false;
+            this.mnuGraph.Enabled = ((bool)(resources.GetObject("mnuGraph.Enabled")));
+            this.mnuGraph.ID = "Graph_1";
+            this.mnuGraph.ImageIndex = ((int)(resources.GetObject("mnuGraph.ImageIndex")));
+            this.mnuGraph.IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuGraph.IsRecentlyUsedItem")));
+            this.mnuGraph.PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuGraph.PaintStyle")));
             this.mnuGraph.ParentStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.ParentBarItemStyle)(resources.GetObject("mnuGraph.ParentStyle")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuGraph)).Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuGraph.Shortcut")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuGraph)).ShortcutText = resources.GetString("mnuGraph.ShortcutText");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuGraph)).Text = resources.GetString("mnuGraph.Text");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuGraph)).Tooltip = resources.GetString("mnuGraph.Tooltip");
+            this.mnuGraph.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuGraph.Shortcut")));
+            this.mnuGraph.ShortcutText = resources.GetString("mnuGraph.ShortcutText");
+            this.mnuGraph.Text = resources.GetString("mnuGraph.Text");
+            this.mnuGraph.Tooltip = resources.GetString("mnuGraph.Tooltip");
             this.mnuGraph.UsePartialMenus = ((bool)(resources.GetObject("mnuGraph.UsePartialMenus")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuGraph)).Visible = ((bool)(resources.GetObject("mnuGraph.Visible")));
+            this.mnuGraph.Visible = ((bool)(resources.GetObject("mnuGraph.Visible")));
             // 
             // mnuAnalyze
             // 
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAnalyze)).CategoryIndex = 17;
+            this.mnuAnalyze.CategoryIndex = 17;
             this.mnuAnalyze.CloseOnClick = ((bool)(resources.GetObject("mnuAnalyze.CloseOnClick")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAnalyze)).Customizable = false;
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAnalyze)).Enabled = ((bool)(resources.GetObject("mnuAnalyze.Enabled")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAnalyze)).ID = "Analyze";
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAnalyze)).ImageIndex = ((int)(resources.GetObject("mnuAnalyze.ImageIndex")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAnalyze)).IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuAnalyze.IsRecentlyUsedItem")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAnalyze)).PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuAnalyze.PaintStyle")));
+            this.mnuAnalyze.Customizable = false;
+            this.mnuAnalyze.Enabled = ((bool)(resources.GetObject("mnuAnalyze.Enabled")));
+            this.mnuAnalyze.ID = "Analyze";
+            this.mnuAnalyze.ImageIndex = ((int)(resources.GetObject("mnuAnalyze.ImageIndex")));
+            this.mnuAnalyze.IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuAnalyze.IsRecentlyUsedItem")));
+            this.mnuAnalyze.PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuAnalyze.PaintStyle")));
             this.mnuAnalyze.ParentStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.ParentBarItemStyle)(resources.GetObject("mnuAnalyze.ParentStyle")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAnalyze)).Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuAnalyze.Shortcut")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAnalyze)).ShortcutText = resources.GetString("mnuAnalyze.ShortcutText");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAnalyze)).Text = resources.GetString("mnuAnalyze.Text");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAnalyze)).Tooltip = resources.GetString("mnuAnalyze.Tooltip");
+            this.mnuAnalyze.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuAnalyze.Shortcut")));
+            this.mnuAnalyze.ShortcutText = resources.GetString("mnuAnalyze.ShortcutText");
+            this.mnuAnalyze.Text = resources.GetString("mnuAnalyze.Text");
+            this.mnuAnalyze.Tooltip = resources.GetString("mnuAnalyze.Tooltip");
             this.mnuAnalyze.UsePartialMenus = ((bool)(resources.GetObject("mnuAnalyze.UsePartialMenus")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAnalyze)).Visible = ((bool)(resources.GetObject("mnuAnalyze.Visible")));
+            this.mnuAnalyze.Visible = ((bool)(resources.GetObject("mnuAnalyze.Visible")));
             // 
             // mnuCube
             // 
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuCube)).CategoryIndex = 5;
+            this.mnuCube.CategoryIndex = 5;
             this.mnuCube.CloseOnClick = ((bool)(resources.GetObject("mnuCube.CloseOnClick")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuCube)).Enabled = ((bool)(resources.GetObject("mnuCube.Enabled")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuCube)).ID = "OLAP";
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuCube)).ImageIndex = ((int)(resources.GetObject("mnuCube.ImageIndex")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuCube)).IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuCube.IsRecentlyUsedItem")));
+            this.mnuCube.Enabled = ((bool)(resources.GetObject("mnuCube.Enabled")));
+            this.mnuCube.ID = "OLAP";
+            this.mnuCube.ImageIndex = ((int)(resources.GetObject("mnuCube.ImageIndex")));
+            this.mnuCube.IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuCube.IsRecentlyUsedItem")));
             this.mnuCube.Items.AddRange(new Syncfusion.Windows.Forms.Tools.XPMenus.BarItem[] {
             this.mnuCubeDrillUp,
             this.mnuCubeDrillDown,
@@ -86,18 +86,18 @@ namespace GARRETRA.EG.SEGuide
             this.parentBarItem2,
             this.mnuCubeViewDesigner,
             this.mnuCubeViewMDX});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuCube)).PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuCube.PaintStyle")));
+            this.mnuCube.PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuCube.PaintStyle")));
             this.mnuCube.ParentStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.ParentBarItemStyle)(resources.GetObject("mnuCube.ParentStyle")));
             this.mnuCube.SeparatorIndices.AddRange(new int[] {
             ((int)(resources.GetObject("mnuCube.SeparatorIndices.SeparatorIndices"))),
             ((int)(resources.GetObject("mnuCube.SeparatorIndices.SeparatorIndices1")))});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuCube)).Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuCube.Shortcut")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuCube)).ShortcutText = resources.GetString("mnuCube.ShortcutText");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuCube)).Text = resources.GetString("mnuCube.Text");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuCube)).Tooltip = resources.GetString("mnuCube.Tooltip");
+            this.mnuCube.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuCube.Shortcut")));
+            this.mnuCube.ShortcutText = resources.GetString("mnuCube.ShortcutText");
+            this.mnuCube.Text = resources.GetString("mnuCube.Text");
+            this.mnuCube.Tooltip = resources.GetString("mnuCube.Tooltip");
             this.mnuCube.UsePartialMenus = ((bool)(resources.GetObject("mnuCube.UsePartialMenus")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuCube)).Visible = ((bool)(resources.GetObject("mnuCube.Visible")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuCube)).Selected += new System.EventHandler(this.OnMenuItemSelected);
+            this.mnuCube.Visible = ((bool)(resources.GetObject("mnuCube.Visible")));
+            this.mnuCube.Selected += new System.EventHandler(this.OnMenuItemSelected);
             // 
             // mnuCubeDrillUp
             // 
@@ -229,24 +229,24 @@ namespace GARRETRA.EG.SEGuide
             // 
             // parentBarItem2
             // 
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem2)).CategoryIndex = 5;
+            this.parentBarItem2.CategoryIndex = 5;
             this.parentBarItem2.CloseOnClick = ((bool)(resources.GetObject("parentBarItem2.CloseOnClick")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem2)).Enabled = ((bool)(resources.GetObject("parentBarItem2.Enabled")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem2)).ID = "View_1";
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem2)).ImageIndex = ((int)(resources.GetObject("parentBarItem2.ImageIndex")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem2)).IsRecentlyUsedItem = ((bool)(resources.GetObject("parentBarItem2.IsRecentlyUsedItem")));
+            this.parentBarItem2.Enabled = ((bool)(resources.GetObject("parentBarItem2.Enabled")));
+            this.parentBarItem2.ID = "View_1";
+            this.parentBarItem2.ImageIndex = ((int)(resources.GetObject("parentBarItem2.ImageIndex")));
+            this.parentBarItem2.IsRecentlyUsedItem = ((bool)(resources.GetObject("parentBarItem2.IsRecentlyUsedItem")));
             this.parentBarItem2.Items.AddRange(new Syncfusion.Windows.Forms.Tools.XPMenus.BarItem[] {
             this.mnuCubeViewGraph,
             this.mnuCubeViewManager});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem2)).PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("parentBarItem2.PaintStyle")));
+            this.parentBarItem2.PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("parentBarItem2.PaintStyle")));
             this.parentBarItem2.ParentStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.ParentBarItemStyle)(resources.GetObject("parentBarItem2.ParentStyle")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem2)).Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("parentBarItem2.Shortcut")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem2)).ShortcutText = resources.GetString("parentBarItem2.ShortcutText");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem2)).Text = resources.GetString("parentBarItem2.Text");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem2)).Tooltip = resources.GetString("parentBarItem2.Tooltip");
+            this.parentBarItem2.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("parentBarItem2.Shortcut")));
+            this.parentBarItem2.ShortcutText = resources.GetString("parentBarItem2.ShortcutText");
+            this.parentBarItem2.Text = resources.GetString("parentBarItem2.Text");
+            this.parentBarItem2.Tooltip = resources.GetString("parentBarItem2.Tooltip");
             this.parentBarItem2.UsePartialMenus = ((bool)(resources.GetObject("parentBarItem2.UsePartialMenus")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem2)).Visible = ((bool)(resources.GetObject("parentBarItem2.Visible")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem2)).Selected += new System.EventHandler(this.OnMenuItemSelected);
+            this.parentBarItem2.Visible = ((bool)(resources.GetObject("parentBarItem2.Visible")));
+            this.parentBarItem2.Selected += new System.EventHandler(this.OnMenuItemSelected);
             // 
             // mnuCubeViewGraph
             // 
@@ -314,23 +314,23 @@ namespace GARRETRA.EG.SEGuide
             // 
             // mnuAddIn
             // 
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAddIn)).CategoryIndex = 18;
+            this.mnuAddIn.CategoryIndex = 18;
             this.mnuAddIn.CloseOnClick = ((bool)(resources.GetObject("mnuAddIn.CloseOnClick")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAddIn)).Enabled = ((bool)(resources.GetObject("mnuAddIn.Enabled")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAddIn)).ID = "Add-In";
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAddIn)).ImageIndex = ((int)(resources.GetObject("mnuAddIn.ImageIndex")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAddIn)).IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuAddIn.IsRecentlyUsedItem")));
+            this.mnuAddIn.Enabled = ((bool)(resources.GetObject("mnuAddIn.Enabled")));
+            this.mnuAddIn.ID = "Add-In";
+            this.mnuAddIn.ImageIndex = ((int)(resources.GetObject("mnuAddIn.ImageIndex")));
+            this.mnuAddIn.IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuAddIn.IsRecentlyUsedItem")));
             this.mnuAddIn.Items.AddRange(new Syncfusion.Windows.Forms.Tools.XPMenus.BarItem[] {
             this.mnuToolsAddinManager});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAddIn)).PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuAddIn.PaintStyle")));
+            this.mnuAddIn.PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuAddIn.PaintStyle")));
             this.mnuAddIn.ParentStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.ParentBarItemStyle)(resources.GetObject("mnuAddIn.ParentStyle")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAddIn)).Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuAddIn.Shortcut")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAddIn)).ShortcutText = resources.GetString("mnuAddIn.ShortcutText");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAddIn)).Text = resources.GetString("mnuAddIn.Text");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAddIn)).Tooltip = resources.GetString("mnuAddIn.Tooltip");
+            this.mnuAddIn.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuAddIn.Shortcut")));
+            this.mnuAddIn.ShortcutText = resources.GetString("mnuAddIn.ShortcutText");
+            this.mnuAddIn.Text = resources.GetString("mnuAddIn.Text");
+            this.mnuAddIn.Tooltip = resources.GetString("mnuAddIn.Tooltip");
             this.mnuAddIn.UsePartialMenus = ((bool)(resources.GetObject("mnuAddIn.UsePartialMenus")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAddIn)).Visible = ((bool)(resources.GetObject("mnuAddIn.Visible")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuAddIn)).Selected += new System.EventHandler(this.OnMenuItemSelected);
+            this.mnuAddIn.Visible = ((bool)(resources.GetObject("mnuAddIn.Visible")));
+            this.mnuAddIn.Selected += new System.EventHandler(this.OnMenuItemSelected);
             // 
             // mnuToolsAddinManager
             // 
@@ -350,28 +350,28 @@ namespace GARRETRA.EG.SEGuide
             // 
             // mnuTools
             // 
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuTools)).CategoryIndex = 6;
+            this.mnuTools.CategoryIndex = 6;
             this.mnuTools.CloseOnClick = ((bool)(resources.GetObject("mnuTools.CloseOnClick")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuTools)).Enabled = ((bool)(resources.GetObject("mnuTools.Enabled")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuTools)).ID = "Tools";
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuTools)).ImageIndex = ((int)(resources.GetObject("mnuTools.ImageIndex")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuTools)).IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuTools.IsRecentlyUsedItem")));
+            this.mnuTools.Enabled = ((bool)(resources.GetObject("mnuTools.Enabled")));
+            this.mnuTools.ID = "Tools";
+            this.mnuTools.ImageIndex = ((int)(resources.GetObject("mnuTools.ImageIndex")));
+            this.mnuTools.IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuTools.IsRecentlyUsedItem")));
             this.mnuTools.Items.AddRange(new Syncfusion.Windows.Forms.Tools.XPMenus.BarItem[] {
             this.mnuToolsDocBuilder,
             this.mnuToolsStyleManager,
             this.mnuToolsScheduleProject,
             this.mnuToolsOptions});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuTools)).PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuTools.PaintStyle")));
+            this.mnuTools.PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuTools.PaintStyle")));
             this.mnuTools.ParentStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.ParentBarItemStyle)(resources.GetObject("mnuTools.ParentStyle")));
             this.mnuTools.SeparatorIndices.AddRange(new int[] {
             ((int)(resources.GetObject("mnuTools.SeparatorIndices.SeparatorIndices")))});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuTools)).Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuTools.Shortcut")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuTools)).ShortcutText = resources.GetString("mnuTools.ShortcutText");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuTools)).Text = resources.GetString("mnuTools.Text");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuTools)).Tooltip = resources.GetString("mnuTools.Tooltip");
+            this.mnuTools.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuTools.Shortcut")));
+            this.mnuTools.ShortcutText = resources.GetString("mnuTools.ShortcutText");
+            this.mnuTools.Text = resources.GetString("mnuTools.Text");
+            this.mnuTools.Tooltip = resources.GetString("mnuTools.Tooltip");
             this.mnuTools.UsePartialMenus = ((bool)(resources.GetObject("mnuTools.UsePartialMenus")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuTools)).Visible = ((bool)(resources.GetObject("mnuTools.Visible")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuTools)).Selected += new System.EventHandler(this.OnMenuItemSelected);
+            this.mnuTools.Visible = ((bool)(resources.GetObject("mnuTools.Visible")));
+            this.mnuTools.Selected += new System.EventHandler(this.OnMenuItemSelected);
             // 
             // mnuToolsDocBuilder
             // 
@@ -441,29 +441,29 @@ namespace GARRETRA.EG.SEGuide
             // 
             // parentBarItem15
             // 
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem15)).CategoryIndex = 7;
+            this.parentBarItem15.CategoryIndex = 7;
             this.parentBarItem15.CloseOnClick = ((bool)(resources.GetObject("parentBarItem15.CloseOnClick")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem15)).Enabled = ((bool)(resources.GetObject("parentBarItem15.Enabled")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem15)).ID = "Window";
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem15)).ImageIndex = ((int)(resources.GetObject("parentBarItem15.ImageIndex")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem15)).IsRecentlyUsedItem = ((bool)(resources.GetObject("parentBarItem15.IsRecentlyUsedItem")));
+            this.parentBarItem15.Enabled = ((bool)(resources.GetObject("parentBarItem15.Enabled")));
+            this.parentBarItem15.ID = "Window";
+            this.parentBarItem15.ImageIndex = ((int)(resources.GetObject("parentBarItem15.ImageIndex")));
+            this.parentBarItem15.IsRecentlyUsedItem = ((bool)(resources.GetObject("parentBarItem15.IsRecentlyUsedItem")));
             this.parentBarItem15.Items.AddRange(new Syncfusion.Windows.Forms.Tools.XPMenus.BarItem[] {
             this.mnuWindowCloseAll,
             this.mnuWindowCascade,
             this.mnuWindowTileHorz,
             this.mnuWindowTileVert,
             this.mdiListBarItem1});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem15)).PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("parentBarItem15.PaintStyle")));
+            this.parentBarItem15.PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("parentBarItem15.PaintStyle")));
             this.parentBarItem15.ParentStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.ParentBarItemStyle)(resources.GetObject("parentBarItem15.ParentStyle")));
             this.parentBarItem15.SeparatorIndices.AddRange(new int[] {
             ((int)(resources.GetObject("parentBarItem15.SeparatorIndices.SeparatorIndices"))),
             ((int)(resources.GetObject("parentBarItem15.SeparatorIndices.SeparatorIndices1")))});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem15)).Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("parentBarItem15.Shortcut")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem15)).ShortcutText = resources.GetString("parentBarItem15.ShortcutText");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem15)).Text = resources.GetString("parentBarItem15.Text");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem15)).Tooltip = resources.GetString("parentBarItem15.Tooltip");
+            this.parentBarItem15.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("parentBarItem15.Shortcut")));
+            this.parentBarItem15.ShortcutText = resources.GetString("parentBarItem15.ShortcutText");
+            this.parentBarItem15.Text = resources.GetString("parentBarItem15.Text");
+            this.parentBarItem15.Tooltip = resources.GetString("parentBarItem15.Tooltip");
             this.parentBarItem15.UsePartialMenus = ((bool)(resources.GetObject("parentBarItem15.UsePartialMenus")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem15)).Visible = ((bool)(resources.GetObject("parentBarItem15.Visible")));
+            this.parentBarItem15.Visible = ((bool)(resources.GetObject("parentBarItem15.Visible")));
             // 
             // mnuWindowCloseAll
             // 
@@ -531,43 +531,43 @@ namespace GARRETRA.EG.SEGuide
             // 
             // mdiListBarItem1
             // 
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mdiListBarItem1)).CategoryIndex = 7;
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mdiListBarItem1)).Enabled = ((bool)(resources.GetObject("mdiListBarItem1.Enabled")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mdiListBarItem1)).ID = "Window List";
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mdiListBarItem1)).ImageIndex = ((int)(resources.GetObject("mdiListBarItem1.ImageIndex")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mdiListBarItem1)).IsRecentlyUsedItem = ((bool)(resources.GetObject("mdiListBarItem1.IsRecentlyUsedItem")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mdiListBarItem1)).PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mdiListBarItem1.PaintStyle")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mdiListBarItem1)).Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mdiListBarItem1.Shortcut")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mdiListBarItem1)).ShortcutText = resources.GetString("mdiListBarItem1.ShortcutText");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mdiListBarItem1)).Text = resources.GetString("mdiListBarItem1.Text");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mdiListBarItem1)).Tooltip = resources.GetString("mdiListBarItem1.Tooltip");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mdiListBarItem1)).Visible = ((bool)(resources.GetObject("mdiListBarItem1.Visible")));
+            this.mdiListBarItem1.CategoryIndex = 7;
+            this.mdiListBarItem1.Enabled = ((bool)(resources.GetObject("mdiListBarItem1.Enabled")));
+            this.mdiListBarItem1.ID = "Window List";
+            this.mdiListBarItem1.ImageIndex = ((int)(resources.GetObject("mdiListBarItem1.ImageIndex")));
+            this.mdiListBarItem1.IsRecentlyUsedItem = ((bool)(resources.GetObject("mdiListBarItem1.IsRecentlyUsedItem")));
+            this.mdiListBarItem1.PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mdiListBarItem1.PaintStyle")));
+            this.mdiListBarItem1.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mdiListBarItem1.Shortcut")));
+            this.mdiListBarItem1.ShortcutText = resources.GetString("mdiListBarItem1.ShortcutText");
+            this.mdiListBarItem1.Text = resources.GetString("mdiListBarItem1.Text");
+            this.mdiListBarItem1.Tooltip = resources.GetString("mdiListBarItem1.Tooltip");
+            this.mdiListBarItem1.Visible = ((bool)(resources.GetObject("mdiListBarItem1.Visible")));
             // 
             // mnuHelp
             // 
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuHelp)).CategoryIndex = 8;
+            this.mnuHelp.CategoryIndex = 8;
             this.mnuHelp.CloseOnClick = ((bool)(resources.GetObject("mnuHelp.CloseOnClick")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuHelp)).Enabled = ((bool)(resources.GetObject("mnuHelp.Enabled")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuHelp)).ID = "Help";
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuHelp)).ImageIndex = ((int)(resources.GetObject("mnuHelp.ImageIndex")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuHelp)).IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuHelp.IsRecentlyUsedItem")));
+            this.mnuHelp.Enabled = ((bool)(resources.GetObject("mnuHelp.Enabled")));
+            this.mnuHelp.ID = "Help";
+            this.mnuHelp.ImageIndex = ((int)(resources.GetObject("mnuHelp.ImageIndex")));
+            this.mnuHelp.IsRecentlyUsedItem = ((bool)(resources.GetObject("mnuHelp.IsRecentlyUsedItem")));
             this.mnuHelp.Items.AddRange(new Syncfusion.Windows.Forms.Tools.XPMenus.BarItem[] {
             this.barItem22,
             this.barItem23,
             this.parentBarItem10,
             this.barItem24});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuHelp)).PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuHelp.PaintStyle")));
+            this.mnuHelp.PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("mnuHelp.PaintStyle")));
             this.mnuHelp.ParentStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.ParentBarItemStyle)(resources.GetObject("mnuHelp.ParentStyle")));
             this.mnuHelp.SeparatorIndices.AddRange(new int[] {
             ((int)(resources.GetObject("mnuHelp.SeparatorIndices.SeparatorIndices"))),
             ((int)(resources.GetObject("mnuHelp.SeparatorIndices.SeparatorIndices1")))});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuHelp)).Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuHelp.Shortcut")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuHelp)).ShortcutText = resources.GetString("mnuHelp.ShortcutText");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuHelp)).Text = resources.GetString("mnuHelp.Text");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuHelp)).Tooltip = resources.GetString("mnuHelp.Tooltip");
+            this.mnuHelp.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("mnuHelp.Shortcut")));
+            this.mnuHelp.ShortcutText = resources.GetString("mnuHelp.ShortcutText");
+            this.mnuHelp.Text = resources.GetString("mnuHelp.Text");
+            this.mnuHelp.Tooltip = resources.GetString("mnuHelp.Tooltip");
             this.mnuHelp.UsePartialMenus = ((bool)(resources.GetObject("mnuHelp.UsePartialMenus")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuHelp)).Visible = ((bool)(resources.GetObject("mnuHelp.Visible")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.mnuHelp)).Selected += new System.EventHandler(this.OnMenuItemSelected);
+            this.mnuHelp.Visible = ((bool)(resources.GetObject("mnuHelp.Visible")));
+            this.mnuHelp.Selected += new System.EventHandler(this.OnMenuItemSelected);
             // 
             // barItem22
             // 
@@ -603,28 +603,28 @@ namespace GARRETRA.EG.SEGuide
             // 
             // parentBarItem10
             // 
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem10)).CategoryIndex = 8;
+            this.parentBarItem10.CategoryIndex = 8;
             this.parentBarItem10.CloseOnClick = ((bool)(resources.GetObject("parentBarItem10.CloseOnClick")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem10)).Enabled = ((bool)(resources.GetObject("parentBarItem10.Enabled")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem10)).ID = "GARRETRA On the Web";
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem10)).ImageIndex = ((int)(resources.GetObject("parentBarItem10.ImageIndex")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem10)).IsRecentlyUsedItem = ((bool)(resources.GetObject("parentBarItem10.IsRecentlyUsedItem")));
+            this.parentBarItem10.Enabled = ((bool)(resources.GetObject("parentBarItem10.Enabled")));
+            this.parentBarItem10.ID = "GARRETRA On the Web";
+            this.parentBarItem10.ImageIndex = ((int)(resources.GetObject("parentBarItem10.ImageIndex")));
+            this.parentBarItem10.IsRecentlyUsedItem = ((bool)(resources.GetObject("parentBarItem10.IsRecentlyUsedItem")));
             this.parentBarItem10.Items.AddRange(new Syncfusion.Windows.Forms.Tools.XPMenus.BarItem[] {
             this.barItem25,
             this.barItem26,
             this.barItem27,
             this.barItem29});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem10)).PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("parentBarItem10.PaintStyle")));
+            this.parentBarItem10.PaintStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.PaintStyle)(resources.GetObject("parentBarItem10.PaintStyle")));
             this.parentBarItem10.ParentStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.ParentBarItemStyle)(resources.GetObject("parentBarItem10.ParentStyle")));
             this.parentBarItem10.SeparatorIndices.AddRange(new int[] {
             ((int)(resources.GetObject("parentBarItem10.SeparatorIndices.SeparatorIndices")))});
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem10)).Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("parentBarItem10.Shortcut")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem10)).ShortcutText = resources.GetString("parentBarItem10.ShortcutText");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem10)).Text = resources.GetString("parentBarItem10.Text");
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem10)).Tooltip = resources.GetString("parentBarItem10.Tooltip");
+            this.parentBarItem10.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("parentBarItem10.Shortcut")));
+            this.parentBarItem10.ShortcutText = resources.GetString("parentBarItem10.ShortcutText");
+            this.parentBarItem10.Text = resources.GetString("parentBarItem10.Text");
+            this.parentBarItem10.Tooltip = resources.GetString("parentBarItem10.Tooltip");
             this.parentBarItem10.UsePartialMenus = ((bool)(resources.GetObject("parentBarItem10.UsePartialMenus")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem10)).Visible = ((bool)(resources.GetObject("parentBarItem10.Visible")));
-            ((Syncfusion.Windows.Forms.Tools.XPMenus.BarItem)(this.parentBarItem10)).Selected += new System.EventHandler(this.OnMenuItemSelected);
+            this.parentBarItem10.Visible = ((bool)(resources.GetObject("parentBarItem10.Visible")));
+            this.parentBarItem10.Selected += new System.EventHandler(this.OnMenuItemSelected);
             // 
             // barItem25
             // 

@@ -28,7 +28,7 @@ namespace GARRETRA.EG.SEGuide
 		/// Settings must stay above the closing EndInit calls, which end batch setup of both
 		/// managers. A missing resource key makes the value-type casts throw.
 		/// </summary>
-		private void InitializeComponentPart5()
+		private void InitializeToolbarsAndForm()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(SEGuide.MainForm));
 			this.bar2.SeparatorIndices.AddRange(new int[] {

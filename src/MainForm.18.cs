@@ -308,9 +308,9 @@ namespace GARRETRA.EG.SEGuide
 					for(int j=0; j < bindings.Length; j++)
 					{
 						ArrayList bindingElements = GetDataElementsFromOpenName(bindings[j]);
-						foreach(Element element2 in bindingElements)
+						foreach(Element bindingElement in bindingElements)
 						{
-							Element el = element2;
+							Element el = bindingElement;
 							//this would be passed in as we know but for most cases we need to add the data to the project
 							if(bAddResultToproject)
 							{
@@ -858,7 +858,7 @@ namespace GARRETRA.EG.SEGuide
 			}
 			
 			// hide the active docking window on Shift + Esc
-			if((int)keyData == 65563)
+			if(keyData == (Keys.Shift | Keys.Escape))
 			{
 					Control activeWindow = this.dockingManager.ActiveControl;
 					if( activeWindow != null )

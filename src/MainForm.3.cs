@@ -796,16 +796,16 @@ namespace GARRETRA.EG.SEGuide
 				{
 					// ValidateFileName gets the try index, and a result equal to the input means
 					// the name is acceptable as is.
-					string messageSR = ValidateFileName(fileNameNoExt, i, lf.FileExtension, out message);
-					if(messageSR == fileNameNoExt)
+					string suggestedName = ValidateFileName(fileNameNoExt, i, lf.FileExtension, out message);
+					if(suggestedName == fileNameNoExt)
 					{
 						// The item doesn't exist, allow it through
 						return;
 					}
 
-					if (messageSR != fileNameNoExt)
+					if (suggestedName != fileNameNoExt)
 					{
-						string strFileName = messageSR + lf.FileExtension;
+						string strFileName = suggestedName + lf.FileExtension;
 						string filenameAndExt;
 						// folder is never set in this method, so the path is always built from the
 						// chosen name's directory.

@@ -453,8 +453,8 @@ namespace GARRETRA.EG.SEGuide
 				if (server != null)
 				{
 					Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.LoadOptions() - setting new default server.", App.AppTraceSwitch.DisplayName);
-					options.DefaultServer = ((Base)server).Name;
-					options.ActiveRepository = ((Base)server).Repository;
+					options.DefaultServer = server.Name;
+					options.ActiveRepository = server.Repository;
 
 					Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, String.Format("DefaultServer={0}",options.DefaultServer), App.AppTraceSwitch.DisplayName);
              

@@ -74,7 +74,7 @@ namespace GARRETRA.EG.SEGuide
                             return;
                         
 
-                        bool bash = false;
+                        bool alreadyInProject = false;
 
                         // inputPath is a data file and not a text / html file
                         if (App.Util.IsDataFile(inputPath) &&
@@ -82,7 +82,7 @@ namespace GARRETRA.EG.SEGuide
                             !App.Util.IsHtmlFile(inputPath))
                         {
 
-                            inputData = AddExistingData(new GARRETRA.EG.Utilities.OpenName(inputPath), ref bash, false);
+                            inputData = AddExistingData(new GARRETRA.EG.Utilities.OpenName(inputPath), ref alreadyInProject, false);
                             
                         }
                         else // otherwise do an addexistingitem (external file) on it
@@ -205,7 +205,7 @@ namespace GARRETRA.EG.SEGuide
                     // Deletion prompts are turned off while the cancelled task and any input it
                     // added are removed, then restored.
                     promptToBeDeleted = false;
-                    project.DeleteItem((Element)task);
+                    project.DeleteItem(task);
 
                     if (createInput)
                     {
@@ -496,7 +496,7 @@ namespace GARRETRA.EG.SEGuide
                 // An element created for this wizard joins the project only when the wizard
                 // succeeds; cancelling leaves the project unchanged.
                 if (element.ProjectCollection == null)
-                    project.AddElement((Element)element);
+                    project.AddElement(element);
                 if (data.StoredProcessName != element.Label)
                     project.RenameElement(element, data.StoredProcessName);
 
@@ -700,7 +700,7 @@ namespace GARRETRA.EG.SEGuide
                 ArrayList children = se.IntrNetChildren;
                 
                 // build a list of file extensions to filter by
-                NameValueCollection column = new NameValueCollection();
+                NameValueCollection fileRefTypes = new NameValueCollection();
                 if (fileExtensionFilter != string.Empty)
                 {
                     // hold an array of filters
@@ -715,7 +715,7 @@ namespace GARRETRA.EG.SEGuide
                         string[] extArray = filters[i].Split(';');
                         // The whole pattern list is also added as a key, so an element whose
                         // FileRefType equals the full list still matches.
-                        column.Add(filters[i], string.Empty);
+                        fileRefTypes.Add(filters[i], string.Empty);
 
                         // get each individual extension for the file
                         for (int j = 0; j < extArray.Length; j++)
@@ -726,7 +726,7 @@ namespace GARRETRA.EG.SEGuide
                             if (extIndex > 0 && extIndex < extArray[j].Length)
                             {
                                 string filter = extArray[j].Substring(extIndex + 1);
-                                column.Add(filter, string.Empty);
+                                fileRefTypes.Add(filter, string.Empty);
                             }
                         }
                     }
@@ -740,7 +740,7 @@ namespace GARRETRA.EG.SEGuide
                     {
                         // update all intrnets when there is no filter, otherwise
                         // only the ones of the filtered types
-                        if (column.Count == 0 || column.Get(intrNetElement.FileRefType) != null)
+                        if (fileRefTypes.Count == 0 || fileRefTypes.Get(intrNetElement.FileRefType) != null)
                         {
                             string serializedIntrNetSettings = intrNetElement.Settings;
                             // The code is passed by ref and the same variable feeds the next

@@ -130,7 +130,7 @@ namespace GARRETRA.EG.SEGuide
                             {
                                 if( DataExportHelper.PathIsGarretraDataFile( name ) )
                                 {
-                                    // Data files in the Foundation namespace need a local
+                                    // Data files in the Local namespace need a local
                                     // installation, so that case is rejected before the general
                                     // path validation runs.
                                     if( GARRETRA.EG.Utilities.OpenName.eNamespace.Local == GARRETRA.EG.Utilities.OpenName.GetNamespace(name) &&

@@ -390,7 +390,7 @@ namespace GARRETRA.EG.SEGuide
 							{
 								// New code submission, reset the _lastOutputDataAdded so that we don't get very confused
 								_lastOutputDataAdded = null;
-								submitter.SubmitSelected((SubmitableElement)preparedElement, (ProjectCollection)project, selectedCode);
+								submitter.SubmitSelected(preparedElement, project, selectedCode);
                                 if (_lastOutputDataAdded != null) {
                                     // If artifacts were created and added - set them as the active data.
                                     activeData = _lastOutputDataAdded;
@@ -542,16 +542,16 @@ namespace GARRETRA.EG.SEGuide
 		
 		private void OnCubeExpandAll(object sender, System.EventArgs e)
 		{
-			ICodeCommands mddbCommands = ControlWithFocus as ICodeCommands;
-			if (mddbCommands != null)
-				mddbCommands.ExpandAll();
+			ICodeCommands codeCommands = ControlWithFocus as ICodeCommands;
+			if (codeCommands != null)
+				codeCommands.ExpandAll();
 		}
 
 		private void OnCubeCollapseAll(object sender, System.EventArgs e)
 		{
-			ICodeCommands mddbCommands = ControlWithFocus as ICodeCommands;
-			if (mddbCommands != null)
-				mddbCommands.CollapseAll();
+			ICodeCommands codeCommands = ControlWithFocus as ICodeCommands;
+			if (codeCommands != null)
+				codeCommands.CollapseAll();
 		}
 	
 		private void OnCubeBookmark(object sender, System.EventArgs e)
@@ -728,7 +728,7 @@ namespace GARRETRA.EG.SEGuide
 				try
 				{
 					string schedName = project.GetDefaultScheduleName(ele);
-					ScheduleElement sched = new ScheduleElement(schedName, ele, (ProjectCollection)project);
+					ScheduleElement sched = new ScheduleElement(schedName, ele, project);
 					// OpenNew returning false means the dialog was cancelled. CleanUp(true, true)
 					// then removes what the ScheduleElement set up, and it is never added to the
 					// project.

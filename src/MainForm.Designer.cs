@@ -562,7 +562,7 @@ namespace GARRETRA.EG.SEGuide
             // 
             this.bar1.AllowCustomizing = false;
             this.bar1.BarName = resources.GetString("bar1.BarName");
-            this.bar1.BarStyle = ((Syncfusion.Windows.Forms.Tools.XPMenus.BarStyle)((Syncfusion.Windows.Forms.Tools.XPMenus.BarStyle.IsMainMenu | Syncfusion.Windows.Forms.Tools.XPMenus.BarStyle.Visible | Syncfusion.Windows.Forms.Tools.XPMenus.BarStyle.UseWholeRow)));
+            this.bar1.BarStyle = Syncfusion.Windows.Forms.Tools.XPMenus.BarStyle.IsMainMenu | Syncfusion.Windows.Forms.Tools.XPMenus.BarStyle.Visible | Syncfusion.Windows.Forms.Tools.XPMenus.BarStyle.UseWholeRow;
             this.bar1.Items.AddRange(new Syncfusion.Windows.Forms.Tools.XPMenus.BarItem[] {
             this.mnuFile,
             this.mnuEdit,
@@ -673,10 +673,10 @@ namespace GARRETRA.EG.SEGuide
             this.mnuNewProcessFlow.CategoryIndex = 13;
             this.mnuNewProcessFlow.Enabled = ((bool)(resources.GetObject("mnuNewProcessFlow.Enabled")));
             this.mnuNewProcessFlow.ID = "Process Flow";
-			this.InitializeComponentPart2();
-			this.InitializeComponentPart3();
-			this.InitializeComponentPart4();
-			this.InitializeComponentPart5();
+			this.InitializeFileAndEditMenus();
+			this.InitializeViewCodeAndDataMenus();
+			this.InitializeSummarizeToHelpMenus();
+			this.InitializeToolbarsAndForm();
 		}
 }
 }

@@ -94,7 +94,7 @@ namespace GARRETRA.EG.SEGuide
                     break;
 
                 case ProcessFlowEventType.DragDrop:
-                    // Items in the OTHER namespace are added as local files by name; anything else
+                    // Items in the Local namespace are added as local files by name; anything else
                     // is resolved to a server object and added as one.
                     GARRETRA.EG.SDS.Model.OpenName n = new GARRETRA.EG.SDS.Model.OpenName(args.Info);
                     if (n.Namespace == OpenName.eNamespace.Local)
@@ -408,9 +408,7 @@ namespace GARRETRA.EG.SEGuide
                         {
                             // Stored processes are prepared without BeginTask, so they are never
                             // added to runningTaskList and never receive EndTask here.
-                            StoredProcess inSpcSasob = PrepareToRunElement(storedProcessElement, false);
-
-                            if (inSpcSasob == null)
+                            if (PrepareToRunElement(storedProcessElement, false) == null)
                             {
                                 // user must not have been connected 
                                 return;
@@ -963,7 +961,7 @@ namespace GARRETRA.EG.SEGuide
 
                 GARRETRA.EG.SDS.Model.OpenName serverItemInfo = new GARRETRA.EG.SDS.Model.OpenName(serverObjectInfo);
 
-                // Server items in the OTHER namespace are added by name, as local files are; the
+                // Server items in the Local namespace are added by name, as local files are; the
                 // rest are resolved to server objects.
                 if (serverItemInfo.Namespace == OpenName.eNamespace.Local)
                 {
@@ -1043,9 +1041,7 @@ namespace GARRETRA.EG.SEGuide
             // project keeps the elements.
             if (promptToBeDeleted)
             {
-                System.Collections.SortedList list = ea.ElementList;
-                bool result = PromptCancelDeleteElements(list);
-                ea.Cancel = result;
+                ea.Cancel = PromptCancelDeleteElements(ea.ElementList);
             }
         }
 
@@ -1172,7 +1168,7 @@ namespace GARRETRA.EG.SEGuide
                     {
                         // Looks up the element by the ID stored at save time. If no element
                         // matches, the combo rebuild falls back to the first available input data.
-                        activeData = (Element)project.GetElement(activeDataNode.InnerText);
+                        activeData = project.GetElement(activeDataNode.InnerText);
 
                         prjTreeView.ActiveData = activeData as ICanBeInputData;
                         UpdateActiveDataCombo(true);

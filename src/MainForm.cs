@@ -492,13 +492,13 @@ namespace GARRETRA.EG.SEGuide
 		{
 			try 
 			{
-				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Entering.", ((System.Diagnostics.Switch) App.AppTraceSwitch).DisplayName);
+				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Entering.", App.AppTraceSwitch.DisplayName);
 
-				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Creating add in task registry.", ((System.Diagnostics.Switch) App.AppTraceSwitch).DisplayName);
+				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Creating add in task registry.", App.AppTraceSwitch.DisplayName);
 				// Create the Add In task registry
 				taskReg = new AddInRegistry();
 
-				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - loading add in task.", ((System.Diagnostics.Switch) App.AppTraceSwitch).DisplayName);
+				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - loading add in task.", App.AppTraceSwitch.DisplayName);
 				string message = String.Empty;
 				// A failure to read the add-in registry is held back instead of thrown, so startup
 				// continues with whatever tasks were loaded. The text is reported only after the
@@ -517,29 +517,29 @@ namespace GARRETRA.EG.SEGuide
 					message = e.Message;
 				}
 				
-				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Telling project collection about task registry.", ((System.Diagnostics.Switch) App.AppTraceSwitch).DisplayName);
+				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Telling project collection about task registry.", App.AppTraceSwitch.DisplayName);
 				// Add it to the project collection
 				ProjectCollection.AddInReg = taskReg;
 
-				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Telling project collection about data model factory.", ((System.Diagnostics.Switch) App.AppTraceSwitch).DisplayName);
+				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Telling project collection about data model factory.", App.AppTraceSwitch.DisplayName);
 				// This form serves as the project collection's data model factory through
 				// IDataModelFactory. The assignment is static, so one factory serves every
 				// project.
 				ProjectCollection.DataModelFactory = this;
 
-				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Initializing folders.", ((System.Diagnostics.Switch) App.AppTraceSwitch).DisplayName);
+				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Initializing folders.", App.AppTraceSwitch.DisplayName);
 				EGEnvironment.InitializeFolders();
 
-				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Loading tasks.", ((System.Diagnostics.Switch) App.AppTraceSwitch).DisplayName);
+				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Loading tasks.", App.AppTraceSwitch.DisplayName);
 				// Task information is loaded after the folders are initialized, so any folders it
 				// reads from already exist.
 				LoadTaskInfo();
 
-				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Creating FOD filters.", ((System.Diagnostics.Switch) App.AppTraceSwitch).DisplayName);
+				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Creating FOD filters.", App.AppTraceSwitch.DisplayName);
 				// Open/Save file type filter
 				filters = new FODFilters();
 
-				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Initializing resource managers.", ((System.Diagnostics.Switch) App.AppTraceSwitch).DisplayName);
+				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Initializing resource managers.", App.AppTraceSwitch.DisplayName);
 				// Create main form's string resources -- should always be called GARRETRA.EG.SEGuide.FODStrings
 				FODStrings = new ResourceManager("GARRETRA.EG.SEGuide.FODStrings", System.Reflection.Assembly.GetExecutingAssembly());
 
@@ -547,7 +547,7 @@ namespace GARRETRA.EG.SEGuide
 				menuHelpStrings = new ResourceManager("GARRETRA.EG.SEGuide.MenuHelpStrings", System.Reflection.Assembly.GetExecutingAssembly());
 
 				// Style Editor
-				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Loading client styles.", ((System.Diagnostics.Switch) App.AppTraceSwitch).DisplayName);
+				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Loading client styles.", App.AppTraceSwitch.DisplayName);
 				StyleFinder styleFinder = new StyleFinder();
 				// The finder keeps its default path when no built-in styles folder is configured.
 				// The picker assignment further down has no such check and passes the value on
@@ -559,7 +559,7 @@ namespace GARRETRA.EG.SEGuide
 				}
 				styleFinder.BuildStyleList();
 
-				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Waiting for UI to finish.", ((System.Diagnostics.Switch) App.AppTraceSwitch).DisplayName);
+				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Waiting for UI to finish.", App.AppTraceSwitch.DisplayName);
 				// This blocks until the UI thread signals that the interface is built. Everything
 				// below touches controls (the message box, the menus, the task list and the style
 				// list), so those steps must stay after this wait. If the event is never set,
@@ -574,8 +574,7 @@ namespace GARRETRA.EG.SEGuide
 					// dismisses it, so the menus are built only after that.
 					if (this.InvokeRequired)
 					{
-						DisplayMessageString foo = new DisplayMessageString(OnDisplayInformationText);
-						this.Invoke(foo, new object[] { message });
+						this.Invoke(new DisplayMessageString(OnDisplayInformationText), new object[] { message });
 					}
 					else
 					{
@@ -583,11 +582,11 @@ namespace GARRETRA.EG.SEGuide
 					}
 				}
 
-				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Initialize task menu's.", ((System.Diagnostics.Switch) App.AppTraceSwitch).DisplayName);
+				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Initialize task menu's.", App.AppTraceSwitch.DisplayName);
 				// After we have the tasks loaded, setup our Tasks Menu
 				InitializeTaskMenus();
 
-				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() -Updating task menu.", ((System.Diagnostics.Switch) App.AppTraceSwitch).DisplayName);
+				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() -Updating task menu.", App.AppTraceSwitch.DisplayName);
 				// Add extra tools to the various menus
 				UpdateAddinTaskMenu();
 				// The task list view is created on the UI thread and may not have a window handle
@@ -601,7 +600,7 @@ namespace GARRETRA.EG.SEGuide
 				taskListView.Invoke(new TaskListView.AddTasksDelegate(taskListView.AddTasks), new object[] { taskReg, broker });
 
 				// Get and add styles to the style combo box
-				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Loading Styles.", ((System.Diagnostics.Switch) App.AppTraceSwitch).DisplayName);
+				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Loading Styles.", App.AppTraceSwitch.DisplayName);
 				// The picker is given the same built-in folder before LoadStyles, so it lists the
 				// same built-in styles that the finder collected above.
 				stylePickerListBox.Styles.BuiltInStylesPath = EGEnvironment.BuiltInStylesFolder;
@@ -610,14 +609,14 @@ namespace GARRETRA.EG.SEGuide
 				// Disable Client Style control
 				mnuViewClientStyle.Enabled = false;
 
-				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Leaving.", ((System.Diagnostics.Switch) App.AppTraceSwitch).DisplayName);
+				System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Leaving.", App.AppTraceSwitch.DisplayName);
 			} 
 			catch (ThreadAbortException tae) 
 			{
 				/* Make sure we only abort the thread we want to abort ; */
 				if (tae.ExceptionState != null && ((string) tae.ExceptionState).Equals(SHUTDOWN_WORKER_MSG)) 
 				{
-					System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Aborting.", ((System.Diagnostics.Switch) App.AppTraceSwitch).DisplayName);
+					System.Diagnostics.Trace.WriteLineIf(App.AppTraceSwitch.TraceInfo, "MainForm.StartupStuff() - Aborting.", App.AppTraceSwitch.DisplayName);
 					// ResetAbort lets the worker thread finish normally after a deliberate
 					// shutdown abort, instead of having the abort raised again at the end of the
 					// catch block.

@@ -790,7 +790,7 @@ namespace GARRETRA.EG.SEGuide {
                     // Otherwise the first listed server is used, so with servers = {B, C} and a
                     // local server of A, the default becomes B.
                     if (localServer == null || !servers.Contains(localServer)) {
-                        localServer = ((GARRETRA.EG.SDS.Model.Base) servers[0]).Name;
+                        localServer = servers[0].Name;
                     }
                     string oldServer = options.DefaultServer;
                     options.DefaultServer = localServer;
